@@ -91,7 +91,7 @@ public class LoginCommon
 
         Login(userName, password);
 
-        LoginModel.SaveLoginData(isRemberPassword, userName, password);
+        StoresManager.SaveLoginData(isRemberPassword, userName, password);
     }
 
     /// <summary>

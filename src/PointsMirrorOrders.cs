@@ -246,7 +246,7 @@ public class PointsMirrorOrders
             int targetType = -1;
             if (status.Equals(1))
             {
-                if (ToolsCommon.IsJsonDataKey(j, "list"))
+                if (StringUtils.CheckContains(j, "list"))
                 {
                     for (int i = 0; i < j["list"].Count; i++)
                     {
@@ -378,7 +378,7 @@ public class PointsMirrorOrders
             if (ToolsCommon.GetJsonInt(j, "status").Equals(1))
             {
                 List<NoticeData> noticeData = new List<NoticeData>();
-                if (ToolsCommon.IsJsonDataKey(j, "list"))
+                if (StringUtils.CheckContains(j, "list"))
                 {
                     for (int i = 0; i < j["list"].Count; i++)
                     {

@@ -18,7 +18,7 @@ public class SelfRefresh_Software : MonoBehaviour {
     string mZipPath;
     string mIP;
     HttpDownLoad mHttp;
-    NetworkManager network;
+    StoresManager network;
     string version;
     public string Version {
         get {
@@ -28,7 +28,7 @@ public class SelfRefresh_Software : MonoBehaviour {
 
     bool isQuit = false;
     private void Awake() {
-        network = GameObject.Find("NetworkManager").GetComponent<NetworkManager>();
+        network = GameObject.Find("loginMvcs/Stores").GetComponent<StoresManager>();
         Process[] processlist = Process.GetProcessesByName("分镜大师");
         for (int j = 0; j < processlist.Length; j++) {
             if (j > 0) {
@@ -74,7 +74,7 @@ public class SelfRefresh_Software : MonoBehaviour {
 
     public void WithVersion() {
        if(!string.IsNullOrEmpty( Constant.NETWORK_TOKEN)) {
-            network.Statistics(GetData(1));
+            network.Statistics(GetData(1), null);
         }
     }
 

@@ -204,7 +204,7 @@ namespace MVCS
                 JsonData j = JsonMapper.ToObject(ret);
                 if (ToolsCommon.GetJsonInt(j, "status") == 1)
                 {
-                    if (ToolsCommon.IsJsonDataKey(j, "list"))
+                    if (StringUtils.CheckContains(j, "list"))
                     {
                         List<GoodsList> goodslists = new List<GoodsList>();
                         for (int i = 0; i < j["list"].Count; i++)

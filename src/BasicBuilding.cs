@@ -1,0 +1,20 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using LitJson;
+using UnityEngine;
+using UnityEngine.UI;
+using MVCS;
+using Manager;
+using Tools;
+using Object = UnityEngine.Object;
+
+public enum BasicBuilding
+{
+    AllSides,
+    Cross,
+    HookFace,
+    SingleFace,
+    Stretch,
+    Vertical,
+}

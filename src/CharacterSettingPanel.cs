@@ -1,0 +1,16 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using LitJson;
+using UnityEngine;
+using UnityEngine.UI;
+using MVCS;
+using Manager;
+using Tools;
+using Object = UnityEngine.Object;
+
+public class CharacterSettingPanel : UnityEngine.MonoBehaviour
+{
+    public GameObject mBaseClothes;
+    public void restoreSize() { throw new System.NotImplementedException(); }
+}

@@ -1,0 +1,21 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using LitJson;
+using UnityEngine;
+using UnityEngine.UI;
+using MVCS;
+using Manager;
+using Tools;
+using Object = UnityEngine.Object;
+
+namespace MVCS
+{
+    public class ReadyPanel : UnityEngine.MonoBehaviour
+    {
+        public GameObject mProject2DPanelGo;
+        public List<GameObject> panelList;
+        public Transform NewProjectPanel;
+        public void ThreeSceneFirstView() { throw new System.NotImplementedException(); }
+    }
+}

@@ -1,0 +1,19 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using LitJson;
+using UnityEngine;
+using UnityEngine.UI;
+using MVCS;
+using Manager;
+using Tools;
+using Object = UnityEngine.Object;
+
+namespace MVCS
+{
+    public class RecursionImageLoader
+    {
+        public RecursionImageLoader() { }
+        public void LoadFrom(string url, Image image, Action callback = null) { throw new System.NotImplementedException(); }
+    }
+}

@@ -1,0 +1,20 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using LitJson;
+using UnityEngine;
+using UnityEngine.UI;
+using MVCS;
+using Manager;
+using Tools;
+using Object = UnityEngine.Object;
+
+namespace MVCS
+{
+    public class TwoDBrushPanel : UnityEngine.MonoBehaviour
+    {
+        public Slider brushSlider;
+        public Toggle StartbrushToggle;
+        public void SetStartBrushTroggleState(bool state) { throw new System.NotImplementedException(); }
+    }
+}

@@ -1,0 +1,7 @@
+public static class Zipper
+{
+    public abstract class UnzipCallback
+    {
+        public virtual void OnFinished(bool _result) { }
+    }
+}

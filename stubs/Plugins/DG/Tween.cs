@@ -1,0 +1,15 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+using UnityEngine.Events;
+using Object = UnityEngine.Object;
+
+namespace DG.Tweening
+{
+    public abstract class Tween
+    {
+        public TweenCallback onComplete;
+    }
+}

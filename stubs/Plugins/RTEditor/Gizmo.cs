@@ -1,0 +1,14 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+using UnityEngine.Events;
+using Object = UnityEngine.Object;
+
+namespace RTEditor
+{
+    public abstract class Gizmo : UnityEngine.MonoBehaviour
+    {
+    }
+}

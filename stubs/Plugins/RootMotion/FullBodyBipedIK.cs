@@ -1,0 +1,16 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+using UnityEngine.Events;
+using Object = UnityEngine.Object;
+
+namespace RootMotion.FinalIK
+{
+    public class FullBodyBipedIK : RootMotion.FinalIK.IK
+    {
+        public BipedReferences references;
+        public IKSolverFullBodyBiped solver;
+    }
+}

@@ -1,0 +1,16 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+using UnityEngine.Events;
+using UnityEngine.EventSystems;
+using Object = UnityEngine.Object;
+
+namespace UnityEngine.Events
+{
+    public class UnityEvent<T0> : UnityEngine.Events.UnityEventBase
+    {
+        public void AddListener(UnityAction<T0> call) { throw new System.NotImplementedException(); }
+    }
+}

@@ -1,0 +1,17 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+using UnityEngine.Events;
+using UnityEngine.EventSystems;
+using Object = UnityEngine.Object;
+
+namespace UnityEngine.UI
+{
+    public class Selectable : UnityEngine.EventSystems.UIBehaviour
+    {
+        public Image image { get; set; }
+        public bool interactable { get; set; }
+    }
+}
