@@ -10,23 +10,10 @@ namespace UnityEngine
         public void Reset() { }
     }
     public class PropertyAttribute : System.Attribute { }
-    public class Light : Behaviour { }
 }
 namespace UnityEngine.EventSystems
 {
     public class UIBehaviour : MonoBehaviour { }
     public interface IEventSystemHandler { }
     public class BaseEventData { }
-}
-namespace UnityEngine.UI
-{
-    public class MaskableGraphic : Graphic { }
-    public partial class Button { public class ButtonClickedEvent : UnityEngine.Events.UnityEvent { } }
-    public partial class Toggle { public class ToggleEvent : UnityEngine.Events.UnityEvent<bool> { } }
-}
-namespace UnityEngine.Events
-{
-    public delegate void UnityAction();
-    public delegate void UnityAction<T0>(T0 arg0);
-    public abstract class UnityEventBase { }
 }
