@@ -1,21 +1,40 @@
+// Stand-in for UnityEngine.Application: the paths the host sets, Quit/CancelQuit and OpenURL.
 using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-using UnityEngine.UI;
-using UnityEngine.Events;
-using UnityEngine.EventSystems;
-using Object = UnityEngine.Object;
+using System.IO;
 
 namespace UnityEngine
 {
     public static class Application
     {
-        public static string dataPath { get; }
-        public static string persistentDataPath { get; }
-        public static string streamingAssetsPath { get; }
-        public static void CancelQuit() { throw new System.NotImplementedException(); }
-        public static void OpenURL(string url) { throw new System.NotImplementedException(); }
-        public static void Quit() { throw new System.NotImplementedException(); }
+        internal static readonly string DefaultPersistentDataPath = Environment.GetFolderPath(Environment.SpecialFolder.UserProfile) + "/.config/unity3d/Program";
+
+        /// <summary>Quit state that EngineHost handles at the end of the frame.</summary>
+        internal static bool quitRequested, quitCancelled, inQuitPass, quitInPass;
+
+        public static string dataPath { get; internal set; } = Directory.GetCurrentDirectory();
+        public static string persistentDataPath { get; internal set; } = DefaultPersistentDataPath;
+        public static string streamingAssetsPath => dataPath + "/StreamingAssets";
+        public static bool isPlaying => true;
+
+        /// <summary>Asks to quit at the end of the frame; during the OnApplicationQuit pass it makes the quit go through.</summary>
+        public static void Quit()
+        {
+            if (inQuitPass)
+            {
+                quitInPass = true;
+            }
+            else
+            {
+                quitRequested = true;
+            }
+        }
+
+        public static void CancelQuit() { quitCancelled = true; }
+
+        public static void OpenURL(string url)
+        {
+            Console.WriteLine("OpenURL: " + url);
+            EngineHost.LastOpenedUrl = url;
+        }
     }
 }

@@ -1,16 +1,13 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-using UnityEngine.UI;
-using UnityEngine.Events;
-using UnityEngine.EventSystems;
-using Object = UnityEngine.Object;
-
+// Stand-in for UnityEngine.Collider: a ray target shaped as a box in its transform's space.
 namespace UnityEngine
 {
     public class Collider : UnityEngine.Component
     {
-        public bool enabled { get; set; }
+        public bool enabled { get; set; } = true;
+        public bool isTrigger { get; set; }
+
+        /// <summary>Centre and size of the box, in local space, that rays are tested against.</summary>
+        internal virtual Vector3 BoxCenter => Vector3.zero;
+        internal virtual Vector3 BoxSize => Vector3.one;
     }
 }

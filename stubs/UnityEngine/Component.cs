@@ -1,21 +1,25 @@
+// Stand-in for UnityEngine.Component: a part of a GameObject, with the component look-ups.
 using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-using UnityEngine.UI;
-using UnityEngine.Events;
-using UnityEngine.EventSystems;
-using Object = UnityEngine.Object;
 
 namespace UnityEngine
 {
     public class Component : UnityEngine.Object
     {
-        public GameObject gameObject { get; }
-        public T GetComponent<T>() { throw new System.NotImplementedException(); }
-        public T GetComponentInChildren<T>() { throw new System.NotImplementedException(); }
-        public T[] GetComponentsInChildren<T>() { throw new System.NotImplementedException(); }
-        public Transform transform { get; }
-        public string tag { get; set; }
+        public GameObject gameObject { get; internal set; }
+        public Transform transform => gameObject.transform;
+
+        public string tag
+        {
+            get { return gameObject.tag; }
+            set { gameObject.tag = value; }
+        }
+
+        public bool CompareTag(string tag) { return gameObject.CompareTag(tag); }
+        public T GetComponent<T>() { return gameObject.GetComponent<T>(); }
+        public Component GetComponent(Type type) { return gameObject.GetComponent(type); }
+        public T[] GetComponents<T>() { return gameObject.GetComponents<T>(); }
+        public T GetComponentInChildren<T>(bool includeInactive = false) { return gameObject.GetComponentInChildren<T>(includeInactive); }
+        public T[] GetComponentsInChildren<T>(bool includeInactive = false) { return gameObject.GetComponentsInChildren<T>(includeInactive); }
+        public T GetComponentInParent<T>() { return gameObject.GetComponentInParent<T>(); }
     }
 }

@@ -1,16 +1,9 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-using UnityEngine.UI;
-using UnityEngine.Events;
-using UnityEngine.EventSystems;
-using Object = UnityEngine.Object;
-
+// Stand-in for UnityEngine.CursorMode: how a cursor image is drawn.
 namespace UnityEngine
 {
     public enum CursorMode
     {
         Auto,
+        ForceSoftware,
     }
 }

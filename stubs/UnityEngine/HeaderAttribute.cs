@@ -1,12 +1,4 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-using UnityEngine.UI;
-using UnityEngine.Events;
-using UnityEngine.EventSystems;
-using Object = UnityEngine.Object;
-
+// Stand-in for UnityEngine.HeaderAttribute: an inspector heading over a field.
 namespace UnityEngine
 {
     public class HeaderAttribute : UnityEngine.PropertyAttribute

@@ -1,16 +1,7 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-using UnityEngine.UI;
-using UnityEngine.Events;
-using UnityEngine.EventSystems;
-using Object = UnityEngine.Object;
-
+// Stand-in for UnityEngine.HideInInspector: hides a field from the inspector.
 namespace UnityEngine
 {
     public class HideInInspector : System.Attribute
     {
-        public HideInInspector() { }
     }
 }

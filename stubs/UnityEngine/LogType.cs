@@ -1,19 +1,12 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-using UnityEngine.UI;
-using UnityEngine.Events;
-using UnityEngine.EventSystems;
-using Object = UnityEngine.Object;
-
+// Stand-in for UnityEngine.LogType: the kinds of log message.
 namespace UnityEngine
 {
     public enum LogType
     {
-        Assert,
         Error,
-        Exception,
+        Assert,
+        Warning,
         Log,
+        Exception,
     }
 }

@@ -1,12 +1,4 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-using UnityEngine.UI;
-using UnityEngine.Events;
-using UnityEngine.EventSystems;
-using Object = UnityEngine.Object;
-
+// Stand-in for UnityEngine.MeshCollider: hit as its bounds, a unit box (no meshes here).
 namespace UnityEngine
 {
     public class MeshCollider : UnityEngine.Collider

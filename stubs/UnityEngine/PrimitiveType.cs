@@ -1,16 +1,13 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-using UnityEngine.UI;
-using UnityEngine.Events;
-using UnityEngine.EventSystems;
-using Object = UnityEngine.Object;
-
+// Stand-in for UnityEngine.PrimitiveType: the built-in shapes of CreatePrimitive.
 namespace UnityEngine
 {
     public enum PrimitiveType
     {
+        Sphere,
+        Capsule,
+        Cylinder,
+        Cube,
         Plane,
+        Quad,
     }
 }

@@ -1,17 +1,11 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-using UnityEngine.UI;
-using UnityEngine.Events;
-using UnityEngine.EventSystems;
-using Object = UnityEngine.Object;
-
+// Stand-in for UnityEngine.RaycastHit: what Physics.Raycast hit.
 namespace UnityEngine
 {
     public struct RaycastHit
     {
-        public Collider collider { get; }
+        public Collider collider { get; internal set; }
         public Vector3 point { get; set; }
+        public float distance { get; set; }
+        public Transform transform => collider != null ? collider.transform : null;
     }
 }

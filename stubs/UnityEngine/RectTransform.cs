@@ -1,17 +1,18 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-using UnityEngine.UI;
-using UnityEngine.Events;
-using UnityEngine.EventSystems;
-using Object = UnityEngine.Object;
-
+// Stand-in for UnityEngine.RectTransform: a UI transform with a size; anchors and pivot stay at the centre.
 namespace UnityEngine
 {
     public class RectTransform : UnityEngine.Transform
     {
-        public Rect rect { get; }
-        public Vector2 sizeDelta { get; set; }
+        public Vector2 sizeDelta { get; set; } = new Vector2(100, 100);
+
+        /// <summary>The position against the parent's centre (the local position's x and y).</summary>
+        public Vector2 anchoredPosition
+        {
+            get { return localPosition; }
+            set { localPosition = new Vector3(value.x, value.y, localPosition.z); }
+        }
+
+        /// <summary>The rectangle of sizeDelta around the pivot at its centre.</summary>
+        public Rect rect => new Rect(-sizeDelta.x / 2, -sizeDelta.y / 2, sizeDelta.x, sizeDelta.y);
     }
 }

@@ -1,17 +1,9 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-using UnityEngine.UI;
-using UnityEngine.Events;
-using UnityEngine.EventSystems;
-using Object = UnityEngine.Object;
-
+// Stand-in for UnityEngine.Resolution: a screen size.
 namespace UnityEngine
 {
     public struct Resolution
     {
-        public int height { get; set; }
         public int width { get; set; }
+        public int height { get; set; }
     }
 }

@@ -1,17 +1,16 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-using UnityEngine.UI;
-using UnityEngine.Events;
-using UnityEngine.EventSystems;
-using Object = UnityEngine.Object;
-
+// Stand-in for UnityEngine.Screen: the window size that the host sets (1920x1080 by default).
 namespace UnityEngine
 {
     public static class Screen
     {
-        public static Resolution currentResolution { get; }
-        public static void SetResolution(int width, int height, bool fullscreen) { throw new System.NotImplementedException(); }
+        public static int width { get; private set; } = 1920;
+        public static int height { get; private set; } = 1080;
+        public static Resolution currentResolution => new Resolution { width = width, height = height };
+
+        public static void SetResolution(int width, int height, bool fullscreen)
+        {
+            Screen.width = width;
+            Screen.height = height;
+        }
     }
 }

@@ -1,16 +1,7 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-using UnityEngine.UI;
-using UnityEngine.Events;
-using UnityEngine.EventSystems;
-using Object = UnityEngine.Object;
-
+// Stand-in for UnityEngine.SerializeField: a private field that Unity saves and copies in Instantiate.
 namespace UnityEngine
 {
     public class SerializeField : System.Attribute
     {
-        public SerializeField() { }
     }
 }

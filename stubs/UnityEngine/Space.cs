@@ -1,17 +1,9 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-using UnityEngine.UI;
-using UnityEngine.Events;
-using UnityEngine.EventSystems;
-using Object = UnityEngine.Object;
-
+// Stand-in for UnityEngine.Space: the space a move or rotation is given in.
 namespace UnityEngine
 {
     public enum Space
     {
-        Self,
         World,
+        Self,
     }
 }

@@ -1,4 +1,4 @@
-// Scaffold: structural engine types that carry no used members.
+// Stand-in for Unity's base types that carry no members of their own here (yield instructions, attributes, UI bases).
 namespace UnityEngine
 {
     public class YieldInstruction { }

@@ -1,16 +1,7 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-using UnityEngine.UI;
-using UnityEngine.Events;
-using UnityEngine.EventSystems;
-using Object = UnityEngine.Object;
-
+// Stand-in for UnityEngine.WaitForEndOfFrame: a coroutine wait until the end of the frame.
 namespace UnityEngine
 {
     public class WaitForEndOfFrame : UnityEngine.YieldInstruction
     {
-        public WaitForEndOfFrame() { }
     }
 }

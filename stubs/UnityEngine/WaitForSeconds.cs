@@ -1,16 +1,13 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-using UnityEngine.UI;
-using UnityEngine.Events;
-using UnityEngine.EventSystems;
-using Object = UnityEngine.Object;
-
+// Stand-in for UnityEngine.WaitForSeconds: a coroutine wait of game time.
 namespace UnityEngine
 {
     public class WaitForSeconds : UnityEngine.YieldInstruction
     {
-        public WaitForSeconds(float seconds) { }
+        internal readonly float seconds;
+
+        public WaitForSeconds(float seconds)
+        {
+            this.seconds = seconds;
+        }
     }
 }

@@ -1,17 +1,17 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-using UnityEngine.UI;
-using UnityEngine.Events;
-using UnityEngine.EventSystems;
-using Object = UnityEngine.Object;
-
+// Stand-in for UnityEngine.EventSystems.EventSystem: the scene's event system; the host says whether the pointer is over UI.
 namespace UnityEngine.EventSystems
 {
     public class EventSystem : UnityEngine.EventSystems.UIBehaviour
     {
-        public bool IsPointerOverGameObject() { throw new System.NotImplementedException(); }
+        /// <summary>The last event system enabled in the scene.</summary>
         public static EventSystem current { get; set; }
+
+        void OnEnable()
+        {
+            current = this;
+        }
+
+        /// <summary>What the host last set with EngineHost.SetPointerOverUI.</summary>
+        public bool IsPointerOverGameObject() { return EngineHost.PointerOverUI; }
     }
 }

@@ -1,17 +1,12 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-using UnityEngine.UI;
-using UnityEngine.Events;
-using UnityEngine.EventSystems;
-using Object = UnityEngine.Object;
-
+// Stand-in for UnityEngine.EventSystems.PointerEventData: a pointer event's position and movement.
 namespace UnityEngine.EventSystems
 {
     public class PointerEventData : UnityEngine.EventSystems.BaseEventData
     {
-        public Vector2 delta { get; set; }
+        public PointerEventData() { }
+        public PointerEventData(EventSystem eventSystem) { }
+
         public Vector2 position { get; set; }
+        public Vector2 delta { get; set; }
     }
 }
