@@ -42,7 +42,8 @@ namespace UnityEngine
         public override bool Equals(object other) { return this == other as Object; }
         public override int GetHashCode() { return RuntimeHelpers.GetHashCode(this); }
 
-        static bool IsNull(Object o) { return (object)o == null || o.destroyed; }
+        /// <summary>Null, destroyed, or a component made with new and never added to an object.</summary>
+        static bool IsNull(Object o) { return (object)o == null || o.destroyed || (o is Component && ((Component)o).gameObject == null); }
 
         public static implicit operator bool(Object exists) { return !IsNull(exists); }
 
@@ -208,8 +209,8 @@ namespace UnityEngine
                 {
                     go.Propagate(false);
                 }
-                go.SendDestroy();
                 go.transform.Siblings.Remove(go.transform);
+                go.SendDestroy();
             }
             else if (component != null)
             {
