@@ -118,11 +118,11 @@ namespace UnityEngine
             clone.tag = source.tag;
             clone.layer = source.layer;
             map[source] = clone;
-            foreach (Component c in source.components.ToArray())
+            foreach (Component c in source.components)
             {
                 map[c] = clone.AddComponent(c.GetType());
             }
-            foreach (Transform child in source.transform.children.ToArray())
+            foreach (Transform child in source.transform.children)
             {
                 CloneTree(child.gameObject, clone, map);
             }
