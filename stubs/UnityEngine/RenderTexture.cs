@@ -1,18 +1,22 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-using UnityEngine.UI;
-using UnityEngine.Events;
-using UnityEngine.EventSystems;
-using Object = UnityEngine.Object;
-
+// Stand-in for UnityEngine.RenderTexture: a pixel holder that nothing renders into but Graphics.Blit.
 namespace UnityEngine
 {
-    public class RenderTexture : UnityEngine.Texture
+    public class RenderTexture : Texture
     {
-        public static RenderTexture GetTemporary(int width, int height, int depthBuffer) { throw new System.NotImplementedException(); }
+        public RenderTexture(int width, int height, int depth)
+        {
+            Resize(width, height);
+        }
+
         public static RenderTexture active { get; set; }
-        public static void ReleaseTemporary(RenderTexture temp) { throw new System.NotImplementedException(); }
+
+        public static RenderTexture GetTemporary(int width, int height, int depthBuffer)
+        {
+            return new RenderTexture(width, height, depthBuffer);
+        }
+
+        public static void ReleaseTemporary(RenderTexture temp)
+        {
+        }
     }
 }

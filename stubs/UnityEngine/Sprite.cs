@@ -1,18 +1,20 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-using UnityEngine.UI;
-using UnityEngine.Events;
-using UnityEngine.EventSystems;
-using Object = UnityEngine.Object;
-
+// Stand-in for UnityEngine.Sprite: a rect of a texture.
 namespace UnityEngine
 {
-    public class Sprite : UnityEngine.Object
+    public class Sprite : Object
     {
+        Sprite(Texture2D texture, Rect rect)
+        {
+            this.texture = texture;
+            this.rect = rect;
+        }
+
         public Rect rect { get; }
         public Texture2D texture { get; }
-        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) { throw new System.NotImplementedException(); }
+
+        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot)
+        {
+            return new Sprite(texture, rect);
+        }
     }
 }

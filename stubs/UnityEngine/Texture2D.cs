@@ -1,25 +1,71 @@
+// Stand-in for UnityEngine.Texture2D: a texture whose pixels are kept in memory.
 using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-using UnityEngine.UI;
-using UnityEngine.Events;
-using UnityEngine.EventSystems;
-using Object = UnityEngine.Object;
 
 namespace UnityEngine
 {
-    public class Texture2D : UnityEngine.Texture
+    public class Texture2D : Texture
     {
-        public Color GetPixel(int x, int y) { throw new System.NotImplementedException(); }
-        public Color[] GetPixels() { throw new System.NotImplementedException(); }
-        public Color[] GetPixels(int x, int y, int blockWidth, int blockHeight) { throw new System.NotImplementedException(); }
-        public Texture2D(int width, int height) { }
-        public Texture2D(int width, int height, TextureFormat textureFormat, bool mipChain) { }
+        public Texture2D(int width, int height) : this(width, height, TextureFormat.RGBA32, true) { }
+
+        public Texture2D(int width, int height, TextureFormat textureFormat, bool mipChain)
+        {
+            Resize(width, height);
+            format = textureFormat;
+        }
+
         public TextureFormat format { get; }
-        public void Apply() { throw new System.NotImplementedException(); }
-        public void ReadPixels(Rect source, int destX, int destY) { throw new System.NotImplementedException(); }
-        public void SetPixel(int x, int y, Color color) { throw new System.NotImplementedException(); }
-        public void SetPixels(Color[] colors) { throw new System.NotImplementedException(); }
+
+        /// <summary>Coordinates outside the texture repeat, as with Unity's default wrap mode.</summary>
+        int Index(int x, int y)
+        {
+            return ((y % height + height) % height) * width + (x % width + width) % width;
+        }
+
+        public Color GetPixel(int x, int y)
+        {
+            return pixels[Index(x, y)];
+        }
+
+        public void SetPixel(int x, int y, Color color)
+        {
+            pixels[Index(x, y)] = color;
+        }
+
+        public Color[] GetPixels()
+        {
+            return (Color[])pixels.Clone();
+        }
+
+        public Color[] GetPixels(int x, int y, int blockWidth, int blockHeight)
+        {
+            Color[] block = new Color[blockWidth * blockHeight];
+            for (int row = 0; row < blockHeight; row++)
+            {
+                Array.Copy(pixels, (y + row) * width + x, block, row * blockWidth, blockWidth);
+            }
+            return block;
+        }
+
+        public void SetPixels(Color[] colors)
+        {
+            Array.Copy(colors, pixels, pixels.Length);
+        }
+
+        public void Apply()
+        {
+        }
+
+        /// <summary>Copies the source rect of RenderTexture.active to (destX, destY).</summary>
+        public void ReadPixels(Rect source, int destX, int destY)
+        {
+            Texture from = RenderTexture.active;
+            for (int row = 0; row < (int)source.height; row++)
+            {
+                for (int col = 0; col < (int)source.width; col++)
+                {
+                    SetPixel(destX + col, destY + row, from.pixels[((int)source.yMin + row) * from.width + (int)source.xMin + col]);
+                }
+            }
+        }
     }
 }
