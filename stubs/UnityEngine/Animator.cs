@@ -1,15 +1,7 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-using UnityEngine.UI;
-using UnityEngine.Events;
-using UnityEngine.EventSystems;
-using Object = UnityEngine.Object;
-
+// Stand-in for UnityEngine.Animator: animates nothing.
 namespace UnityEngine
 {
-    public class Animator : UnityEngine.Behaviour
+    public class Animator : Behaviour
     {
     }
 }

@@ -1,18 +1,32 @@
+// Stand-in for UnityEngine.AssetBundle: art is not shipped, so a bundle file is a list of asset names, one a line.
 using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-using UnityEngine.UI;
-using UnityEngine.Events;
-using UnityEngine.EventSystems;
-using Object = UnityEngine.Object;
+using System.IO;
 
 namespace UnityEngine
 {
-    public class AssetBundle : UnityEngine.Object
+    public class AssetBundle : Object
     {
-        public Object LoadAsset(string name) { throw new System.NotImplementedException(); }
-        public string[] GetAllAssetNames() { throw new System.NotImplementedException(); }
-        public void Unload(bool unloadAllLoadedObjects) { throw new System.NotImplementedException(); }
+        readonly string[] names;
+
+        internal AssetBundle(string name, string list)
+        {
+            this.name = name;
+            names = list.Split(new[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries);
+        }
+
+        public string[] GetAllAssetNames()
+        {
+            return names;
+        }
+
+        /// <summary>A blank inactive GameObject named after the asset.</summary>
+        public Object LoadAsset(string name)
+        {
+            return Resources.Placeholder(Path.GetFileNameWithoutExtension(name));
+        }
+
+        public void Unload(bool unloadAllLoadedObjects)
+        {
+        }
     }
 }

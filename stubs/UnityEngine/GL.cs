@@ -1,24 +1,17 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-using UnityEngine.UI;
-using UnityEngine.Events;
-using UnityEngine.EventSystems;
-using Object = UnityEngine.Object;
-
+// Stand-in for UnityEngine.GL: immediate-mode drawing that draws nothing.
 namespace UnityEngine
 {
     public class GL
     {
         public const int LINES = 1;
-        public const int QUADS = 2;
-        public static void Begin(int mode) { throw new System.NotImplementedException(); }
-        public static void Color(Color c) { throw new System.NotImplementedException(); }
-        public static void End() { throw new System.NotImplementedException(); }
-        public static void LoadPixelMatrix() { throw new System.NotImplementedException(); }
-        public static void PopMatrix() { throw new System.NotImplementedException(); }
-        public static void PushMatrix() { throw new System.NotImplementedException(); }
-        public static void Vertex3(float x, float y, float z) { throw new System.NotImplementedException(); }
+        public const int QUADS = 7;
+
+        public static void Begin(int mode) { }
+        public static void Color(Color c) { }
+        public static void End() { }
+        public static void LoadPixelMatrix() { }
+        public static void PopMatrix() { }
+        public static void PushMatrix() { }
+        public static void Vertex3(float x, float y, float z) { }
     }
 }

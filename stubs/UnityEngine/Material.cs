@@ -1,16 +1,14 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-using UnityEngine.UI;
-using UnityEngine.Events;
-using UnityEngine.EventSystems;
-using Object = UnityEngine.Object;
-
+// Stand-in for UnityEngine.Material: holds its values, draws nothing.
 namespace UnityEngine
 {
-    public class Material : UnityEngine.Object
+    public class Material : Object
     {
-        public bool SetPass(int pass) { throw new System.NotImplementedException(); }
+        public Color color { get; set; } = Color.white;
+        public Texture mainTexture { get; set; }
+
+        public bool SetPass(int pass)
+        {
+            return true;
+        }
     }
 }

@@ -1,15 +1,7 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-using UnityEngine.UI;
-using UnityEngine.Events;
-using UnityEngine.EventSystems;
-using Object = UnityEngine.Object;
-
+// Stand-in for UnityEngine.MeshRenderer: draws nothing.
 namespace UnityEngine
 {
-    public class MeshRenderer : UnityEngine.Renderer
+    public class MeshRenderer : Renderer
     {
     }
 }

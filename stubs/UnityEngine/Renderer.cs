@@ -1,17 +1,10 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-using UnityEngine.UI;
-using UnityEngine.Events;
-using UnityEngine.EventSystems;
-using Object = UnityEngine.Object;
-
+// Stand-in for UnityEngine.Renderer: holds its material, draws nothing.
 namespace UnityEngine
 {
-    public class Renderer : UnityEngine.Component
+    public class Renderer : Component
     {
         public Material material { get; set; }
-        public bool enabled { get; set; }
+        public Material sharedMaterial { get { return material; } set { material = value; } }
+        public bool enabled { get; set; } = true;
     }
 }

@@ -1,18 +1,11 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-using UnityEngine.UI;
-using UnityEngine.Events;
-using UnityEngine.EventSystems;
-using Object = UnityEngine.Object;
-
+// Stand-in for UnityEngine.TextMesh: holds its text, draws nothing.
 namespace UnityEngine
 {
-    public class TextMesh : UnityEngine.Component
+    public class TextMesh : Component
     {
         public Color color { get; set; }
         public TextAnchor anchor { get; set; }
         public string text { get; set; }
+        public int fontSize { get; set; }
     }
 }
