@@ -1,16 +1,24 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-using UnityEngine.UI;
-using UnityEngine.Events;
-using UnityEngine.EventSystems;
-using Object = UnityEngine.Object;
-
+// Stand-in for UnityEngine.Events.UnityEvent.
 namespace UnityEngine.Events
 {
-    public class UnityEvent : UnityEngine.Events.UnityEventBase
+    public class UnityEvent : UnityEventBase
     {
-        public void AddListener(UnityAction call) { throw new System.NotImplementedException(); }
+        public void AddListener(UnityAction call)
+        {
+            listeners.Add(call);
+        }
+
+        public void RemoveListener(UnityAction call)
+        {
+            listeners.Remove(call);
+        }
+
+        public void Invoke()
+        {
+            foreach (UnityAction call in listeners.ToArray())
+            {
+                call();
+            }
+        }
     }
 }

@@ -1,16 +1,12 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-using UnityEngine.UI;
+// Stand-in for UnityEngine.UI.Button: a click is onClick.Invoke().
 using UnityEngine.Events;
-using UnityEngine.EventSystems;
-using Object = UnityEngine.Object;
 
 namespace UnityEngine.UI
 {
-    public partial class Button : UnityEngine.UI.Selectable
+    public class Button : Selectable
     {
-        public Button.ButtonClickedEvent onClick { get; set; }
+        public class ButtonClickedEvent : UnityEvent { }
+
+        public ButtonClickedEvent onClick { get; set; } = new ButtonClickedEvent();
     }
 }

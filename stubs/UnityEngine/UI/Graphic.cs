@@ -1,18 +1,12 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-using UnityEngine.UI;
-using UnityEngine.Events;
+// Stand-in for UnityEngine.UI.Graphic: holds its colour, draws nothing.
 using UnityEngine.EventSystems;
-using Object = UnityEngine.Object;
 
 namespace UnityEngine.UI
 {
-    public abstract class Graphic : UnityEngine.EventSystems.UIBehaviour
+    public abstract class Graphic : UIBehaviour
     {
-        public RectTransform rectTransform { get; }
-        public virtual Color color { get; set; }
-        public virtual Texture mainTexture { get; }
+        public RectTransform rectTransform => transform as RectTransform;
+        public virtual Color color { get; set; } = Color.white;
+        public virtual Texture mainTexture => null;
     }
 }

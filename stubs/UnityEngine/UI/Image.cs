@@ -1,16 +1,9 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-using UnityEngine.UI;
-using UnityEngine.Events;
-using UnityEngine.EventSystems;
-using Object = UnityEngine.Object;
-
+// Stand-in for UnityEngine.UI.Image: holds its sprite, draws nothing.
 namespace UnityEngine.UI
 {
-    public class Image : UnityEngine.UI.MaskableGraphic
+    public class Image : MaskableGraphic
     {
         public Sprite sprite { get; set; }
+        public override Texture mainTexture => sprite ? sprite.texture : null;
     }
 }

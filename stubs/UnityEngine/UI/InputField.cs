@@ -1,18 +1,17 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-using UnityEngine.UI;
-using UnityEngine.Events;
-using UnityEngine.EventSystems;
-using Object = UnityEngine.Object;
-
+// Stand-in for UnityEngine.UI.InputField: holds its text; the last field activated has the focus.
 namespace UnityEngine.UI
 {
-    public class InputField : UnityEngine.UI.Selectable
+    public class InputField : Selectable
     {
-        public bool isFocused { get; }
-        public string text { get; set; }
-        public void ActivateInputField() { throw new System.NotImplementedException(); }
+        static InputField focused;
+
+        public string text { get; set; } = "";
+
+        public bool isFocused => focused == this;
+
+        public void ActivateInputField()
+        {
+            focused = this;
+        }
     }
 }

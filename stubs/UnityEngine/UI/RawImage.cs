@@ -1,16 +1,9 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-using UnityEngine.UI;
-using UnityEngine.Events;
-using UnityEngine.EventSystems;
-using Object = UnityEngine.Object;
-
+// Stand-in for UnityEngine.UI.RawImage: holds its texture, draws nothing.
 namespace UnityEngine.UI
 {
-    public class RawImage : UnityEngine.UI.MaskableGraphic
+    public class RawImage : MaskableGraphic
     {
         public Texture texture { get; set; }
+        public override Texture mainTexture => texture;
     }
 }

@@ -1,15 +1,9 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-using UnityEngine.UI;
-using UnityEngine.Events;
+// Stand-in for UnityEngine.UI.ScrollRect: holds its content, scrolls nothing.
 using UnityEngine.EventSystems;
-using Object = UnityEngine.Object;
 
 namespace UnityEngine.UI
 {
-    public class ScrollRect : UnityEngine.EventSystems.UIBehaviour
+    public class ScrollRect : UIBehaviour
     {
         public RectTransform content { get; set; }
     }

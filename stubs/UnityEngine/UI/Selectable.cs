@@ -1,17 +1,19 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-using UnityEngine.UI;
-using UnityEngine.Events;
+// Stand-in for UnityEngine.UI.Selectable.
 using UnityEngine.EventSystems;
-using Object = UnityEngine.Object;
 
 namespace UnityEngine.UI
 {
-    public class Selectable : UnityEngine.EventSystems.UIBehaviour
+    public class Selectable : UIBehaviour
     {
-        public Image image { get; set; }
-        public bool interactable { get; set; }
+        Image targetImage;
+
+        /// <summary>The Image set here, else the one on the same object (as Unity picks on creation).</summary>
+        public Image image
+        {
+            get { return targetImage ? targetImage : GetComponent<Image>(); }
+            set { targetImage = value; }
+        }
+
+        public bool interactable { get; set; } = true;
     }
 }

@@ -1,16 +1,9 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-using UnityEngine.UI;
-using UnityEngine.Events;
-using UnityEngine.EventSystems;
-using Object = UnityEngine.Object;
-
+// Stand-in for UnityEngine.UI.Text: holds its text, draws nothing.
 namespace UnityEngine.UI
 {
-    public class Text : UnityEngine.UI.MaskableGraphic
+    public class Text : MaskableGraphic
     {
-        public virtual string text { get; set; }
+        public virtual string text { get; set; } = "";
+        public int fontSize { get; set; } = 14;
     }
 }

@@ -1,17 +1,26 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-using UnityEngine.UI;
+// Stand-in for UnityEngine.UI.Toggle: setting isOn to a new value fires onValueChanged.
 using UnityEngine.Events;
-using UnityEngine.EventSystems;
-using Object = UnityEngine.Object;
 
 namespace UnityEngine.UI
 {
-    public partial class Toggle : UnityEngine.UI.Selectable
+    public class Toggle : Selectable
     {
-        public Toggle.ToggleEvent onValueChanged;
-        public bool isOn { get; set; }
+        public class ToggleEvent : UnityEvent<bool> { }
+
+        public ToggleEvent onValueChanged = new ToggleEvent();
+        bool on;
+
+        public bool isOn
+        {
+            get { return on; }
+            set
+            {
+                if (on != value)
+                {
+                    on = value;
+                    onValueChanged.Invoke(value);
+                }
+            }
+        }
     }
 }

@@ -1,17 +1,24 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-using UnityEngine.UI;
-using UnityEngine.Events;
-using UnityEngine.EventSystems;
-using Object = UnityEngine.Object;
-
+// Stand-in for UnityEngine.Video.VideoPlayer: holds its url and play state, plays nothing.
 namespace UnityEngine.Video
 {
-    public class VideoPlayer : UnityEngine.Behaviour
+    public class VideoPlayer : Behaviour
     {
         public string url { get; set; }
-        public void Pause() { throw new System.NotImplementedException(); }
+        public bool isPlaying { get; private set; }
+
+        public void Play()
+        {
+            isPlaying = true;
+        }
+
+        public void Pause()
+        {
+            isPlaying = false;
+        }
+
+        public void Stop()
+        {
+            isPlaying = false;
+        }
     }
 }

@@ -1,0 +1,10 @@
+// Stand-in for UnityEngine.LightShadows.
+namespace UnityEngine
+{
+    public enum LightShadows
+    {
+        None,
+        Hard,
+        Soft,
+    }
+}
