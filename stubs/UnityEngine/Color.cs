@@ -19,5 +19,6 @@ namespace UnityEngine
         public static Color blue { get; }
         public static Color green { get; }
         public static Color white { get; }
+        public static Color Lerp(Color a, Color b, float t) { throw new System.NotImplementedException(); }
     }
 }

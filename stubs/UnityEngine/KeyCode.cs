@@ -22,6 +22,7 @@ namespace UnityEngine
         L,
         LeftAlt,
         LeftCommand,
+        LeftControl,
         M,
         P,
         Q,

@@ -12,5 +12,6 @@ namespace UnityEngine
     public static class Physics
     {
         public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance, int layerMask) { throw new System.NotImplementedException(); }
+        public static bool Raycast(Ray ray, out RaycastHit hitInfo) { throw new System.NotImplementedException(); }
     }
 }

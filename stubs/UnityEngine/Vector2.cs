@@ -19,5 +19,6 @@ namespace UnityEngine
         public static Vector2 zero { get; }
         public static implicit operator Vector3(Vector2 v) { throw new System.NotImplementedException(); }
         public static float Distance(Vector2 a, Vector2 b) { throw new System.NotImplementedException(); }
+        public static Vector2 Lerp(Vector2 a, Vector2 b, float t) { throw new System.NotImplementedException(); }
     }
 }

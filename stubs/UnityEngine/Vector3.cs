@@ -25,5 +25,6 @@ namespace UnityEngine
         public static Vector3 up { get; }
         public static Vector3 zero { get; }
         public static float Distance(Vector3 a, Vector3 b) { throw new System.NotImplementedException(); }
+        public static Vector3 Lerp(Vector3 a, Vector3 b, float t) { throw new System.NotImplementedException(); }
     }
 }
