@@ -1,11 +1,4 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-using UnityEngine.UI;
-using UnityEngine.Events;
-using Object = UnityEngine.Object;
-
+// Stands in for DOTween's Ease: the ease curves (the one called).
 namespace DG.Tweening
 {
     public enum Ease

@@ -1,11 +1,4 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-using UnityEngine.UI;
-using UnityEngine.Events;
-using Object = UnityEngine.Object;
-
+// Stands in for DOTween's Tween: the base of every tween, with its completion callback.
 namespace DG.Tweening
 {
     public abstract class Tween

@@ -1,14 +1,7 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-using UnityEngine.UI;
-using UnityEngine.Events;
-using Object = UnityEngine.Object;
-
+// Stands in for Runtime Transform Gizmos' EditorCamera: the editor's camera singleton (the files use none of its members).
 namespace RTEditor
 {
-    public class EditorCamera : RTEditor.MonoSingletonBase<RTEditor.EditorCamera>
+    public class EditorCamera : MonoSingletonBase<EditorCamera>
     {
     }
 }

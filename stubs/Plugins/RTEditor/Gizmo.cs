@@ -1,11 +1,4 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-using UnityEngine.UI;
-using UnityEngine.Events;
-using Object = UnityEngine.Object;
-
+// Stands in for Runtime Transform Gizmos' Gizmo: the base of the transform gizmos (none is drawn here).
 namespace RTEditor
 {
     public abstract class Gizmo : UnityEngine.MonoBehaviour

@@ -1,11 +1,4 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-using UnityEngine.UI;
-using UnityEngine.Events;
-using Object = UnityEngine.Object;
-
+// Stands in for Runtime Transform Gizmos' IRTEditorEventListener: what a selectable object hears from the editor.
 namespace RTEditor
 {
     public interface IRTEditorEventListener

@@ -1,15 +1,20 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
+// Stands in for Runtime Transform Gizmos' MonoSingletonBase: the scene's one component of a type.
 using UnityEngine;
-using UnityEngine.UI;
-using UnityEngine.Events;
-using Object = UnityEngine.Object;
 
 namespace RTEditor
 {
-    public class MonoSingletonBase<T> : UnityEngine.MonoBehaviour where T : MonoBehaviour
+    public class MonoSingletonBase<T> : MonoBehaviour where T : MonoBehaviour
     {
-        public static T Instance { get; }
+        /// <summary>
+        /// The scene's T, or a new object holding one when the scene has none.
+        /// </summary>
+        public static T Instance
+        {
+            get
+            {
+                T instance = FindObjectOfType<T>();
+                return instance != null ? instance : new GameObject(typeof(T).Name).AddComponent<T>();
+            }
+        }
     }
 }

@@ -1,14 +1,16 @@
-using System;
-using System.Collections;
+// Stands in for Runtime Transform Gizmos' ObjectDeselectEventArgs: the objects a click deselects.
 using System.Collections.Generic;
 using UnityEngine;
-using UnityEngine.UI;
-using UnityEngine.Events;
-using Object = UnityEngine.Object;
 
 namespace RTEditor
 {
     public class ObjectDeselectEventArgs
     {
+        public ObjectDeselectEventArgs(List<GameObject> deselectedObjects)
+        {
+            DeselectedObjects = deselectedObjects;
+        }
+
+        public List<GameObject> DeselectedObjects { get; }
     }
 }

@@ -1,14 +1,16 @@
-using System;
-using System.Collections;
+// Stands in for Runtime Transform Gizmos' ObjectSelectEventArgs: the objects a click selects.
 using System.Collections.Generic;
 using UnityEngine;
-using UnityEngine.UI;
-using UnityEngine.Events;
-using Object = UnityEngine.Object;
 
 namespace RTEditor
 {
     public class ObjectSelectEventArgs
     {
+        public ObjectSelectEventArgs(List<GameObject> selectedObjects)
+        {
+            SelectedObjects = selectedObjects;
+        }
+
+        public List<GameObject> SelectedObjects { get; }
     }
 }

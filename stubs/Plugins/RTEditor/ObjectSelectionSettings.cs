@@ -1,16 +1,12 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-using UnityEngine.UI;
-using UnityEngine.Events;
-using Object = UnityEngine.Object;
-
+// Stands in for Runtime Transform Gizmos' ObjectSelectionSettings: what the object selection may do.
 namespace RTEditor
 {
     public class ObjectSelectionSettings
     {
-        public bool CanMultiSelect { get; set; }
-        public bool CanSelectSpriteObjects { get; set; }
+        /// <summary>
+        /// A click with LeftControl held adds to the selection.
+        /// </summary>
+        public bool CanMultiSelect { get; set; } = true;
+        public bool CanSelectSpriteObjects { get; set; } = true;
     }
 }

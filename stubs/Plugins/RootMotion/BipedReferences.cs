@@ -1,10 +1,5 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
+// Stands in for Final IK's BipedReferences: the bones of a biped rig.
 using UnityEngine;
-using UnityEngine.UI;
-using UnityEngine.Events;
-using Object = UnityEngine.Object;
 
 namespace RootMotion
 {

@@ -1,11 +1,4 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-using UnityEngine.UI;
-using UnityEngine.Events;
-using Object = UnityEngine.Object;
-
+// Stands in for Final IK's FBIKChain: one chain of the full-body solver (body, an arm or a leg) and its bones.
 namespace RootMotion.FinalIK
 {
     public class FBIKChain

@@ -1,16 +1,14 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-using UnityEngine.UI;
-using UnityEngine.Events;
-using Object = UnityEngine.Object;
-
+// Stands in for Final IK's FullBodyBipedIK: a biped's bones and its full-body solver (nothing is solved here).
 namespace RootMotion.FinalIK
 {
-    public class FullBodyBipedIK : RootMotion.FinalIK.IK
+    public class FullBodyBipedIK : IK
     {
-        public BipedReferences references;
-        public IKSolverFullBodyBiped solver;
+        public BipedReferences references = new BipedReferences();
+        public IKSolverFullBodyBiped solver = new IKSolverFullBodyBiped();
+
+        private void Start()
+        {
+            solver.SetToReferences(references);
+        }
     }
 }

@@ -1,14 +1,7 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-using UnityEngine.UI;
-using UnityEngine.Events;
-using Object = UnityEngine.Object;
-
+// Stands in for Final IK's HandPoser: a hand's poser component (nothing is posed here).
 namespace RootMotion.FinalIK
 {
-    public class HandPoser : RootMotion.FinalIK.Poser
+    public class HandPoser : Poser
     {
     }
 }

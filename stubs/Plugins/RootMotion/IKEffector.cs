@@ -1,15 +1,16 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
+// Stands in for Final IK's IKEffector: a bone's goal position and rotation with their weights.
 using UnityEngine;
-using UnityEngine.UI;
-using UnityEngine.Events;
-using Object = UnityEngine.Object;
 
 namespace RootMotion.FinalIK
 {
     public class IKEffector
     {
+        public IKEffector(Transform bone, bool isEndEffector)
+        {
+            this.bone = bone;
+            this.isEndEffector = isEndEffector;
+        }
+
         public Quaternion rotation;
         public Transform bone;
         public Vector3 position;

@@ -1,19 +1,19 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
+// Stands in for Final IK's IKSolver: the base of the solvers, with its bone points and chain nodes.
 using UnityEngine;
-using UnityEngine.UI;
-using UnityEngine.Events;
-using Object = UnityEngine.Object;
 
 namespace RootMotion.FinalIK
 {
-    public abstract partial class IKSolver
+    public abstract class IKSolver
     {
-        public bool initiated { get; private set; }
+        public bool initiated { get; protected set; }
+
         public class Point
         {
             public Transform transform;
+        }
+
+        public class Node : Point
+        {
         }
     }
 }

@@ -1,14 +1,7 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-using UnityEngine.UI;
-using UnityEngine.Events;
-using Object = UnityEngine.Object;
-
+// Stands in for Final IK's IKSolverFullBody: the chains and effectors of a full-body solver.
 namespace RootMotion.FinalIK
 {
-    public class IKSolverFullBody : RootMotion.FinalIK.IKSolver
+    public class IKSolverFullBody : IKSolver
     {
         public FBIKChain[] chain;
         public IKEffector[] effectors;

@@ -1,15 +1,15 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-using UnityEngine.UI;
-using UnityEngine.Events;
-using Object = UnityEngine.Object;
-
+// Stands in for StandaloneFileBrowser's ExtensionFilter: a named list of file extensions (without the dot).
 namespace SFB
 {
     public struct ExtensionFilter
     {
-        public ExtensionFilter(string filterName, params string[] filterExtensions) { }
+        public string Name;
+        public string[] Extensions;
+
+        public ExtensionFilter(string filterName, params string[] filterExtensions)
+        {
+            Name = filterName;
+            Extensions = filterExtensions;
+        }
     }
 }

@@ -1,11 +1,4 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-using UnityEngine.UI;
-using UnityEngine.Events;
-using Object = UnityEngine.Object;
-
+// Stands in for cakeslice's Outline Effect: a renderer's outline switch (nothing is drawn here).
 namespace cakeslice
 {
     public class Outline : UnityEngine.MonoBehaviour

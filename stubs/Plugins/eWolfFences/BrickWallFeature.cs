@@ -1,20 +1,16 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-using UnityEngine.UI;
-using UnityEngine.Events;
-using Object = UnityEngine.Object;
-
+// Stands in for eWolf Fences' BrickWallFeature: a gap, arch or hole in a brick wall, with its width.
 namespace eWolfFences
 {
-    public class BrickWallFeature : eWolfFences.FeatureBase
+    public class BrickWallFeature : FeatureBase
     {
-        public BrickWallFeature.BrickWallFeatureStyles Style;
+        public BrickWallFeatureStyles Style;
         public float Width;
+
         public enum BrickWallFeatureStyles
         {
             Gap,
+            Arch,
+            ArchLarge,
             HoleRound,
         }
     }

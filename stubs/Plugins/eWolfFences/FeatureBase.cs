@@ -1,15 +1,13 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-using UnityEngine.UI;
-using UnityEngine.Events;
-using Object = UnityEngine.Object;
-
+// Stands in for eWolf Fences' FeatureBase: a wall feature component.
 namespace eWolfFences
 {
     public class FeatureBase : UnityEngine.MonoBehaviour
     {
-        public void DrawUI() { throw new System.NotImplementedException(); }
+        /// <summary>
+        /// The editor's hook for the feature's inspector: it draws nothing at run time.
+        /// </summary>
+        public void DrawUI()
+        {
+        }
     }
 }
