@@ -1,15 +1,38 @@
 using System;
-using System.Collections;
 using System.Collections.Generic;
-using LitJson;
 using UnityEngine;
-using UnityEngine.UI;
-using MVCS;
-using Manager;
-using Tools;
-using Object = UnityEngine.Object;
 
-public class Loom : UnityEngine.MonoBehaviour
+/// <summary>
+/// 把其他线程的工作放到主线程的下一次 Update 执行
+/// </summary>
+public class Loom : MonoBehaviour
 {
-    public static void QueueOnMainThread(Action action) { throw new System.NotImplementedException(); }
+    private static Loom instance;
+    private static readonly List<Action> actions = new List<Action>();
+
+    public static void QueueOnMainThread(Action action)
+    {
+        lock (actions)
+        {
+            actions.Add(action);
+        }
+        if (instance == null)
+        {
+            instance = new GameObject("Loom").AddComponent<Loom>();
+        }
+    }
+
+    private void Update()
+    {
+        Action[] current;
+        lock (actions)
+        {
+            current = actions.ToArray();
+            actions.Clear();
+        }
+        foreach (Action action in current)
+        {
+            action();
+        }
+    }
 }

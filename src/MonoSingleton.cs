@@ -1,15 +1,26 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using LitJson;
 using UnityEngine;
-using UnityEngine.UI;
-using MVCS;
-using Manager;
-using Tools;
-using Object = UnityEngine.Object;
 
-public class MonoSingleton<T> : UnityEngine.MonoBehaviour where T : MonoBehaviour
+/// <summary>
+/// 单例基类：场景中的 T 组件，没有时新建一个挂着 T 的物体
+/// </summary>
+public class MonoSingleton<T> : MonoBehaviour where T : MonoBehaviour
 {
-    public static T Instance { get; }
+    private static T instance;
+
+    public static T Instance
+    {
+        get
+        {
+            // A destroyed instance compares equal to null, so it is looked up again.
+            if (instance == null)
+            {
+                instance = FindObjectOfType<T>();
+                if (instance == null)
+                {
+                    instance = new GameObject(typeof(T).Name).AddComponent<T>();
+                }
+            }
+            return instance;
+        }
+    }
 }

@@ -17,6 +17,7 @@ namespace UnityEngine
         public static bool operator !=(Object x, Object y) { throw new System.NotImplementedException(); }
         public static bool operator ==(Object x, Object y) { throw new System.NotImplementedException(); }
         public static void Destroy(Object obj) { throw new System.NotImplementedException(); }
+        public static T FindObjectOfType<T>() where T : Object { throw new System.NotImplementedException(); }
         public string name { get; set; }
     }
 }
