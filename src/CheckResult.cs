@@ -1,14 +1,6 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using LitJson;
-using UnityEngine;
-using UnityEngine.UI;
-using MVCS;
-using Manager;
-using Tools;
-using Object = UnityEngine.Object;
-
+/// <summary>
+/// 校验结果
+/// </summary>
 public class CheckResult
 {
     public bool isSuccess;

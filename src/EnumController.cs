@@ -1,35 +1,32 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using LitJson;
-using UnityEngine;
-using UnityEngine.UI;
-using MVCS;
-using Manager;
-using Tools;
-using Object = UnityEngine.Object;
-
+/// <summary>
+/// 枚举
+/// </summary>
 public static class EnumController
 {
     public enum Dimension
     {
+        THREE,
         TWO,
     }
+
     public enum LoginPanel
     {
-        Forget,
-        Register,
         login,
+        Register,
+        Forget,
     }
+
     public enum OperatingType
     {
-        CustomAction,
         Item,
+        CustomAction,
     }
+
     public enum PasteType
     {
         None,
     }
+
     public enum UIPanelType
     {
         LeftPanel,
@@ -39,8 +36,10 @@ public static class EnumController
         StoryboardPanel,
         UserInfoPanel,
     }
+
     public enum UseType
     {
+        OnlineVersion,
         StandaloneVersion,
     }
 }

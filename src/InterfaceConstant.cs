@@ -1,52 +1,229 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using LitJson;
+using System.IO;
+using System.Runtime.CompilerServices;
 using UnityEngine;
-using UnityEngine.UI;
-using MVCS;
-using Manager;
-using Tools;
-using Object = UnityEngine.Object;
 
+/// <summary>
+/// 服务器接口地址：StreamingAssets/server.txt 里的地址加上方法名
+/// </summary>
 public static class InterfaceConstant
 {
-    public static string CheckToken() { throw new System.NotImplementedException(); }
-    public static string DataStoreAdd() { throw new System.NotImplementedException(); }
-    public static string DataStoreDelete() { throw new System.NotImplementedException(); }
-    public static string DataStoreList() { throw new System.NotImplementedException(); }
-    public static string DataStoreUpdate() { throw new System.NotImplementedException(); }
-    public static string GetApilist() { throw new System.NotImplementedException(); }
-    public static string GetAssetCategory() { throw new System.NotImplementedException(); }
-    public static string GetAssets() { throw new System.NotImplementedException(); }
-    public static string GetCoupon() { throw new System.NotImplementedException(); }
-    public static string GetEditUserInfo() { throw new System.NotImplementedException(); }
-    public static string GetEndTheendtxport() { throw new System.NotImplementedException(); }
-    public static string GetFeedback() { throw new System.NotImplementedException(); }
-    public static string GetGoodsList() { throw new System.NotImplementedException(); }
-    public static string GetLog() { throw new System.NotImplementedException(); }
-    public static string GetMsgCode() { throw new System.NotImplementedException(); }
-    public static string GetMsgList() { throw new System.NotImplementedException(); }
-    public static string GetMsgRead() { throw new System.NotImplementedException(); }
-    public static string GetOrderAdd() { throw new System.NotImplementedException(); }
-    public static string GetOrderIsPayOk() { throw new System.NotImplementedException(); }
-    public static string GetOrderPay() { throw new System.NotImplementedException(); }
-    public static string GetRegister() { throw new System.NotImplementedException(); }
-    public static string GetResetPwd() { throw new System.NotImplementedException(); }
-    public static string GetSelfRefresh() { throw new System.NotImplementedException(); }
-    public static string GetSendBug() { throw new System.NotImplementedException(); }
-    public static string GetSingleResource() { throw new System.NotImplementedException(); }
-    public static string GetStartExportfunction() { throw new System.NotImplementedException(); }
-    public static string GetStatistics() { throw new System.NotImplementedException(); }
-    public static string GetToken() { throw new System.NotImplementedException(); }
-    public static string GetUesrBehavior() { throw new System.NotImplementedException(); }
-    public static string GetUrlFAQ() { throw new System.NotImplementedException(); }
-    public static string GetUrlTutarials() { throw new System.NotImplementedException(); }
-    public static string GetUserInfo() { throw new System.NotImplementedException(); }
-    public static string GetVipCharge() { throw new System.NotImplementedException(); }
-    public static string GetWechatCode() { throw new System.NotImplementedException(); }
-    public static string GetWechatLogin() { throw new System.NotImplementedException(); }
-    public static string ImageFilter() { throw new System.NotImplementedException(); }
-    public static string VipCheck() { throw new System.NotImplementedException(); }
-    public static string VipSet() { throw new System.NotImplementedException(); }
+    private static string serverFile;
+    private static string baseUrl;
+
+    /// <summary>
+    /// 服务器地址，以 "/" 结尾；streamingAssetsPath 变了就重读
+    /// </summary>
+    private static string BaseUrl
+    {
+        get
+        {
+            string file = Application.streamingAssetsPath + "/server.txt";
+            if (file != serverFile)
+            {
+                baseUrl = File.ReadAllText(file).Trim().TrimEnd('/') + "/";
+                serverFile = file;
+            }
+            return baseUrl;
+        }
+    }
+
+    private static string Url([CallerMemberName] string name = null)
+    {
+        return BaseUrl + name;
+    }
+
+    public static string CheckToken()
+    {
+        return Url();
+    }
+
+    public static string DataStoreAdd()
+    {
+        return Url();
+    }
+
+    public static string DataStoreDelete()
+    {
+        return Url();
+    }
+
+    public static string DataStoreList()
+    {
+        return Url();
+    }
+
+    public static string DataStoreUpdate()
+    {
+        return Url();
+    }
+
+    public static string GetApilist()
+    {
+        return Url();
+    }
+
+    public static string GetAssetCategory()
+    {
+        return Url();
+    }
+
+    public static string GetAssets()
+    {
+        return Url();
+    }
+
+    public static string GetCoupon()
+    {
+        return Url();
+    }
+
+    public static string GetEditUserInfo()
+    {
+        return Url();
+    }
+
+    public static string GetEndTheendtxport()
+    {
+        return Url();
+    }
+
+    public static string GetFeedback()
+    {
+        return Url();
+    }
+
+    public static string GetGoodsList()
+    {
+        return Url();
+    }
+
+    public static string GetIP()
+    {
+        return Url();
+    }
+
+    public static string GetLog()
+    {
+        return Url();
+    }
+
+    public static string GetMsgCode()
+    {
+        return Url();
+    }
+
+    public static string GetMsgList()
+    {
+        return Url();
+    }
+
+    public static string GetMsgRead()
+    {
+        return Url();
+    }
+
+    public static string GetOrderAdd()
+    {
+        return Url();
+    }
+
+    public static string GetOrderIsPayOk()
+    {
+        return Url();
+    }
+
+    public static string GetOrderPay()
+    {
+        return Url();
+    }
+
+    public static string GetRegister()
+    {
+        return Url();
+    }
+
+    public static string GetResetPwd()
+    {
+        return Url();
+    }
+
+    public static string GetSelfRefresh()
+    {
+        return Url();
+    }
+
+    public static string GetSendBug()
+    {
+        return Url();
+    }
+
+    public static string GetSingleResource()
+    {
+        return Url();
+    }
+
+    public static string GetStartExportfunction()
+    {
+        return Url();
+    }
+
+    public static string GetStatistics()
+    {
+        return Url();
+    }
+
+    public static string GetToken()
+    {
+        return Url();
+    }
+
+    public static string GetUesrBehavior()
+    {
+        return Url();
+    }
+
+    public static string GetUrlFAQ()
+    {
+        return Url();
+    }
+
+    public static string GetUrlTutarials()
+    {
+        return Url();
+    }
+
+    public static string GetUserInfo()
+    {
+        return Url();
+    }
+
+    public static string GetVipCharge()
+    {
+        return Url();
+    }
+
+    public static string GetWechatCode()
+    {
+        return Url();
+    }
+
+    public static string GetWechatLogin()
+    {
+        return Url();
+    }
+
+    public static string ImageFilter()
+    {
+        return Url();
+    }
+
+    public static string VipCheck()
+    {
+        return Url();
+    }
+
+    public static string VipSet()
+    {
+        return Url();
+    }
 }

@@ -1,15 +1,10 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using LitJson;
-using UnityEngine;
-using UnityEngine.UI;
-using MVCS;
-using Manager;
-using Tools;
-using Object = UnityEngine.Object;
+using System.Runtime.InteropServices;
 
+/// <summary>
+/// Windows 通用文件对话框
+/// </summary>
 public class LocalDialog
 {
-    public static bool GetSaveFileName(OpenFileName ofn) { throw new System.NotImplementedException(); }
+    [DllImport("Comdlg32.dll", SetLastError = true, ThrowOnUnmappableChar = true, CharSet = CharSet.Auto)]
+    public static extern bool GetSaveFileName([In, Out] OpenFileName ofn);
 }

@@ -255,7 +255,7 @@ public class LoginCommon
 
     IEnumerator GetIP(Action action)
     {
-        WWW www = new WWW("http://icanhazip.com/");
+        WWW www = new WWW(InterfaceConstant.GetIP());
         yield return www;
         mIP = www.text;
 

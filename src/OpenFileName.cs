@@ -1,24 +1,33 @@
 using System;
-using System.Collections;
-using System.Collections.Generic;
-using LitJson;
-using UnityEngine;
-using UnityEngine.UI;
-using MVCS;
-using Manager;
-using Tools;
-using Object = UnityEngine.Object;
+using System.Runtime.InteropServices;
 
+/// <summary>
+/// Win32 OPENFILENAME
+/// </summary>
+[StructLayout(LayoutKind.Sequential, CharSet = CharSet.Auto)]
 public class OpenFileName
 {
-    public OpenFileName() { }
-    public int flags;
-    public int maxFile;
-    public int maxFileTitle;
     public int structSize;
-    public string file;
-    public string fileTitle;
+    public IntPtr dlgOwner;
+    public IntPtr instance;
     public string filter;
+    public string customFilter;
+    public int maxCustFilter;
+    public int filterIndex;
+    public string file;
+    public int maxFile;
+    public string fileTitle;
+    public int maxFileTitle;
     public string initialDir;
     public string title;
+    public int flags;
+    public short fileOffset;
+    public short fileExtension;
+    public string defExt;
+    public IntPtr custData;
+    public IntPtr hook;
+    public string templateName;
+    public IntPtr reservedPtr;
+    public int reservedInt;
+    public int flagsEx;
 }

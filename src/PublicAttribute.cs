@@ -1,14 +1,8 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using LitJson;
 using UnityEngine;
-using UnityEngine.UI;
-using MVCS;
-using Manager;
-using Tools;
-using Object = UnityEngine.Object;
 
+/// <summary>
+/// 全局状态
+/// </summary>
 public static class PublicAttribute
 {
     public static EnumController.Dimension mDimension;
@@ -27,11 +21,24 @@ public static class PublicAttribute
     public static bool isObjDownload;
     public static bool isOpenBrushTriggle;
     public static bool isOpenErasureTriggle;
-    public static bool isTime;
+    /// <summary>
+    /// 保存提醒可以开始计时
+    /// </summary>
+    public static bool isTime = true;
     public static float price;
-    public static float uiCameraFieldofViewValueFirstValue;
+    public static float uiCameraFieldofViewValueFirstValue = 60;
+    /// <summary>
+    /// 已操作的分钟数
+    /// </summary>
     public static int holdTime;
     public static string ip;
-    public static string logPath;
-    public static string userVersion;
+    public static string userVersion = string.Empty;
+
+    /// <summary>
+    /// 日志文件
+    /// </summary>
+    public static string logPath
+    {
+        get { return Application.persistentDataPath + "/Log.txt"; }
+    }
 }

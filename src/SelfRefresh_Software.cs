@@ -79,7 +79,7 @@ public class SelfRefresh_Software : MonoBehaviour {
     }
 
     IEnumerator GetIP() {
-        WWW www = new WWW("http://icanhazip.com/");
+        WWW www = new WWW(InterfaceConstant.GetIP());
         yield return www;
         mIP = www.text;
     }

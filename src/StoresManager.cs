@@ -36,7 +36,7 @@ public class StoresManager : MonoBehaviour
 
     IEnumerator GetIP()
     {
-        WWW www = new WWW("http://icanhazip.com/");
+        WWW www = new WWW(InterfaceConstant.GetIP());
         yield return www;
         PublicAttribute.ip = www.text;
     }

@@ -1,16 +1,25 @@
 using System;
-using System.Collections;
-using System.Collections.Generic;
-using LitJson;
-using UnityEngine;
-using UnityEngine.UI;
-using MVCS;
-using Manager;
-using Tools;
-using Object = UnityEngine.Object;
 
+/// <summary>
+/// Unix 时间戳
+/// </summary>
 public static class TimeStamp
 {
-    public static DateTime GetTime(string timeStamp) { throw new System.NotImplementedException(); }
-    public static string GetTimeStame() { throw new System.NotImplementedException(); }
+    /// <summary>
+    /// 当前时间戳（秒）
+    /// </summary>
+    public static string GetTimeStame()
+    {
+        return DateTimeOffset.UtcNow.ToUnixTimeSeconds().ToString();
+    }
+
+    /// <summary>
+    /// 时间戳转本地时间（13位为毫秒）
+    /// </summary>
+    public static DateTime GetTime(string timeStamp)
+    {
+        long time = long.Parse(timeStamp);
+        DateTimeOffset date = timeStamp.Length == 13 ? DateTimeOffset.FromUnixTimeMilliseconds(time) : DateTimeOffset.FromUnixTimeSeconds(time);
+        return date.LocalDateTime;
+    }
 }
