@@ -1,15 +1,16 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
 using LitJson;
-using UnityEngine;
-using UnityEngine.UI;
-using MVCS;
-using Manager;
-using Tools;
-using Object = UnityEngine.Object;
 
+/// <summary>
+/// 资源分类
+/// </summary>
 public class AssCategoryBean
 {
-    public AssCategoryBean(JsonData json) { }
+    public long id;
+    public string name;
+
+    public AssCategoryBean(JsonData json)
+    {
+        id = JsonUtils.GetLong(json["id"]);
+        name = json["name"].ToString();
+    }
 }

@@ -1,15 +1,18 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
 using LitJson;
-using UnityEngine;
-using UnityEngine.UI;
-using MVCS;
-using Manager;
-using Tools;
-using Object = UnityEngine.Object;
 
+/// <summary>
+/// 资源
+/// </summary>
 public class AssetBean
 {
-    public AssetBean(JsonData json) { }
+    public long id;
+    public string name;
+    public string url;
+
+    public AssetBean(JsonData json)
+    {
+        id = JsonUtils.GetLong(json["id"]);
+        name = json["name"].ToString();
+        url = json["url"].ToString();
+    }
 }

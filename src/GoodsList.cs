@@ -1,22 +1,13 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using LitJson;
-using UnityEngine;
-using UnityEngine.UI;
-using MVCS;
-using Manager;
-using Tools;
-using Object = UnityEngine.Object;
-
+/// <summary>
+/// 商品
+/// </summary>
 public class GoodsList
 {
-    public GoodsList() { }
-    public int categoryId;
     public int id;
-    public string description;
-    public string imgPath;
+    public int categoryId;
     public string name;
-    public string original;
+    public string description;
     public string price;
+    public string original;
+    public string imgPath;
 }

@@ -1,17 +1,9 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using LitJson;
-using UnityEngine;
-using UnityEngine.UI;
-using MVCS;
-using Manager;
-using Tools;
-using Object = UnityEngine.Object;
-
+/// <summary>
+/// 图片滤镜风格
+/// </summary>
 public enum ImageFilterType2
 {
-    Cartoon,
-    ColorPencil,
     Pencil,
+    ColorPencil,
+    Cartoon,
 }

@@ -1,19 +1,32 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using LitJson;
-using UnityEngine;
-using UnityEngine.UI;
-using MVCS;
-using Manager;
-using Tools;
-using Object = UnityEngine.Object;
-
+/// <summary>
+/// 登录结果
+/// </summary>
 public class LoginResult
 {
-    public LoginResult(LoginResult.Data data, string msg, int status, bool success) { }
+    public Data data;
+    public string msg;
+    public int status;
+    public bool success;
+
+    public LoginResult(Data data, string msg, int status, bool success)
+    {
+        this.data = data;
+        this.msg = msg;
+        this.status = status;
+        this.success = success;
+    }
+
     public class Data
     {
-        public Data(string nickName, string headUrl, long id) { }
+        public string nickName;
+        public string headUrl;
+        public long id;
+
+        public Data(string nickName, string headUrl, long id)
+        {
+            this.nickName = nickName;
+            this.headUrl = headUrl;
+            this.id = id;
+        }
     }
 }

@@ -1,16 +1,8 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using LitJson;
-using UnityEngine;
-using UnityEngine.UI;
-using MVCS;
-using Manager;
-using Tools;
-using Object = UnityEngine.Object;
-
 namespace GameSetings
 {
+    /// <summary>
+    /// 人物调整面板
+    /// </summary>
     public enum PersonAdjPanel
     {
         Action,

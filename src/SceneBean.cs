@@ -1,17 +1,16 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
 using LitJson;
-using UnityEngine;
-using UnityEngine.UI;
-using MVCS;
-using Manager;
-using Tools;
-using Object = UnityEngine.Object;
 
+/// <summary>
+/// 场景
+/// </summary>
 public class SceneBean
 {
-    public SceneBean(JsonData json) { }
-    public string sceneId;
     public string sceneName;
+    public string sceneId;
+
+    public SceneBean(JsonData json)
+    {
+        sceneName = json["sceneName"].ToString();
+        sceneId = json["sceneId"].ToString();
+    }
 }

@@ -1,16 +1,8 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using LitJson;
-using UnityEngine;
-using UnityEngine.UI;
-using MVCS;
-using Manager;
-using Tools;
-using Object = UnityEngine.Object;
-
 namespace Manager
 {
+    /// <summary>
+    /// 页面类型
+    /// </summary>
     public enum PageType
     {
         ThreeD,
