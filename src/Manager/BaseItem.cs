@@ -1,20 +1,24 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using LitJson;
+using cakeslice;
 using UnityEngine;
-using UnityEngine.UI;
-using MVCS;
-using Manager;
-using Tools;
-using Object = UnityEngine.Object;
 
 namespace Manager
 {
-    public class BaseItem : UnityEngine.MonoBehaviour
+    public class BaseItem : MonoBehaviour
     {
         public bool CanDrag { get; set; }
         public bool IsLock { get; set; }
-        public void ShowOrHideOutline(bool isShow) { throw new System.NotImplementedException(); }
+
+        /// <summary>
+        /// Turns the item's outline on or off; the outline is added the first time.
+        /// </summary>
+        public void ShowOrHideOutline(bool isShow)
+        {
+            Outline outline = GetComponent<Outline>();
+            if (!outline)
+            {
+                outline = gameObject.AddComponent<Outline>();
+            }
+            outline.enabled = isShow;
+        }
     }
 }

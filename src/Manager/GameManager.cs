@@ -1,25 +1,25 @@
-using System;
-using System.Collections;
 using System.Collections.Generic;
-using LitJson;
 using UnityEngine;
-using UnityEngine.UI;
-using MVCS;
-using Manager;
-using Tools;
-using Object = UnityEngine.Object;
 
 namespace Manager
 {
+    /// <summary>
+    /// The selection state of the scene: the items selected together, the one selected now, the
+    /// toolbar's selected button, and which page and operation are current.
+    /// </summary>
     public class GameManager : MonoSingleton<Manager.GameManager>
     {
         public GameObject Toorbarselect;
         public GameObject m_NowSelectItem;
-        public List<GameObject> CtrlSelectItems;
+        public List<GameObject> CtrlSelectItems = new List<GameObject>();
         public OperatingType mOperatingType;
         public PageType mPageType;
         public bool IsQuit;
         public bool isShowIcon;
-        public void SetSelectItem(GameObject go) { throw new System.NotImplementedException(); }
+
+        public void SetSelectItem(GameObject go)
+        {
+            m_NowSelectItem = go;
+        }
     }
 }
