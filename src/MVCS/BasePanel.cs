@@ -1,17 +1,11 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using LitJson;
 using UnityEngine;
-using UnityEngine.UI;
-using MVCS;
-using Manager;
-using Tools;
-using Object = UnityEngine.Object;
 
 namespace MVCS
 {
-    public class BasePanel : UnityEngine.MonoBehaviour
+    /// <summary>
+    /// A panel that ViewManager shows and hides by its UIPanelType.
+    /// </summary>
+    public class BasePanel : MonoBehaviour
     {
     }
 }

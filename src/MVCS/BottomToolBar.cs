@@ -1,19 +1,17 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using LitJson;
 using UnityEngine;
 using UnityEngine.UI;
-using MVCS;
-using Manager;
-using Tools;
-using Object = UnityEngine.Object;
 
 namespace MVCS
 {
-    public class BottomToolBar : UnityEngine.MonoBehaviour
+    public class BottomToolBar : MonoBehaviour
     {
         public Image ImgMarquee;
         public Text TxtMarquee;
+
+        void Awake()
+        {
+            ImgMarquee = transform.Find("ImgMarquee").GetComponent<Image>();
+            TxtMarquee = ImgMarquee.transform.Find("TxtMarquee").GetComponent<Text>();
+        }
     }
 }

@@ -1,18 +1,14 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using LitJson;
 using UnityEngine;
-using UnityEngine.UI;
-using MVCS;
-using Manager;
-using Tools;
-using Object = UnityEngine.Object;
 
 namespace MVCS
 {
-    public class ClothingPanel : UnityEngine.MonoBehaviour
+    public class ClothingPanel : MonoBehaviour
     {
         public Camera uiCamera;
+
+        void Awake()
+        {
+            uiCamera = transform.Find("uiCamera").GetComponent<Camera>();
+        }
     }
 }

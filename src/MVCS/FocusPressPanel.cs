@@ -1,18 +1,23 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using LitJson;
 using UnityEngine;
 using UnityEngine.UI;
-using MVCS;
-using Manager;
-using Tools;
-using Object = UnityEngine.Object;
 
 namespace MVCS
 {
-    public class FocusPressPanel : UnityEngine.MonoBehaviour
+    public class FocusPressPanel : MonoBehaviour
     {
-        public void SetUpdataFoucsState(bool state) { throw new System.NotImplementedException(); }
+        Toggle mFocusToggle;
+
+        void Awake()
+        {
+            mFocusToggle = transform.Find("FocusToggle").GetComponent<Toggle>();
+        }
+
+        /// <summary>
+        /// The focal-length toggle can be used only in the unlocked (VIP) state.
+        /// </summary>
+        public void SetUpdataFoucsState(bool state)
+        {
+            mFocusToggle.interactable = state;
+        }
     }
 }

@@ -1,18 +1,23 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using LitJson;
 using UnityEngine;
 using UnityEngine.UI;
-using MVCS;
-using Manager;
-using Tools;
-using Object = UnityEngine.Object;
 
 namespace MVCS
 {
-    public class LeftPanel : UnityEngine.MonoBehaviour
+    public class LeftPanel : BasePanel
     {
-        public void SetUpdataDepthState(bool state) { throw new System.NotImplementedException(); }
+        Toggle mDepthToggle;
+
+        void Awake()
+        {
+            mDepthToggle = transform.Find("DepthToggle").GetComponent<Toggle>();
+        }
+
+        /// <summary>
+        /// The depth-of-field toggle can be used only in the unlocked (VIP) state.
+        /// </summary>
+        public void SetUpdataDepthState(bool state)
+        {
+            mDepthToggle.interactable = state;
+        }
     }
 }

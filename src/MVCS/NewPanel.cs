@@ -1,18 +1,15 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using LitJson;
 using UnityEngine;
 using UnityEngine.UI;
-using MVCS;
-using Manager;
-using Tools;
-using Object = UnityEngine.Object;
 
 namespace MVCS
 {
-    public class NewPanel : UnityEngine.MonoBehaviour
+    public class NewPanel : MonoBehaviour
     {
         public Button BtnProjectCreateEnter;
+
+        void Awake()
+        {
+            BtnProjectCreateEnter = transform.Find("BtnProjectCreateEnter").GetComponent<Button>();
+        }
     }
 }

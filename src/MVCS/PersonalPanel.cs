@@ -1,22 +1,52 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using LitJson;
 using UnityEngine;
 using UnityEngine.UI;
-using MVCS;
-using Manager;
-using Tools;
-using Object = UnityEngine.Object;
 
 namespace MVCS
 {
-    public class PersonalPanel : UnityEngine.MonoBehaviour
+    /// <summary>
+    /// The user's VIP part of the user panel: expiry date, AI balance, one-time pay and upgrade.
+    /// </summary>
+    public class PersonalPanel : MonoBehaviour
     {
-        public string GetTxtVipExpire() { throw new System.NotImplementedException(); }
-        public void GetUpgradeVip() { throw new System.NotImplementedException(); }
-        public void SetBtnOncePay(bool value) { throw new System.NotImplementedException(); }
-        public void SetImageAIBalance(UserBean.UserData userData) { throw new System.NotImplementedException(); }
-        public void SetVip(UserBean.UserData userData) { throw new System.NotImplementedException(); }
+        Text mTxtVipExpire;
+        GameObject mImageAIBalance;
+        Button mBtnOncePay;
+        GameObject mUpgradeVip;
+
+        void Awake()
+        {
+            mTxtVipExpire = transform.Find("TxtVipExpire").GetComponent<Text>();
+            mImageAIBalance = transform.Find("ImageAIBalance").gameObject;
+            mBtnOncePay = transform.Find("BtnOncePay").GetComponent<Button>();
+            mUpgradeVip = transform.Find("UpgradeVip").gameObject;
+        }
+
+        public string GetTxtVipExpire()
+        {
+            return mTxtVipExpire.text;
+        }
+
+        public void GetUpgradeVip()
+        {
+            mUpgradeVip.SetActive(true);
+        }
+
+        public void SetBtnOncePay(bool value)
+        {
+            mBtnOncePay.interactable = value;
+        }
+
+        /// <summary>
+        /// The user data carries no balance figure, so this only shows the AI balance image.
+        /// </summary>
+        public void SetImageAIBalance(UserBean.UserData userData)
+        {
+            mImageAIBalance.SetActive(true);
+        }
+
+        public void SetVip(UserBean.UserData userData)
+        {
+            mTxtVipExpire.text = userData.VipExpireDate;
+        }
     }
 }

@@ -1,18 +1,14 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using LitJson;
 using UnityEngine;
-using UnityEngine.UI;
-using MVCS;
-using Manager;
-using Tools;
-using Object = UnityEngine.Object;
 
 namespace MVCS
 {
-    public class PopupWindow : UnityEngine.MonoBehaviour
+    public class PopupWindow : MonoBehaviour
     {
         public Transform TransCtrl;
+
+        void Awake()
+        {
+            TransCtrl = transform.Find("TransCtrl");
+        }
     }
 }

@@ -1,18 +1,22 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using LitJson;
 using UnityEngine;
-using UnityEngine.UI;
-using MVCS;
-using Manager;
-using Tools;
-using Object = UnityEngine.Object;
 
 namespace MVCS
 {
-    public class ProjectPanel : UnityEngine.MonoBehaviour
+    public class ProjectPanel : BasePanel
     {
-        public void SetDendrogram(bool isShow) { throw new System.NotImplementedException(); }
+        GameObject mDendrogram;
+
+        void Awake()
+        {
+            mDendrogram = transform.Find("Dendrogram").gameObject;
+        }
+
+        /// <summary>
+        /// Shows or hides the project tree.
+        /// </summary>
+        public void SetDendrogram(bool isShow)
+        {
+            mDendrogram.SetActive(isShow);
+        }
     }
 }

@@ -1,18 +1,14 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using LitJson;
 using UnityEngine;
-using UnityEngine.UI;
-using MVCS;
-using Manager;
-using Tools;
-using Object = UnityEngine.Object;
 
 namespace MVCS
 {
-    public class SkyBox : UnityEngine.MonoBehaviour
+    public class SkyBox : MonoBehaviour
     {
         public Light FillLight;
+
+        void Awake()
+        {
+            FillLight = transform.Find("FillLight").GetComponent<Light>();
+        }
     }
 }

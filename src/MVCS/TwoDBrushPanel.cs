@@ -1,20 +1,25 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using LitJson;
 using UnityEngine;
 using UnityEngine.UI;
-using MVCS;
-using Manager;
-using Tools;
-using Object = UnityEngine.Object;
 
 namespace MVCS
 {
-    public class TwoDBrushPanel : UnityEngine.MonoBehaviour
+    public class TwoDBrushPanel : MonoBehaviour
     {
         public Slider brushSlider;
         public Toggle StartbrushToggle;
-        public void SetStartBrushTroggleState(bool state) { throw new System.NotImplementedException(); }
+
+        void Awake()
+        {
+            brushSlider = transform.Find("brushSlider").GetComponent<Slider>();
+            StartbrushToggle = transform.Find("StartbrushToggle").GetComponent<Toggle>();
+        }
+
+        /// <summary>
+        /// The brush toggle can be used only in the unlocked (VIP) state.
+        /// </summary>
+        public void SetStartBrushTroggleState(bool state)
+        {
+            StartbrushToggle.interactable = state;
+        }
     }
 }

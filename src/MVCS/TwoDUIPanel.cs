@@ -1,18 +1,19 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using LitJson;
 using UnityEngine;
 using UnityEngine.UI;
-using MVCS;
-using Manager;
-using Tools;
-using Object = UnityEngine.Object;
 
 namespace MVCS
 {
-    public class TwoDUIPanel : UnityEngine.MonoBehaviour
+    public class TwoDUIPanel : MonoBehaviour
     {
-        public void SetButtonInteractable(bool value) { throw new System.NotImplementedException(); }
+        /// <summary>
+        /// Enables or disables the 2D panel's buttons.
+        /// </summary>
+        public void SetButtonInteractable(bool value)
+        {
+            foreach (Button button in GetComponentsInChildren<Button>())
+            {
+                button.interactable = value;
+            }
+        }
     }
 }

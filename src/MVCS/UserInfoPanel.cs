@@ -1,19 +1,30 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using LitJson;
 using UnityEngine;
 using UnityEngine.UI;
-using MVCS;
-using Manager;
-using Tools;
-using Object = UnityEngine.Object;
 
 namespace MVCS
 {
-    public class UserInfoPanel : MVCS.BasePanel
+    public class UserInfoPanel : BasePanel
     {
-        public void ClosePayPanel() { throw new System.NotImplementedException(); }
-        public void UpdateUserData() { throw new System.NotImplementedException(); }
+        Text mTxtName;
+        GameObject mPayPanel;
+
+        void Awake()
+        {
+            mTxtName = transform.Find("TxtName").GetComponent<Text>();
+            mPayPanel = transform.Find("PayPanel").gameObject;
+        }
+
+        public void ClosePayPanel()
+        {
+            mPayPanel.SetActive(false);
+        }
+
+        /// <summary>
+        /// Shows the user held in Constant.USER_BEAN.
+        /// </summary>
+        public void UpdateUserData()
+        {
+            mTxtName.text = Constant.USER_BEAN.userData.NickName;
+        }
     }
 }

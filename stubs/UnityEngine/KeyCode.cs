@@ -28,5 +28,6 @@ namespace UnityEngine
         S,
         W,
         Z,
+        Tab,
     }
 }

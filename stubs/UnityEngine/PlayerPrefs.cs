@@ -13,6 +13,7 @@ namespace UnityEngine
     {
         public static bool HasKey(string key) { throw new System.NotImplementedException(); }
         public static int GetInt(string key) { throw new System.NotImplementedException(); }
+        public static string GetString(string key) { throw new System.NotImplementedException(); }
         public static void SetInt(string key, int value) { throw new System.NotImplementedException(); }
         public static void SetString(string key, string value) { throw new System.NotImplementedException(); }
     }

@@ -12,5 +12,6 @@ namespace UnityEngine.Events
     public class UnityEvent : UnityEngine.Events.UnityEventBase
     {
         public void AddListener(UnityAction call) { throw new System.NotImplementedException(); }
+        public void RemoveAllListeners() { throw new System.NotImplementedException(); }
     }
 }
