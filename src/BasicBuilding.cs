@@ -1,20 +1,12 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using LitJson;
-using UnityEngine;
-using UnityEngine.UI;
-using MVCS;
-using Manager;
-using Tools;
-using Object = UnityEngine.Object;
-
+/// <summary>
+/// Wall types drawn by the building camera (CameraControl.Basic).
+/// </summary>
 public enum BasicBuilding
 {
-    AllSides,
-    Cross,
-    HookFace,
-    SingleFace,
     Stretch,
+    SingleFace,
+    HookFace,
+    AllSides,
     Vertical,
+    Cross
 }

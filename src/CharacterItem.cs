@@ -1,16 +1,11 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using LitJson;
 using UnityEngine;
-using UnityEngine.UI;
-using MVCS;
-using Manager;
-using Tools;
-using Object = UnityEngine.Object;
 
-public class CharacterItem : UnityEngine.MonoBehaviour
+public class CharacterItem : MonoBehaviour
 {
-    public CharacterItem() { }
-    public void OnReset() { throw new System.NotImplementedException(); }
+    /// <summary>
+    /// Called when the character goes back to the object pool; the character state it resets exists only in the full program.
+    /// </summary>
+    public void OnReset()
+    {
+    }
 }

@@ -1,16 +1,16 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using LitJson;
 using UnityEngine;
-using UnityEngine.UI;
-using MVCS;
-using Manager;
-using Tools;
-using Object = UnityEngine.Object;
 
-public class CharacterSettingPanel : UnityEngine.MonoBehaviour
+public class CharacterSettingPanel : MonoBehaviour
 {
+    /// <summary>
+    /// The garment chosen on the character, if any.
+    /// </summary>
     public GameObject mBaseClothes;
-    public void restoreSize() { throw new System.NotImplementedException(); }
+
+    /// <summary>
+    /// Called when the panel closes; the preview size it restores exists only in the full program.
+    /// </summary>
+    public void restoreSize()
+    {
+    }
 }

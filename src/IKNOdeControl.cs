@@ -1,16 +1,21 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using LitJson;
-using UnityEngine;
-using UnityEngine.UI;
 using MVCS;
-using Manager;
-using Tools;
-using Object = UnityEngine.Object;
+using UnityEngine;
 
-public class IKNOdeControl : UnityEngine.MonoBehaviour
+public class IKNOdeControl : MonoBehaviour
 {
+    /// <summary>
+    /// The IK rig that receives the handles' undo entries.
+    /// </summary>
     public IKSolverFullBodyControl ikSolver;
-    public void ExitCustom(bool isExit) { throw new System.NotImplementedException(); }
+
+    /// <summary>
+    /// Leaves custom action (posing) mode.
+    /// </summary>
+    public void ExitCustom(bool isExit)
+    {
+        if (isExit)
+        {
+            Singleton<ControllerManager>.Instance.allItemControl.nowOperatingType = EnumController.OperatingType.Item;
+        }
+    }
 }

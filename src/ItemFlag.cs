@@ -1,15 +1,6 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using LitJson;
 using UnityEngine;
-using UnityEngine.UI;
-using MVCS;
-using Manager;
-using Tools;
-using Object = UnityEngine.Object;
 
-public class ItemFlag : UnityEngine.MonoBehaviour
+public class ItemFlag : MonoBehaviour
 {
     public bool isSelect;
 }

@@ -1,15 +1,35 @@
 using System;
-using System.Collections;
-using System.Collections.Generic;
-using LitJson;
 using UnityEngine;
-using UnityEngine.UI;
-using MVCS;
-using Manager;
-using Tools;
-using Object = UnityEngine.Object;
+using UnityEngine.EventSystems;
 
-public class LongPressButton : UnityEngine.MonoBehaviour
+/// <summary>
+/// Runs action every frame while the button is held.
+/// </summary>
+public class LongPressButton : MonoBehaviour, IPointerDownHandler, IPointerUpHandler, IPointerExitHandler
 {
     public Action action;
+    private bool isPress;
+
+    void Update()
+    {
+        if (isPress && action != null)
+        {
+            action();
+        }
+    }
+
+    public void OnPointerDown(PointerEventData eventData)
+    {
+        isPress = true;
+    }
+
+    public void OnPointerUp(PointerEventData eventData)
+    {
+        isPress = false;
+    }
+
+    public void OnPointerExit(PointerEventData eventData)
+    {
+        isPress = false;
+    }
 }

@@ -1,16 +1,20 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using LitJson;
 using UnityEngine;
-using UnityEngine.UI;
-using MVCS;
-using Manager;
-using Tools;
-using Object = UnityEngine.Object;
 
+/// <summary>
+/// A right click records the item under the mouse and the point hit.
+/// </summary>
 public class PersonCharacterPanel : MonoSingleton<PersonCharacterPanel>
 {
     public GameObject RightClickSelectItem;
     public Vector3 m_MouseSpacePos;
+
+    void Update()
+    {
+        RaycastHit hit;
+        if (Input.GetMouseButtonDown(1) && Physics.Raycast(Camera.main.ScreenPointToRay(Input.mousePosition), out hit, float.MaxValue, -1))
+        {
+            RightClickSelectItem = hit.collider.gameObject;
+            m_MouseSpacePos = hit.point;
+        }
+    }
 }

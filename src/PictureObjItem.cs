@@ -1,15 +1,11 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using LitJson;
 using UnityEngine;
-using UnityEngine.UI;
-using MVCS;
-using Manager;
-using Tools;
-using Object = UnityEngine.Object;
 
-public class PictureObjItem : UnityEngine.MonoBehaviour
+public class PictureObjItem : MonoBehaviour
 {
-    public void ResetItemData() { throw new System.NotImplementedException(); }
+    /// <summary>
+    /// Called when the picture item goes back to the object pool; the picture data it resets exist only in the full program.
+    /// </summary>
+    public void ResetItemData()
+    {
+    }
 }

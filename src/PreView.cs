@@ -1,15 +1,9 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using LitJson;
 using UnityEngine;
-using UnityEngine.UI;
-using MVCS;
-using Manager;
-using Tools;
-using Object = UnityEngine.Object;
 
 public class PreView : MonoSingleton<PreView>
 {
+    /// <summary>
+    /// The double-click (character setting) panel; set by the scene.
+    /// </summary>
     public GameObject m_doubleClickPanel;
 }

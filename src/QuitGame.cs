@@ -1,15 +1,12 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using LitJson;
 using UnityEngine;
-using UnityEngine.UI;
-using MVCS;
-using Manager;
-using Tools;
-using Object = UnityEngine.Object;
 
 public class QuitGame : MonoSingleton<QuitGame>
 {
-    public void QuitSaveData() { throw new System.NotImplementedException(); }
+    /// <summary>
+    /// Writes what must survive the quit (PlayerPrefs).
+    /// </summary>
+    public void QuitSaveData()
+    {
+        PlayerPrefs.Save();
+    }
 }

@@ -1,16 +1,21 @@
-using System;
-using System.Collections;
 using System.Collections.Generic;
-using LitJson;
 using UnityEngine;
-using UnityEngine.UI;
-using MVCS;
-using Manager;
-using Tools;
-using Object = UnityEngine.Object;
 
-public class SpinBall : UnityEngine.MonoBehaviour
+/// <summary>
+/// The rotation handle: one ring outline and one spin marker per axis (x, y, z), set by the rig.
+/// </summary>
+public class SpinBall : MonoBehaviour
 {
-    public void SetOutlineList(int index, bool isShow) { throw new System.NotImplementedException(); }
-    public void SetSpinList(int index, bool isShow) { throw new System.NotImplementedException(); }
+    public List<cakeslice.Outline> outlineList = new List<cakeslice.Outline>();
+    public List<GameObject> spinList = new List<GameObject>();
+
+    public void SetOutlineList(int index, bool isShow)
+    {
+        outlineList[index].eraseRenderer = !isShow;
+    }
+
+    public void SetSpinList(int index, bool isShow)
+    {
+        spinList[index].SetActive(isShow);
+    }
 }

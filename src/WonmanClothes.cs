@@ -1,15 +1,11 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using LitJson;
 using UnityEngine;
-using UnityEngine.UI;
-using MVCS;
-using Manager;
-using Tools;
-using Object = UnityEngine.Object;
 
-public class WonmanClothes : UnityEngine.MonoBehaviour
+public class WonmanClothes : MonoBehaviour
 {
-    public void ResetClothes() { throw new System.NotImplementedException(); }
+    /// <summary>
+    /// Called when the character goes back to the object pool; the clothes it resets exist only in the full program.
+    /// </summary>
+    public void ResetClothes()
+    {
+    }
 }

@@ -15,5 +15,6 @@ namespace UnityEngine
         public static int GetInt(string key) { throw new System.NotImplementedException(); }
         public static void SetInt(string key, int value) { throw new System.NotImplementedException(); }
         public static void SetString(string key, string value) { throw new System.NotImplementedException(); }
+        public static void Save() { throw new System.NotImplementedException(); }
     }
 }
