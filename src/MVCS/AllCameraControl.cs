@@ -1,17 +1,9 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using LitJson;
-using UnityEngine;
-using UnityEngine.UI;
-using MVCS;
-using Manager;
-using Tools;
-using Object = UnityEngine.Object;
-
 namespace MVCS
 {
-    public class AllCameraControl : MVCS.Singleton<MVCS.AllCameraControl>
+    /// <summary>
+    /// 全部相机控制
+    /// </summary>
+    public class AllCameraControl : Singleton<AllCameraControl>
     {
     }
 }

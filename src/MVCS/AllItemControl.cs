@@ -1,22 +1,34 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using LitJson;
-using UnityEngine;
-using UnityEngine.UI;
-using MVCS;
 using Manager;
-using Tools;
-using Object = UnityEngine.Object;
+using UnityEngine;
 
 namespace MVCS
 {
+    /// <summary>
+    /// Follows the selected item.
+    /// </summary>
     public class AllItemControl
     {
-        public AllItemControl() { }
-        public EnumController.OperatingType nowOperatingType;
+        public EnumController.OperatingType nowOperatingType = EnumController.OperatingType.Item;
+        /// <summary>
+        /// The selected item (GameManager's), updated every frame.
+        /// </summary>
         public GameObject SelectItemGo;
-        public void EnabledOutline(bool enabled) { throw new System.NotImplementedException(); }
-        public void Update() { throw new System.NotImplementedException(); }
+
+        public void Update()
+        {
+            SelectItemGo = GameManager.Instance.m_NowSelectItem;
+        }
+
+        /// <summary>
+        /// Turns the selected item's outline on or off.
+        /// </summary>
+        public void EnabledOutline(bool enabled)
+        {
+            BaseItem item = SelectItemGo ? SelectItemGo.GetComponent<BaseItem>() : null;
+            if (item)
+            {
+                item.ShowOrHideOutline(enabled);
+            }
+        }
     }
 }

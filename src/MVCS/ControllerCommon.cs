@@ -1,24 +1,48 @@
 using System;
-using System.Collections;
-using System.Collections.Generic;
-using LitJson;
 using UnityEngine;
-using UnityEngine.UI;
-using MVCS;
-using Manager;
-using Tools;
-using Object = UnityEngine.Object;
 
 namespace MVCS
 {
     public class ControllerCommon
     {
-        public ControllerCommon() { }
-        public void ArchiveFile(Action saved, Action notSaved) { throw new System.NotImplementedException(); }
-        public void CheckToken() { throw new System.NotImplementedException(); }
-        public void ExportFilterAndStoryShootModeIsLookState(bool state) { throw new System.NotImplementedException(); }
-        public void RightPanekPersonItemState(bool state) { throw new System.NotImplementedException(); }
-        public void VerifyToken() { throw new System.NotImplementedException(); }
-        public void mExportIsLockState(bool state) { throw new System.NotImplementedException(); }
+        /// <summary>
+        /// Calls saved when no project is open or nothing needs saving (PublicAttribute.isConserve), otherwise notSaved.
+        /// </summary>
+        public void ArchiveFile(Action saved, Action notSaved)
+        {
+            if (Constant.CURRENT_PROJECTID < 1 || !PublicAttribute.isConserve)
+            {
+                saved();
+            }
+            else
+            {
+                notSaved();
+            }
+        }
+
+        /// <summary>
+        /// Asks the server whether the token is still valid and logs the reply.
+        /// </summary>
+        public void CheckToken()
+        {
+            Singleton<ControllerManager>.Instance.stores.CheckToken(data => Debug.Log("CheckToken::" + data));
+        }
+
+        public void VerifyToken()
+        {
+            CheckToken();
+        }
+
+        public void ExportFilterAndStoryShootModeIsLookState(bool state)
+        {
+        }
+
+        public void RightPanekPersonItemState(bool state)
+        {
+        }
+
+        public void mExportIsLockState(bool state)
+        {
+        }
     }
 }

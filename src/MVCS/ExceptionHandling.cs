@@ -1,20 +1,16 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using LitJson;
-using UnityEngine;
-using UnityEngine.UI;
-using MVCS;
-using Manager;
-using Tools;
-using Object = UnityEngine.Object;
-
 namespace MVCS
 {
+    /// <summary>
+    /// The crash reporting it registers exists only in the full program.
+    /// </summary>
     public class ExceptionHandling
     {
-        public ExceptionHandling() { }
-        public void InitEnroll() { throw new System.NotImplementedException(); }
-        public void OnDestory() { throw new System.NotImplementedException(); }
+        public void InitEnroll()
+        {
+        }
+
+        public void OnDestory()
+        {
+        }
     }
 }

@@ -1,19 +1,10 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using LitJson;
-using UnityEngine;
-using UnityEngine.UI;
-using MVCS;
-using Manager;
-using Tools;
-using Object = UnityEngine.Object;
-
 namespace MVCS
 {
     public class IKController
     {
-        public IKController() { }
+        /// <summary>
+        /// The IK rig of the character being posed, if any.
+        /// </summary>
         public IKSolverFullBodyControl ikSolver;
     }
 }

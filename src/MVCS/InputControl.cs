@@ -1,20 +1,20 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using LitJson;
 using UnityEngine;
-using UnityEngine.UI;
-using MVCS;
-using Manager;
-using Tools;
-using Object = UnityEngine.Object;
 
 namespace MVCS
 {
+    /// <summary>
+    /// Reads the input that other scripts share, once a frame.
+    /// </summary>
     public class InputControl
     {
-        public InputControl() { }
+        /// <summary>
+        /// This frame's mouse wheel movement.
+        /// </summary>
         public float MouseScrollWheel;
-        public void Update() { throw new System.NotImplementedException(); }
+
+        public void Update()
+        {
+            MouseScrollWheel = Input.GetAxis("Mouse ScrollWheel");
+        }
     }
 }

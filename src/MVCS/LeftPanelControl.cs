@@ -1,20 +1,15 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using LitJson;
-using UnityEngine;
-using UnityEngine.UI;
-using MVCS;
-using Manager;
-using Tools;
-using Object = UnityEngine.Object;
-
 namespace MVCS
 {
     public class LeftPanelControl
     {
-        public LeftPanelControl() { }
+        /// <summary>
+        /// Camera speed factor of the joysticks (EasyTouchMoveRotation).
+        /// </summary>
         public float Firstspeed;
-        public void InitData() { throw new System.NotImplementedException(); }
+
+        public void InitData()
+        {
+            Firstspeed = 50;
+        }
     }
 }

@@ -1,18 +1,20 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using LitJson;
 using UnityEngine;
-using UnityEngine.UI;
-using MVCS;
-using Manager;
-using Tools;
-using Object = UnityEngine.Object;
 
 namespace MVCS
 {
-    public class LightManager : UnityEngine.MonoBehaviour
+    /// <summary>
+    /// Holds the scene light.
+    /// </summary>
+    public class LightManager : MonoBehaviour
     {
+        /// <summary>
+        /// The scene light below this object.
+        /// </summary>
         public Light currentLight;
+
+        private void Awake()
+        {
+            currentLight = GetComponentInChildren<Light>();
+        }
     }
 }

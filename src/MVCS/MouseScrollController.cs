@@ -1,19 +1,9 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using LitJson;
-using UnityEngine;
-using UnityEngine.UI;
-using MVCS;
-using Manager;
-using Tools;
-using Object = UnityEngine.Object;
-
 namespace MVCS
 {
     public class MouseScrollController
     {
-        public MouseScrollController() { }
-        public void Update() { throw new System.NotImplementedException(); }
+        public void Update()
+        {
+        }
     }
 }

@@ -1,19 +1,12 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using LitJson;
-using UnityEngine;
-using UnityEngine.UI;
-using MVCS;
-using Manager;
-using Tools;
-using Object = UnityEngine.Object;
-
 namespace MVCS
 {
     public class NewProjectScene
     {
-        public NewProjectScene() { }
-        public void DownloadRefresh() { throw new System.NotImplementedException(); }
+        /// <summary>
+        /// Called after a resource package is unpacked or the VIP state changes; the scene list it refreshes exists only in the full program.
+        /// </summary>
+        public void DownloadRefresh()
+        {
+        }
     }
 }

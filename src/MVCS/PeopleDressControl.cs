@@ -1,19 +1,12 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using LitJson;
 using UnityEngine;
-using UnityEngine.UI;
-using MVCS;
-using Manager;
-using Tools;
-using Object = UnityEngine.Object;
 
 namespace MVCS
 {
     public class PeopleDressControl
     {
-        public PeopleDressControl() { }
+        /// <summary>
+        /// The character shown in the dressing view.
+        /// </summary>
         public GameObject player;
     }
 }

@@ -1,19 +1,20 @@
 using System;
-using System.Collections;
-using System.Collections.Generic;
-using LitJson;
-using UnityEngine;
 using UnityEngine.UI;
-using MVCS;
-using Manager;
-using Tools;
-using Object = UnityEngine.Object;
 
 namespace MVCS
 {
-    public class RecursionImageLoader
+    /// <summary>
+    /// Loads a remote image with AsyncImageLoader's download code.
+    /// </summary>
+    public class RecursionImageLoader : AsyncImageLoader
     {
-        public RecursionImageLoader() { }
-        public void LoadFrom(string url, Image image, Action callback = null) { throw new System.NotImplementedException(); }
+        /// <summary>
+        /// Downloads url, puts the sprite on image, then calls callback.
+        /// </summary>
+        public void LoadFrom(string url, Image image, Action callback = null)
+        {
+            ControllerManager mono = Singleton<ControllerManager>.Instance;
+            mono.StartCoroutine(loadFromWWW(new ImageDownloadTask(mono, url, image, callback, null), callback, null));
+        }
     }
 }

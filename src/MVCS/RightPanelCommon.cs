@@ -1,19 +1,12 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using LitJson;
-using UnityEngine;
-using UnityEngine.UI;
-using MVCS;
-using Manager;
-using Tools;
-using Object = UnityEngine.Object;
-
 namespace MVCS
 {
     public class RightPanelCommon
     {
-        public RightPanelCommon() { }
-        public void ItemAsset() { throw new System.NotImplementedException(); }
+        /// <summary>
+        /// Called when an item download has finished; the asset list it refreshes exists only in the full program.
+        /// </summary>
+        public void ItemAsset()
+        {
+        }
     }
 }

@@ -1,20 +1,31 @@
-using System;
-using System.Collections;
 using System.Collections.Generic;
-using LitJson;
-using UnityEngine;
-using UnityEngine.UI;
-using MVCS;
-using Manager;
-using Tools;
-using Object = UnityEngine.Object;
+using System.IO;
 
 namespace MVCS
 {
     public class StoryBoardCommon
     {
-        public StoryBoardCommon() { }
-        public void LoadData() { throw new System.NotImplementedException(); }
-        public void SaveStoryBoardData() { throw new System.NotImplementedException(); }
+        /// <summary>
+        /// The storyboard's shots.
+        /// </summary>
+        public List<SceneBean> sceneList = new List<SceneBean>();
+
+        private string FilePath
+        {
+            get { return Path.Combine(Constant.PROJECT_ARCHIVE, Constant.CURRENT_PROJECTID + "_storyboard.json"); }
+        }
+
+        /// <summary>
+        /// Reads the open project's storyboard; none saved gives an empty one.
+        /// </summary>
+        public void LoadData()
+        {
+            sceneList = JsonUtils.ParseSceneJson(File.Exists(FilePath) ? File.ReadAllText(FilePath) : null);
+        }
+
+        public void SaveStoryBoardData()
+        {
+            File.WriteAllText(FilePath, JsonUtils.GetSceneJson(sceneList));
+        }
     }
 }
