@@ -24,6 +24,19 @@ public static class TestHost
         EngineHost.Reset(DataPath, PersistentPath);
     }
 
+    /// <summary>
+    /// A fresh scene as the start builds it (the scene talks to the server at start, so the server stand-in runs),
+    /// with its first frame run.
+    /// </summary>
+    public static StandInServer StartScene()
+    {
+        Reset();
+        StandInServer server = StartServer();
+        SceneBuilder.Build();
+        EngineHost.Frame();
+        return server;
+    }
+
     public static StandInServer StartServer()
     {
         StandInServer server = new StandInServer();
