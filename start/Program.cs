@@ -44,7 +44,14 @@ public static class Program
             string line;
             if (lines.TryTake(out line) && line.Trim().Length > 0)
             {
-                Console.WriteLine(Run(line.Trim()));
+                try
+                {
+                    Console.WriteLine(Run(line.Trim()));
+                }
+                catch (Exception e) when (e is FormatException || e is ArgumentException)
+                {
+                    Console.WriteLine("? " + line + ": " + e.Message);
+                }
             }
             Tick();
         }
@@ -111,6 +118,10 @@ public static class Program
             return "key " + key;
         }
         GameObject go = Resolve(part[1]);
+        if (!new[] { "click", "type", "toggle", "show" }.Contains(command))
+        {
+            return "? " + line;
+        }
         if (go == null)
         {
             return "no object " + part[1];
@@ -157,7 +168,7 @@ public static class Program
     static GameObject Resolve(string path)
     {
         string[] names = path.Trim('/').Split(new[] { '/' }, 2);
-        GameObject root = GameObject.Find("/" + names[0]);
+        GameObject root = SceneBuilder.roots.Find(r => r && r.name == names[0]) ?? GameObject.Find("/" + names[0]);
         Transform t = root == null || names.Length == 1 ? root?.transform : root.transform.Find(names[1]);
         return t == null ? null : t.gameObject;
     }

@@ -14,7 +14,8 @@ using UnityEngine.UI;
 /// </summary>
 public static class SceneBuilder
 {
-    static List<GameObject> roots;
+    /// <summary>The roots that Build made (the start resolves paths from them, hidden ones too).</summary>
+    internal static List<GameObject> roots;
     static List<GameObject> hidden;
 
     /// <summary>Builds the scene into the engine's current (empty) scene; runs no frame.</summary>
