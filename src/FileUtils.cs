@@ -166,6 +166,7 @@ public class FileUtils
         {
             string file = fileName;
             filePath = Constant.CATCHPATH_CAPTURE + file + ".jpg";
+            Directory.CreateDirectory(Constant.CATCHPATH_CAPTURE);
             // WriteAllBytes replaces any existing file with the same name.
             File.WriteAllBytes(filePath, bytes);
             Debug.Log("写入成功");
@@ -206,7 +207,7 @@ public class FileUtils
     public static int SaveFile(byte[] buffer, string filePath)
     {
         FileUtils.CreateFile(filePath);
-        FileStream fs = File.OpenWrite(filePath);
+        FileStream fs = File.Create(filePath);
         int fileSize = buffer.Length;
         fs.Write(buffer, 0, fileSize);
         fs.Dispose();
@@ -324,7 +325,7 @@ public class FileUtils
                 // Directory.Delete without the recursive flag requires an empty directory, so
                 // files inside are deleted first.
                 DirectoryInfo di = new DirectoryInfo(file);
-                if (di.GetFiles().Length != 0)
+                if (di.GetFileSystemInfos().Length != 0)
                 {
                     DeleteFolder(di.FullName);
                 }

@@ -152,6 +152,7 @@ public class MangeZip : MonoBehaviour
                     {
                         File.Delete(fileName);
                     }
+                    Directory.CreateDirectory(Path.GetDirectoryName(fileName));
                     fileStream = File.Create(fileName);
 
                     int size = 2048;
