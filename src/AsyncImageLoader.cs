@@ -47,6 +47,7 @@ public class AsyncImageLoader
     protected AsyncImageLoader()
     {
         cacheDir = Constant.CATCHPATH_CAPTURE;
+        Directory.CreateDirectory(cacheDir);
         currentTaskCount = 0;
         taskDic.Clear();
     }

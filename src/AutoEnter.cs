@@ -31,7 +31,7 @@ public class AutoEnter : MonoBehaviour
 
             for (int i = 0; i < sb.Length; i++)//遍历字符数
             {
-                if (i != 0 && i % num == 0)//如果到了需要换行的位置时
+                if (i != 0 && i % (num + 1) == num)//如果到了需要换行的位置时
                 {
                     sb.Insert(i, "\n");//就插入换行符
                 }

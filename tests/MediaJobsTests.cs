@@ -1,0 +1,123 @@
+using System;
+using System.IO;
+using MVCS;
+using TreeView;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+/// <summary>
+/// J29 distance, J34 remote image, J37 images, J40 tree animation, J41 line wrap.
+/// </summary>
+public class MediaJobsTests
+{
+    [Fact]
+    public void DistanceDrawsLineAndLabel()
+    {
+        TestHost.Reset();
+        double d = CalculationDistance.ComputedRange(new[] { new Vector3(1, 0, 0), new Vector3(4, 4, 0) });
+
+        Assert.Equal(5.0, d, 5);
+        LineRenderer line = UnityEngine.Object.FindObjectOfType<LineRenderer>();
+        Assert.Equal(new Vector3(4, 4, 0), line.GetPosition(1));
+        TextMesh label = UnityEngine.Object.FindObjectOfType<TextMesh>();
+        Assert.Equal("5.00米", label.text);
+        Assert.Equal(new Vector3(2.5f, 2, 0), label.transform.position);
+        Assert.Equal(0.0, CalculationDistance.ComputedRange(null));
+    }
+
+    /// <summary>The objects ControllerManager's Awake looks up (until the start's scene builder is in the tests).</summary>
+    static void ControllerScene()
+    {
+        GameObject root = new GameObject("loginMvcs");
+        foreach (string name in new[] { "Model", "View", "Stores", "Controller" })
+        {
+            new GameObject(name).transform.SetParent(root.transform);
+        }
+        root.transform.Find("Model").gameObject.AddComponent<ModeManager>();
+        new GameObject("ObjectPool");
+        GameObject controller = root.transform.Find("Controller").gameObject;
+        new GameObject("LightManager").AddComponent<LightManager>().transform.SetParent(controller.transform);
+        controller.AddComponent<ControllerManager>();
+    }
+
+    [Fact]
+    public void RemoteImageLandsOnTheImage()
+    {
+        TestHost.Reset();
+        StandInServer server = TestHost.StartServer();
+        ControllerScene();
+        Image avatar = new GameObject("avatar").AddComponent<Image>();
+        Image plan = new GameObject("plan").AddComponent<Image>();
+        Image none = new GameObject("none").AddComponent<Image>();
+        bool called = false;
+
+        AsyncImageLoader.shareInstance().LoadImageCached(server.BaseUrl + "img/avatar.png", avatar.gameObject);
+        Singleton<ControllerManager>.Instance.imageLoader.LoadFrom(server.BaseUrl + "img/plan.png", plan, () => called = true);
+        AsyncImageLoader.shareInstance().LoadImageCached(server.BaseUrl + "img/none.png", none.gameObject);
+
+        Assert.True(EngineHost.RunUntil(() => avatar.sprite && called));
+        Assert.Equal(16, avatar.sprite.texture.width);
+        Assert.Equal(16, plan.sprite.texture.height);
+        EngineHost.Run(0.5f);
+        Assert.Null(none.sprite);
+        Assert.Empty(EngineHost.Exceptions);
+        server.Stop();
+    }
+
+    [Fact]
+    public void ImagesConvertToPngAndBack()
+    {
+        TestHost.Reset();
+        Sprite red = FileJobsTests.RedSprite(6, 4);
+        byte[] png = ImageUtils.GetByte(red);
+        Assert.Equal(png, ImageUtils.GetByte(red.texture));
+
+        Texture2D back = ImageUtils.GetTexture2D(png);
+        Assert.Equal(6, back.width);
+        Assert.Equal(Color.red, back.GetPixel(5, 3));
+        Sprite sprite = ImageUtils.GetSprite(png);
+        Assert.Equal(new Rect(0, 0, 6, 4), sprite.rect);
+
+        red.texture.SetPixel(1, 2, Color.blue);
+        Texture2D copy = ImageUtils.GetTexture2D((Texture)red.texture);
+        Assert.Equal(Color.blue, copy.GetPixel(1, 2));
+        Assert.Equal(Color.red, copy.GetPixel(2, 1));
+    }
+
+    [Fact]
+    public void TreeRectsMoveAndSizeInHalfASecond()
+    {
+        TestHost.Reset();
+        RectTransform panel = new GameObject("panel").AddComponent<RectTransform>();
+        RectTransform child = new GameObject("child").AddComponent<RectTransform>();
+        panel.sizeDelta = new Vector2(100, 40);
+        child.localPosition = new Vector3(10, 5, 0);
+
+        AnimationUtils.MoveToLeft(panel);
+        AnimationUtils.ChildMoveLeft(panel, child);
+        EngineHost.Run(0.26f);
+        Assert.InRange(panel.sizeDelta.x, 101, 199);
+        EngineHost.Run(0.26f);
+        Assert.Equal(new Vector2(200, 40), panel.sizeDelta);
+        Assert.Equal(new Vector3(-90, 5, 0), child.localPosition);
+
+        AnimationUtils.MoveToRight(panel);
+        AnimationUtils.ChildMoveRight(panel, child);
+        EngineHost.Run(0.5f);
+        Assert.Equal(new Vector2(100, 40), panel.sizeDelta);
+        Assert.Equal(new Vector3(10, 5, 0), child.localPosition);
+    }
+
+    [Fact]
+    public void LineWrapBreaksEveryNumCharacters()
+    {
+        TestHost.Reset();
+        GameObject go = new GameObject("text");
+        go.AddComponent<Text>().text = "abcdefghij";
+        go.AddComponent<AutoEnter>().num = 4;
+        EngineHost.Frame();
+
+        Assert.Equal("abcd\nefgh\nij", go.GetComponent<Text>().text);
+    }
+}
