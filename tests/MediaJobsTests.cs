@@ -27,7 +27,7 @@ public class MediaJobsTests
     }
 
     /// <summary>The objects ControllerManager's Awake looks up (until the start's scene builder is in the tests).</summary>
-    static void ControllerScene()
+    internal static void ControllerScene()
     {
         GameObject root = new GameObject("loginMvcs");
         foreach (string name in new[] { "Model", "View", "Stores", "Controller" })
