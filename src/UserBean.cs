@@ -26,6 +26,7 @@ public class UserBean
             userData.NickName = ToolsCommon.GetJsonString(user, "nickName");
             userData.Img = ToolsCommon.GetJsonString(user, "headUrl");
             userData.VipExpireDate = ToolsCommon.GetJsonString(user, "vipExpireDate");
+            userData.AiBalance = ToolsCommon.GetJsonInt(user, "aiBalance");
         }
     }
 
@@ -35,5 +36,6 @@ public class UserBean
         public string NickName;
         public string Img;
         public string VipExpireDate;
+        public int AiBalance;
     }
 }

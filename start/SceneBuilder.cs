@@ -110,6 +110,7 @@ public static class SceneBuilder
         GameObject personal = Ui(user, "personal", typeof(PersonalPanel));
         Ui(personal, "TxtVipExpire", typeof(Text));
         Hide(Ui(personal, "ImageAIBalance", typeof(Image)));
+        Ui(personal, "ImageAIBalance/TxtAIBalance", typeof(Text));
         Ui(personal, "BtnOncePay", typeof(Button));
         Hide(Ui(personal, "UpgradeVip"));
         // The plan toggles that PersonalCenter.GetGodsList fills: one ToggleMoney each, its texts under its Toggle.

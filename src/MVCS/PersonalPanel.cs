@@ -10,6 +10,7 @@ namespace MVCS
     {
         Text mTxtVipExpire;
         GameObject mImageAIBalance;
+        Text mTxtAIBalance;
         Button mBtnOncePay;
         GameObject mUpgradeVip;
 
@@ -17,6 +18,7 @@ namespace MVCS
         {
             mTxtVipExpire = transform.Find("TxtVipExpire").GetComponent<Text>();
             mImageAIBalance = transform.Find("ImageAIBalance").gameObject;
+            mTxtAIBalance = mImageAIBalance.transform.Find("TxtAIBalance").GetComponent<Text>();
             mBtnOncePay = transform.Find("BtnOncePay").GetComponent<Button>();
             mUpgradeVip = transform.Find("UpgradeVip").gameObject;
         }
@@ -37,10 +39,11 @@ namespace MVCS
         }
 
         /// <summary>
-        /// The user data carries no balance figure, so this only shows the AI balance image.
+        /// Shows the AI balance image with the user's balance.
         /// </summary>
         public void SetImageAIBalance(UserBean.UserData userData)
         {
+            mTxtAIBalance.text = userData.AiBalance.ToString();
             mImageAIBalance.SetActive(true);
         }
 
