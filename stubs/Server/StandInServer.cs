@@ -423,7 +423,7 @@ public class StandInServer
             }
             case "GetEndTheendtxport":
                 Record(route, payload);
-                return auths.Remove(Str(p, "authSN")) ? Ok("导出完成") : Fail("授权不存在");
+                return auths.Remove(Str(p, "authSn")) ? Ok("导出完成") : Fail("授权不存在");
             case "GetMsgList":
             {
                 JsonData list = Arr();
