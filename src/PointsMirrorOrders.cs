@@ -37,7 +37,7 @@ public class PointsMirrorOrders
             JsonData jsonData = JsonMapper.ToObject(data);
             string ret = ToolsCommon.DecodeData(jsonData["data"].ToString(), jsonData["seqId"].ToString(), true);
             Debug.Log(ret);
-            if (ret.Equals(null))
+            if (ret == null)
             {
                 return;
             }
