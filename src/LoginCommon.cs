@@ -713,7 +713,7 @@ public class LoginCommon
             fx.SetLength(0);
             fx.Close();
             PlayerPrefs.SetInt("i", 0);
-            PlayerPrefs.SetString("FileTime", set_time);
+            PlayerPrefs.SetInt("FileTime", Convert.ToInt32(set_time));
         }
         //一天只能够发三次     //私有数据
 
@@ -770,7 +770,7 @@ public class LoginCommon
         string createTimeStr = file.LastAccessTime.ToString();
         string[] CreateTimeArry = createTimeStr.Split('/');
         Debug.Log(CreateTimeArry[1]);
-        PlayerPrefs.SetString("FileTime", CreateTimeArry[1]);
+        PlayerPrefs.SetInt("FileTime", Convert.ToInt32(CreateTimeArry[1]));
 
     }
 
@@ -1123,6 +1123,7 @@ public class LoginCommon
             controller.login.QuitWechatLogin();
             return;
         }
+        isLogin = false;
         controller.stores.GetWechatCode((data) =>
         {
             JsonData recv = JsonMapper.ToObject(data);
@@ -1158,7 +1159,7 @@ public class LoginCommon
 
     private void GetWechatLogin(string qrcode)
     {
-        ToolsCommon.DelayedTime(3, () => { WechatLogins(qrcode); });
+        ToolsCommon.DelayedTime(3, () => { if (!isLogin) WechatLogins(qrcode); });
     }
 
     /// <summary>

@@ -125,6 +125,9 @@ public class StandInServer
         }
     }
 
+    /// <summary>The WeChat code id handed out last, or null.</summary>
+    public string LastWechatCode { get; private set; }
+
     /// <summary>Marks a WeChat code id as scanned by the account of phone.</summary>
     public void ScanWechat(string codeId, string phone)
     {
@@ -451,6 +454,7 @@ public class StandInServer
             {
                 int id = 100000 + (++serial);
                 wechat[id.ToString()] = null;
+                LastWechatCode = id.ToString();
                 files["/img/wechat_" + id + ".png"] = Png(id.ToString());
                 return Obj("status", 1, "qrcode", id, "qrcodeUrl", "{base}img/wechat_" + id + ".png");
             }
