@@ -1,0 +1,420 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Net;
+using MVCS;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+/// <summary>
+/// The account and update jobs (J01–J07) on the start's login screen, against the in-process server stand-in.
+/// </summary>
+public class AccountJobsTests
+{
+    const string LoginPanel = "loginCanvas/LoginPanel/";
+    const string RegisterPanel = "loginCanvas/RegisterPanel/";
+    const string ForgetPanel = "loginCanvas/ForgetPanel/";
+    const string Refresh = "loginCanvas/SelfRefresh_UI/Panel/";
+
+    StandInServer server;
+
+    /// <summary>A fresh start's scene (as TestHost.StartScene) with nobody logged in, the account remembered or not.</summary>
+    void Start(bool remembered = false)
+    {
+        Constant.NETWORK_TOKEN = null;
+        Constant.USER_NAME = null;
+        Constant.Coupons = null;
+        PersonalCenter.num = -1;
+        PublicAttribute.mOperatingType = EnumController.OperatingType.CustomAction;
+        TestHost.Reset();
+        if (remembered)
+        {
+            StoresManager.SaveLoginData(true, "13800000001", "test1234");
+        }
+        server = TestHost.StartServer();
+        SceneBuilder.Build();
+        EngineHost.Frame();
+    }
+
+    /// <summary>Runs frames for a while of real time, for replies that should not come.</summary>
+    static void Wait()
+    {
+        EngineHost.RunUntil(() => false, 1.5f);
+    }
+
+    static GameObject View(string path)
+    {
+        return GameObject.Find("loginMvcs/View").transform.Find(path).gameObject;
+    }
+
+    static T Ui<T>(string path)
+    {
+        return View(path).GetComponent<T>();
+    }
+
+    static void Type(string path, string text)
+    {
+        InputField field = Ui<InputField>(path);
+        field.ActivateInputField();
+        field.text = text;
+    }
+
+    /// <summary>Clicks a button the user can reach (shown and interactable).</summary>
+    static void Click(string path)
+    {
+        Button button = Ui<Button>(path);
+        Assert.True(button.gameObject.activeInHierarchy && button.interactable, path);
+        button.onClick.Invoke();
+    }
+
+    static string Error
+    {
+        get { return Ui<Text>("hintCanvas/ErrorText").text; }
+    }
+
+    static void Until(Func<bool> done)
+    {
+        Assert.True(EngineHost.RunUntil(done));
+    }
+
+    /// <summary>Runs the 60 s countdown of the code button out, in 0.5 s frames.</summary>
+    static void Countdown()
+    {
+        EngineHost.FrameTime = 0.5f;
+        EngineHost.Run(61f);
+        EngineHost.FrameTime = 0.02f;
+    }
+
+    static LoginCommon Login
+    {
+        get { return ControllerManager.Instance.login; }
+    }
+
+    void LogIn(string phone, string password)
+    {
+        Type(LoginPanel + "InputUserName", phone);
+        Type(LoginPanel + "InputPassword", password);
+        Click(LoginPanel + "BtnLogin");
+        Until(() => Login.startid > 0);
+    }
+
+    /// <summary>Asks for a code on the panel and gives the one the server sent.</summary>
+    string GetCode(string panel, string phone)
+    {
+        string last = server.LastCode(phone);
+        Type(panel + "InputAccount", phone);
+        Click(panel + "BtnMsgCode");
+        Until(() => server.LastCode(phone) != last);
+        return server.LastCode(phone);
+    }
+
+    [Fact]
+    public void J01_LogInShowsTheUserAndRemembersTheAccount()
+    {
+        Start();
+        server.Catalogue["accounts"][0]["coupon"] = "VIP5";
+        Ui<Toggle>(LoginPanel + "ToggleRemember").isOn = true;
+        LogIn("13800000001", "test1234");
+
+        Assert.NotEmpty(Constant.NETWORK_TOKEN);
+        Until(() => Constant.Coupons != null && PersonalCenter.num >= 0);
+        Assert.Equal("VIP5", Constant.Coupons);
+        Assert.Equal("测试用户", Constant.USER_NAME);
+        Assert.Equal(1, Constant.USER_ID);
+        Assert.Equal("2020-01-01", Ui<Text>("mainCanvas/userInfoPanel/personal/TxtVipExpire").text);
+        Assert.False(View(Refresh + "refreshPanel").activeSelf);
+        Assert.True(View("hintCanvas/NoticePanel").activeSelf);
+        Assert.Equal(2, PersonalCenter.num);
+        Assert.Equal(EnumController.OperatingType.Item, PublicAttribute.mOperatingType);
+        Assert.Equal(1, Login.startid);
+        Assert.Equal("13800000001", PlayerPrefs.GetString("Account"));
+        Assert.Equal("test1234", PlayerPrefs.GetString("Password"));
+        Assert.Equal(1, PlayerPrefs.GetInt("RemberPassword"));
+        Assert.Empty(EngineHost.Exceptions);
+    }
+
+    [Fact]
+    public void J01_EmptyPhoneSendsNothingAndAWrongPasswordShowsTheServersInfo()
+    {
+        Start();
+        StringWriter log = new StringWriter();
+        TextWriter console = Console.Out;
+        Console.SetOut(log);
+        try
+        {
+            Type(LoginPanel + "InputPassword", "test1234");
+            Click(LoginPanel + "BtnLogin");
+            Wait();
+        }
+        finally
+        {
+            Console.SetOut(console);
+        }
+        Assert.Contains("账号不能为空", log.ToString());
+        Assert.DoesNotContain("/GetLog", log.ToString());
+
+        Type(LoginPanel + "InputUserName", "13800000001");
+        Type(LoginPanel + "InputPassword", "wrong999");
+        Click(LoginPanel + "BtnLogin");
+        Until(() => View("hintCanvas/ErrorText").activeSelf);
+        Assert.Equal("密码错误", Error);
+        Assert.Null(Constant.NETWORK_TOKEN);
+    }
+
+    [Fact]
+    public void J02_RegisterFillsTheLoginPanelAndTheNewAccountLogsIn()
+    {
+        Start();
+        Click(LoginPanel + "BtnRegister");
+        Type(RegisterPanel + "InputAccount", "13900000001");
+        Click(RegisterPanel + "BtnMsgCode");
+        Assert.False(Ui<Button>(RegisterPanel + "BtnMsgCode").interactable);
+        Assert.Equal("59秒", Ui<Text>(RegisterPanel + "BtnMsgCode/Text").text);
+        Until(() => server.LastCode("13900000001") != null);
+        Type(RegisterPanel + "InputVerificationCode", server.LastCode("13900000001"));
+        Type(RegisterPanel + "InputPassword", "pass9999");
+        Type(RegisterPanel + "InputPasswordTwo", "pass9999");
+        Type(RegisterPanel + "InputCoupon", "FRIEND");
+        Ui<Toggle>(RegisterPanel + "ToggleResponsibility").isOn = true;
+        Click(RegisterPanel + "BtnRegister");
+
+        Until(() => Error == "注册成功");
+        Assert.True(View("loginCanvas/LoginPanel").activeSelf);
+        Assert.False(View("loginCanvas/RegisterPanel").activeSelf);
+        Assert.Equal("13900000001", Ui<InputField>(LoginPanel + "InputUserName").text);
+        Assert.Equal("pass9999", Ui<InputField>(LoginPanel + "InputPassword").text);
+        Click(LoginPanel + "BtnLogin");
+        Until(() => Constant.USER_NAME == "13900000001" && Constant.Coupons == "FRIEND");
+    }
+
+    [Fact]
+    public void J02_ThreeCodesADayWithASixtySecondCountdown()
+    {
+        Start();
+        Click(LoginPanel + "BtnRegister");
+        for (int i = 1; i <= 3; i++)
+        {
+            GetCode(RegisterPanel, "13900000002");
+            Assert.Equal("今天还剩下" + (3 - i) + "次注册机会", Error);
+            Countdown();
+            Assert.Equal("获取验证码", Ui<Text>(RegisterPanel + "BtnMsgCode/Text").text);
+        }
+        string third = server.LastCode("13900000002");
+        Click(RegisterPanel + "BtnMsgCode");
+        Assert.Equal("次数已达上限，请明天再来！", Error);
+        EngineHost.Run(1f);
+        Assert.True(Ui<Button>(RegisterPanel + "BtnMsgCode").interactable);
+        Assert.Equal(third, server.LastCode("13900000002"));
+    }
+
+    [Fact]
+    public void J02_RegisterRefusesBadInput()
+    {
+        Start();
+        Click(LoginPanel + "BtnRegister");
+        string code = GetCode(RegisterPanel, "13900000003");
+        Type(RegisterPanel + "InputPassword", "pass9999");
+        Type(RegisterPanel + "InputPasswordTwo", "pass9999");
+        Click(RegisterPanel + "BtnRegister");
+        Assert.Equal("请勾选同意上方用户注册协议", Ui<Text>(RegisterPanel + "TxtResponsibility").text);
+        Ui<Toggle>(RegisterPanel + "ToggleResponsibility").isOn = true;
+        Click(RegisterPanel + "BtnRegister");
+        Assert.Equal("验证码不能为空", Error);
+        Type(RegisterPanel + "InputVerificationCode", code);
+        Type(RegisterPanel + "InputPasswordTwo", "pass8888");
+        Click(RegisterPanel + "BtnRegister");
+        Assert.Equal("输入的两次密码不一致,请确认后再输入", Error);
+        Type(RegisterPanel + "InputPassword", "pass8");
+        Type(RegisterPanel + "InputPasswordTwo", "pass8");
+        Click(RegisterPanel + "BtnRegister");
+        Assert.Equal("密码长度为6-16位", Error);
+        Type(RegisterPanel + "InputAccount", "1390000");
+        Click(RegisterPanel + "BtnRegister");
+        Assert.Equal("请输入正确的手机号", Error);
+
+        Type(RegisterPanel + "InputAccount", "13900000003");
+        Type(RegisterPanel + "InputVerificationCode", code == "000000" ? "111111" : "000000");
+        Type(RegisterPanel + "InputPassword", "pass9999");
+        Type(RegisterPanel + "InputPasswordTwo", "pass9999");
+        Click(RegisterPanel + "BtnRegister");
+        Until(() => Error == "验证码错误");
+        Assert.True(View("loginCanvas/RegisterPanel").activeSelf);
+
+        Countdown();
+        Type(RegisterPanel + "InputAccount", "13800000001");
+        Click(RegisterPanel + "BtnMsgCode");
+        Until(() => Error == "该手机号已注册");
+    }
+
+    [Fact]
+    public void J03_ResetPasswordThenLogInWithTheNewOne()
+    {
+        Start();
+        Click(LoginPanel + "BtnForget");
+        string code = GetCode(ForgetPanel, "13800000002");
+        Type(ForgetPanel + "InputPassword", "newpass1");
+        Type(ForgetPanel + "InputPasswordTwo", "newpass1");
+        Type(ForgetPanel + "InputVerification", code == "000000" ? "111111" : "000000");
+        Click(ForgetPanel + "BtnReset");
+        Until(() => Error == "验证码错误");
+
+        Type(ForgetPanel + "InputVerification", code);
+        Click(ForgetPanel + "BtnReset");
+        Until(() => Error == "重置密码成功");
+        Assert.False(View("loginCanvas/ForgetPanel").activeSelf);
+        Assert.Equal("newpass1", Ui<InputField>(LoginPanel + "InputPassword").text);
+        Click(LoginPanel + "BtnLogin");
+        Until(() => Constant.USER_NAME == "新用户");
+    }
+
+    [Fact]
+    public void J04_WechatQRCodeWaitsUntilScannedThenLogsIn()
+    {
+        Start();
+        Click(LoginPanel + "BtnWechat");
+        Until(() => Ui<Image>("loginCanvas/WechatPanel/ImgQRCode").sprite != null);
+        Until(() => Ui<Text>("loginCanvas/WechatPanel/TxtHint").text == "等待扫码");
+        Wait();
+        Assert.Null(Constant.NETWORK_TOKEN);
+        Assert.Equal("等待扫码", Ui<Text>("loginCanvas/WechatPanel/TxtHint").text);
+
+        server.ScanWechat(server.LastWechatCode, "13800000001");
+        Until(() => Constant.USER_NAME == "测试用户" && Login.startid > 0);
+        Assert.NotEmpty(Constant.NETWORK_TOKEN);
+        Assert.Equal("登录成功", Ui<Text>("loginCanvas/WechatPanel/TxtHint").text);
+    }
+
+    [Fact]
+    public void J04_NoQRObjectQuitsTheWechatPolling()
+    {
+        Start();
+        Click(LoginPanel + "BtnWechat");
+        Until(() => Ui<Text>("loginCanvas/WechatPanel/TxtHint").text == "等待扫码");
+        string code = server.LastWechatCode;
+        Login.WechatCode(null);
+        server.ScanWechat(code, "13800000001");
+        Wait();
+        Assert.Null(Constant.NETWORK_TOKEN);
+        Assert.Equal(code, server.LastWechatCode);
+    }
+
+    [Fact]
+    public void J05_PanelsSwitchClearTheirFieldsAndTheRememberedAccountIsFilledIn()
+    {
+        Start(true);
+        Assert.True(Ui<Toggle>(LoginPanel + "ToggleRemember").isOn);
+        Assert.Equal("13800000001", Ui<InputField>(LoginPanel + "InputUserName").text);
+        Assert.Equal("test1234", Ui<InputField>(LoginPanel + "InputPassword").text);
+
+        Ui<InputField>(RegisterPanel + "InputAccount").text = "13900000004";
+        Ui<InputField>(ForgetPanel + "InputVerification").text = "123456";
+        Click(LoginPanel + "BtnRegister");
+        Assert.False(View("loginCanvas/LoginPanel").activeSelf);
+        Assert.True(View("loginCanvas/RegisterPanel").activeSelf);
+        Assert.Equal("", Ui<InputField>(RegisterPanel + "InputAccount").text);
+        Click(RegisterPanel + "BtnBack");
+        Click(LoginPanel + "BtnForget");
+        Assert.True(View("loginCanvas/ForgetPanel").activeSelf);
+        Assert.Equal("", Ui<InputField>(ForgetPanel + "InputVerification").text);
+        Click(ForgetPanel + "BtnBack");
+        Click(LoginPanel + "BtnWechat");
+        Click("loginCanvas/WechatPanel/BtnBack");
+        Assert.True(View("loginCanvas/LoginPanel").activeSelf);
+        Assert.False(View("loginCanvas/WechatPanel").activeSelf);
+        Assert.False(View("loginCanvas/ForgetPanel").activeSelf);
+    }
+
+    [Fact]
+    public void J05_TabMovesTheFocusOnThePanelShown()
+    {
+        Start();
+        Action tab = () =>
+        {
+            EngineHost.KeyDown(KeyCode.Tab);
+            EngineHost.Frame();
+            EngineHost.KeyUp(KeyCode.Tab);
+            EngineHost.Frame();
+        };
+        Ui<InputField>(LoginPanel + "InputUserName").ActivateInputField();
+        tab();
+        Assert.True(Ui<InputField>(LoginPanel + "InputPassword").isFocused);
+        tab();
+        Assert.True(Ui<InputField>(LoginPanel + "InputUserName").isFocused);
+
+        Click(LoginPanel + "BtnRegister");
+        foreach (string field in new[] { "InputAccount", "InputVerificationCode", "InputPassword", "InputPasswordTwo", "InputAccount" })
+        {
+            tab();
+            Assert.True(Ui<InputField>(RegisterPanel + field).isFocused, field);
+        }
+        Click(RegisterPanel + "BtnBack");
+        Click(LoginPanel + "BtnForget");
+        foreach (string field in new[] { "InputAccount", "InputVerification", "InputPassword", "InputPasswordTwo", "InputAccount" })
+        {
+            tab();
+            Assert.True(Ui<InputField>(ForgetPanel + field).isFocused, field);
+        }
+    }
+
+    [Fact]
+    public void J06_UpdateAtLoginDownloadsThePackage()
+    {
+        Start();
+        server.Catalogue["version"]["versionNum"] = 200;
+        byte[] package = new WebClient().DownloadData(server.BaseUrl + "files/update.zip");
+        // A part left by an earlier download: only the rest is asked for.
+        Directory.CreateDirectory(Constant.CATCHPATH_VERSIONS);
+        string file = Constant.CATCHPATH_VERSIONS + "/update.zip";
+        File.WriteAllBytes(file, package.Take(10).ToArray());
+        LogIn("13800000001", "test1234");
+        Until(() => View(Refresh + "refreshPanel").activeSelf);
+        Assert.Equal("有新版本 1.0.2 ,是否更新？", Ui<Text>(Refresh + "refreshPanel/versions").text);
+        Assert.Equal("修复若干问题。", Ui<Text>(Refresh + "refreshPanel/peculiarity").text);
+        Assert.False(View(Refresh + "Scrollbar").activeSelf);
+        Assert.False(View("hintCanvas/NoticePanel").activeSelf);
+
+        Click(Refresh + "refreshPanel/yesButton");
+        Assert.True(View(Refresh + "Scrollbar").activeSelf);
+        Until(() => Ui<Scrollbar>(Refresh + "Scrollbar").size == 1f);
+        Assert.Equal(package, File.ReadAllBytes(file));
+        EngineHost.Run(0.1f);
+        Assert.Equal("解压中，请稍后！", Ui<Text>(Refresh + "schedule").text);
+        Assert.Empty(EngineHost.Exceptions);
+    }
+
+    [Fact]
+    public void J06_NoClosesTheUpdateWindowAndShowsTheNotices()
+    {
+        Start();
+        server.Catalogue["version"]["versionNum"] = 200;
+        LogIn("13800000001", "test1234");
+        Until(() => View(Refresh + "refreshPanel").activeSelf);
+
+        Click(Refresh + "refreshPanel/noButton");
+        Assert.False(View(Refresh + "refreshPanel").activeSelf);
+        Assert.False(View(Refresh + "Scrollbar").activeSelf);
+        Assert.True(View("hintCanvas/NoticePanel").activeSelf);
+        Until(() => PersonalCenter.num == 2);
+    }
+
+    [Fact]
+    public void J07_UpdateComponentStartsHiddenAndPostsStatisticsWhenLoggedIn()
+    {
+        Start();
+        SelfRefresh_Software software = UnityEngine.Object.FindObjectOfType<SelfRefresh_Software>();
+        Assert.False(View(Refresh + "refreshPanel").activeSelf);
+        Assert.False(View(Refresh + "Scrollbar").activeSelf);
+        Assert.True(Directory.Exists(Constant.CATCHPATH_VERSIONS));
+        Until(() => software.GetData(1) != null);
+        Assert.Equal("{\"ip\":\"127.0.0.1\",\"type\":1}", software.GetData(1));
+        Assert.Equal("解压中，请稍后！", Ui<Text>(Refresh + "schedule").text);
+
+        software.WithVersion();
+        Wait();
+        Assert.Empty(server.Recorded("GetStatistics"));
+        LogIn("13800000001", "test1234");
+        software.WithVersion();
+        Until(() => server.Recorded("GetStatistics").Contains(software.GetData(1)));
+    }
+}
