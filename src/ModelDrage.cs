@@ -149,7 +149,7 @@ public class ModelDrage : MonoBehaviour
                 if (!mHighlight.GetComponent<cakeslice.Outline>().eraseRenderer)
                 {
                     mHighlight.GetComponent<cakeslice.Outline>().eraseRenderer = true;
-                    mSpinBall.SetSpinList(0, true);
+                    if (mSpinBall) mSpinBall.SetSpinList(0, true);
                 }
 
             }

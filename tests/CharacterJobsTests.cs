@@ -183,6 +183,215 @@ public class CharacterJobsTests
         Assert.Empty(EngineHost.Exceptions);
     }
 
+    [Fact]
+    public void J26_DraggingAMoveHandleAndARingMovesAndTurnsItsParentAndPushesTheUndoEntry()
+    {
+        TestHost.StartScene();
+        IKSolverFullBodyControl rig = PosingRig();
+        Transform gizmo = Handle("gizmo", new Vector3(0, 0, 5), "yidongx");
+        Transform ball = Handle("ball", new Vector3(3, 0, 5), "xz_x");
+        EngineHost.Frame();
+
+        Drag(gizmo.GetChild(0), 0.4f, 0.2f);
+        AssertNear(new Vector3(0.15f, 0, 5), gizmo.position);
+        Assert.Same(rig.script.solver.leftHandEffector, rig.potTransforms.Last());
+        Assert.Equal(gizmo.position, rig.potVector3.Last());
+
+        Drag(ball.GetChild(0), 0.3f, 0.2f);
+        Assert.Equal(335f, ball.eulerAngles.x, 2);
+        Assert.True(ball.GetChild(0).GetComponent<Outline>().eraseRenderer);
+        Assert.Same(rig.leftHand, rig.rotTransform.Last());
+        rig.RotLeftControlZ();
+        Assert.Equal(335f, rig.leftHand.eulerAngles.x, 2);
+        Assert.Empty(EngineHost.Exceptions);
+    }
+
+    [Fact]
+    public void J26_RingsOutlineOnHoverAndPressingOffTheHandlesLeavesPosing()
+    {
+        TestHost.StartScene();
+        IKSolverFullBodyControl rig = PosingRig();
+        Transform gizmo = Handle("gizmo", new Vector3(0, 0, 5), "yidongy");
+        Outline ring = Handle("ball", new Vector3(3, 0, 5), "xz_x").GetComponentInChildren<Outline>();
+        ring.eraseRenderer = true;
+        ControllerManager.Instance.allItemControl.nowOperatingType = EnumController.OperatingType.CustomAction;
+
+        EngineHost.SetMousePosition(Camera.main.WorldToScreenPoint(ring.transform.position));
+        EngineHost.Run(0.04f);
+        Assert.False(ring.eraseRenderer);
+        EngineHost.SetMousePosition(Camera.main.WorldToScreenPoint(gizmo.position));
+        EngineHost.Frame();
+        Assert.True(ring.eraseRenderer);
+
+        EngineHost.SetMousePosition(new Vector3(10, 10, 0));
+        EngineHost.Frame();
+        EngineHost.MouseDown(0);
+        EngineHost.Run(0.04f);
+        EngineHost.MouseUp(0);
+        EngineHost.Frame();
+        Assert.Equal(EnumController.OperatingType.Item, ControllerManager.Instance.allItemControl.nowOperatingType);
+        AssertNear(new Vector3(0, 0, 5), gizmo.position);
+        Assert.Empty(rig.potTransforms);
+        Assert.Empty(rig.rotTransform);
+    }
+
+    [Fact]
+    public void J26_RigMapsBonesEyesFingersAndSliders()
+    {
+        TestHost.StartScene();
+        IKSolverFullBodyControl rig = BuildRig();
+        Transform chest = rig.rotateObject.Find("hips/spine/chest");
+
+        Assert.Same(chest.Find("rig:head"), rig.head);
+        Assert.Same(chest, rig.waists);
+        Assert.Same(chest.Find("rArm/rForearm/rHand"), rig.rightHand);
+        Assert.Same(rig.rotateObject.Find("hips/lThigh/lCalf/lFoot"), rig.leftFoot);
+        Assert.Same(chest.Find("rig:head/face/rig:lEye"), rig.lEye);
+        Assert.Same(chest.Find("rig:head/face/rig:rEye"), rig.rEye);
+        Assert.Equal(15, rig.ikNodeRotation.Count);
+        Assert.Equal(Enumerable.Range(0, 5).Select(i => rig.leftHand.Find("lFinger" + i + "/joint")), rig.fingerL);
+        Assert.Equal(5, rig.fingerR.Count);
+        Assert.False(rig.Skeleton.enabled);
+        rig.GetSliderValue();
+        Assert.Equal(ControllerManager.Instance.view.customActionsPanel.SliderR, rig.sliderR);
+    }
+
+    [Fact]
+    public void J26_RigFollowsTheSkeletonPastATenthAndAfterItIsTurnedOff()
+    {
+        TestHost.StartScene();
+        IKSolverFullBodyControl rig = BuildRig();
+        Transform skeleton = rig.Skeleton.transform;
+        Transform hand = skeleton.Find("hips/spine/chest/lArm/lForearm/lHand");
+        hand.localPosition = new Vector3(0.1f, 0.3f, 0);
+
+        skeleton.position = new Vector3(0.05f, 0, 0);
+        rig.InitialValue();
+        Assert.True(rig.Skeleton.enabled);
+        Assert.Equal(Vector3.zero, rig.rotateObject.position);
+        skeleton.position = new Vector3(0.05f, 0.2f, 0);
+        rig.InitialValue();
+        AssertNear(skeleton.position, rig.rotateObject.position);
+        AssertNear(hand.position, rig.leftHand.position);
+
+        skeleton.Rotate(0, 90, 0);
+        rig.SetSkeletonSynchronization(false);
+        Assert.False(rig.Skeleton.enabled);
+        EngineHost.Run(0.4f);
+        Assert.Equal(0f, rig.rotateObject.eulerAngles.y, 2);
+        EngineHost.Run(0.2f);
+        Assert.Equal(90f, rig.rotateObject.eulerAngles.y, 2);
+        AssertNear(hand.position, rig.leftHand.position);
+    }
+
+    [Fact]
+    public void J26_UndoStacksRestoreLastFirstAndClear()
+    {
+        TestHost.StartScene();
+        IKSolverFullBodyControl rig = BuildRig();
+        rig.RotLeftControlZ();
+        rig.PotLeftControlZ();
+
+        rig.selectObj = rig.head;
+        rig.AddrotDictionary(Quaternion.Euler(10, 0, 0));
+        rig.selectObj = rig.leftHand;
+        rig.AddrotDictionary(Quaternion.Euler(0, 20, 0));
+        rig.RotLeftControlZ();
+        Assert.Equal(20f, rig.leftHand.eulerAngles.y, 2);
+        Assert.Equal(0f, rig.head.eulerAngles.x, 2);
+        rig.RotLeftControlZ();
+        Assert.Equal(10f, rig.head.eulerAngles.x, 2);
+        Assert.Empty(rig.rotVector3);
+
+        rig.ikEffector = rig.script.solver.rightFootEffector;
+        rig.AddrotPosition(new Vector3(1, 2, 3));
+        rig.PotLeftControlZ();
+        Assert.Equal(new Vector3(1, 2, 3), rig.ikEffector.position);
+        Assert.Empty(rig.potVector3);
+
+        rig.AddrotPosition(Vector3.one);
+        rig.AddrotDictionary(Quaternion.identity);
+        rig.ResetList();
+        Assert.Empty(rig.potTransforms);
+        Assert.Empty(rig.rotTransform);
+    }
+
+    [Fact]
+    public void J26_MoveRotationSetsTheWeightsThatAddScenesNeeds()
+    {
+        TestHost.StartScene();
+        IKSolverFullBodyControl rig = BuildRig();
+        IKSolverFullBodyBiped solver = rig.script.solver;
+        IKEffector[] ends = { solver.leftHandEffector, solver.rightHandEffector, solver.leftFootEffector, solver.rightFootEffector };
+        Transform target = new GameObject("target").transform;
+        target.localPosition = new Vector3(1, 2, 3);
+
+        rig.MoveRotation(true);
+        Assert.All(ends, e => Assert.Equal(new[] { 1f, 1f }, new[] { e.positionWeight, e.rotationWeight }));
+        Assert.Equal(rig.rightFoot.position, solver.rightFootEffector.position);
+        rig.AddScenes(solver, 5, target);
+        Assert.Equal(target.localPosition, solver.leftHandEffector.position);
+
+        rig.MoveRotation(false);
+        Assert.All(ends, e => Assert.Equal(new[] { 0f, 0f }, new[] { e.positionWeight, e.rotationWeight }));
+        rig.AddScenes(solver, 6, target);
+        Assert.Equal(rig.rightHand.position, solver.rightHandEffector.position);
+        // An end effector counts its rotation weight too, another effector only its position weight.
+        solver.rightHandEffector.rotationWeight = solver.effectors[1].rotationWeight = 1;
+        rig.AddScenes(solver, 6, target);
+        rig.AddScenes(solver, 1, target);
+        Assert.Equal(target.localPosition, solver.rightHandEffector.position);
+        Assert.NotEqual(target.localPosition, solver.effectors[1].position);
+    }
+
+    /// <summary>
+    /// A rig being posed: the IK management's solver, the left hand selected with its effector, and the
+    /// handles' ModelDrage (its Start runs on the next frame).
+    /// </summary>
+    static IKSolverFullBodyControl PosingRig()
+    {
+        IKSolverFullBodyControl rig = BuildRig();
+        GameObject.Find("FullIKManagement").GetComponent<IKNOdeControl>().ikSolver = rig;
+        rig.ikEffector = rig.script.solver.leftHandEffector;
+        rig.selectObj = rig.leftHand;
+        new GameObject("handles", typeof(ModelDrage));
+        return rig;
+    }
+
+    /// <summary>
+    /// A handle on the UI layer with its outline, under a holder that it moves or turns; a ring's holder is the
+    /// SpinBall, with the ring's outline and a spin marker for the x axis.
+    /// </summary>
+    static Transform Handle(string name, Vector3 position, string tag)
+    {
+        Transform holder = new GameObject(name).transform;
+        holder.position = position;
+        GameObject handle = new GameObject(tag, typeof(BoxCollider), typeof(Outline)) { tag = tag, layer = LayerMask.NameToLayer("UI") };
+        handle.transform.SetParent(holder, false);
+        if (tag.StartsWith("xz"))
+        {
+            SpinBall ball = holder.gameObject.AddComponent<SpinBall>();
+            ball.outlineList.Add(handle.GetComponent<Outline>());
+            ball.spinList.Add(new GameObject("spin"));
+        }
+        return holder;
+    }
+
+    /// <summary>Points at the handle, holds the left button for five frames with the mouse axes set, releases.</summary>
+    static void Drag(Transform handle, float x, float y)
+    {
+        EngineHost.SetMousePosition(Camera.main.WorldToScreenPoint(handle.position));
+        EngineHost.Frame();
+        EngineHost.MouseDown(0);
+        EngineHost.SetAxis("Mouse X", x);
+        EngineHost.SetAxis("Mouse Y", y);
+        EngineHost.Run(0.1f);
+        EngineHost.MouseUp(0);
+        EngineHost.Frame();
+        EngineHost.SetAxis("Mouse X", 0);
+        EngineHost.SetAxis("Mouse Y", 0);
+    }
+
     /// <summary>
     /// The character a prefab brings: the rig under rotateObject ("Rig") with the FullBodyBipedIK references, and
     /// the animated skeleton with HandPoser in the same bone order; its first frame run (the solver's Start).
