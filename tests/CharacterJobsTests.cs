@@ -392,6 +392,213 @@ public class CharacterJobsTests
         EngineHost.SetAxis("Mouse Y", 0);
     }
 
+    [Fact]
+    public void J27_AWallTakesADoorAWindowAndAMaterialAndTheGridHides()
+    {
+        TestHost.StartScene();
+        CameraControl builder = GameObject.Find("Camera2D").GetComponent<CameraControl>();
+        GameObject plane = GameObject.Find("BuildModulePlane");
+
+        Click("BuildModuleUI/leftMenu/basicsWall/allSides");
+        GameObject wall = builder.wall;
+        Assert.Equal(BasicBuilding.AllSides, builder.Basic);
+        Click("BuildModuleUI/leftMenu/doorsWindows/doors");
+        Click("BuildModuleUI/leftMenu/doorsWindows/windows");
+        BrickWallFeature[] features = wall.GetComponents<BrickWallFeature>();
+        Assert.Equal(new[] { BrickWallFeature.BrickWallFeatureStyles.Gap, BrickWallFeature.BrickWallFeatureStyles.HoleRound }, features.Select(f => f.Style).ToArray());
+        Assert.Equal(1f, features[0].Width);
+        Assert.Equal(1, wall.transform.childCount);
+        Click("BuildModuleUI/leftMenu/chartlet/stone");
+        Assert.Equal("StoneWall", wall.GetComponent<Renderer>().material.name);
+
+        Toggle grid = Ui("BuildModuleUI/rightMenu/griddingUI/showHidden").GetComponent<Toggle>();
+        grid.isOn = false;
+        Assert.False(plane.activeSelf);
+        grid.isOn = true;
+        Assert.True(plane.activeSelf);
+        Assert.Empty(EngineHost.Exceptions);
+    }
+
+    [Fact]
+    public void J27_EveryWallTypeAndMaterialAndNoMaterialForWhatIsNoWall()
+    {
+        TestHost.StartScene();
+        CameraControl builder = GameObject.Find("Camera2D").GetComponent<CameraControl>();
+        string[] materials = { "brick", "stone", "timber" };
+        // Nothing picked, then a picked box that is no wall (a left click through the builder's camera).
+        GameObject box = new GameObject("box", typeof(BoxCollider), typeof(MeshRenderer));
+        foreach (GameObject picked in new[] { null, box })
+        {
+            if (picked)
+            {
+                box.transform.position = new Vector3(0, 0, 5);
+                EngineHost.SetMousePosition(new Vector3(960, 540, 0));
+                EngineHost.MouseDown(0);
+                EngineHost.Frame();
+                EngineHost.MouseUp(0);
+            }
+            Assert.Same(picked, builder.MObject);
+            Array.ForEach(materials, m => Click("BuildModuleUI/leftMenu/chartlet/" + m));
+            Assert.Null(box.GetComponent<Renderer>().material);
+        }
+
+        string[] types = { "stretch", "singleFace", "hookFace", "allSides", "verticalWall", "crossWall" };
+        for (int i = 0; i < types.Length; i++)
+        {
+            Click("BuildModuleUI/leftMenu/basicsWall/" + types[i]);
+            Assert.Equal((BasicBuilding)i, builder.Basic);
+        }
+        string[] names = { "RedBrickWall", "StoneWall", "WoodenPannelsA" };
+        for (int i = 0; i < materials.Length; i++)
+        {
+            Click("BuildModuleUI/leftMenu/chartlet/" + materials[i]);
+            Assert.Equal(names[i], builder.wall.GetComponent<Renderer>().material.name);
+        }
+        Assert.Empty(EngineHost.Exceptions);
+    }
+
+    [Fact]
+    public void J28_RightDragErasesAndLeftDragRestoresAlongTheCurveAndAltZUndoes()
+    {
+        TestHost.StartScene();
+        EraseMask erase = Eraser();
+        erase.StartWorkForBrush();
+        Vector2[] stroke = { new Vector2(-12, -12), new Vector2(-8, 0), new Vector2(12, 0) };
+
+        Stroke(erase, 1, stroke);
+        Assert.Equal(new[] { 0f, 0f, 0f, 1f, 1f }, new[] { Alpha(erase, -5, -6), Alpha(erase, 0, -5), Alpha(erase, 12, 0), Alpha(erase, 0, 0), Alpha(erase, 0, 3) });
+        Stroke(erase, 0, stroke);
+        Assert.Equal(1f, Alpha(erase, 0, -5));
+
+        ControllerManager.Instance.view.twoDBrushPanel.StartbrushToggle.isOn = true;
+        PressAltZ();
+        Assert.Equal(0f, Alpha(erase, 0, -5));
+        Assert.Empty(EngineHost.Exceptions);
+    }
+
+    [Fact]
+    public void J28_StartWorkMasksAllAndTheEndEventFiresAtTheRate()
+    {
+        TestHost.StartScene();
+        EraseMask erase = Eraser();
+        Texture source = erase.uiTex.texture;
+        erase.rate = 10;
+        int starts = 0, ends = 0;
+        erase.eraserStartEvent = () => starts++;
+        erase.eraserEndEvent = () => ends++;
+        erase.StartWork();
+        Assert.Equal(0f, Alpha(erase, 0, 0));
+        Assert.Equal(1f, ((Texture2D)source).GetPixel(20, 20).a);
+
+        // A dot (29 of 1600 pixels) stays below the rate; a stroke passes it.
+        Stroke(erase, 0, new Vector2(0, 0));
+        EngineHost.Run(0.5f);
+        Assert.Equal(new[] { 1, 0 }, new[] { starts, ends });
+        Stroke(erase, 0, new Vector2(-15, -10), new Vector2(-15, 10), new Vector2(15, 10));
+        EngineHost.Run(0.5f);
+        Assert.Equal(new[] { 1, 1 }, new[] { starts, ends });
+        Assert.True(erase.isEndEraser);
+        Stroke(erase, 0, new Vector2(0, -15), new Vector2(5, -15), new Vector2(15, -15));
+        Assert.Equal(0f, Alpha(erase, 10, -15));
+    }
+
+    [Fact]
+    public void J28_AltZUndoesOnlyWithTheBrushToggleAndKeepsTheFirstSnapshot()
+    {
+        TestHost.StartScene();
+        EraseMask erase = Eraser();
+        erase.StartWorkForBrush();
+        Stroke(erase, 1, new Vector2(0, 0));
+
+        PressAltZ();
+        Assert.Equal(0f, Alpha(erase, 0, 0));
+        ControllerManager.Instance.view.twoDBrushPanel.StartbrushToggle.isOn = true;
+        PressAltZ();
+        Assert.Equal(1f, Alpha(erase, 0, 0));
+        Stroke(erase, 1, new Vector2(0, 0));
+        erase.colorList.RemoveAt(1);
+        PressAltZ();
+        Assert.Equal(0f, Alpha(erase, 0, 0));
+    }
+
+    [Fact]
+    public void J28_CursorFollowsAndTheWheelSizesTheBrushWhileBothFlagsAreOn()
+    {
+        TestHost.StartScene();
+        EraseMask erase = Eraser();
+        Slider brush = ControllerManager.Instance.view.twoDBrushPanel.brushSlider;
+        PublicAttribute.isOpenBrushTriggle = PublicAttribute.isOpenErasureTriggle = true;
+
+        erase.OnPointerEnter(Pointer);
+        Assert.True(erase.cursorTexture.gameObject.activeSelf);
+        Assert.False(Cursor.visible);
+        EngineHost.SetMousePosition(new Vector3(100, 200, 0));
+        EngineHost.SetAxis("Mouse ScrollWheel", 0.5f);
+        EngineHost.Frame();
+        Assert.Equal(new Vector3(100, 200, 0), erase.cursorTexture.rectTransform.position);
+        Assert.Equal(55f, brush.value);
+
+        PublicAttribute.isOpenErasureTriggle = false;
+        EngineHost.SetMousePosition(new Vector3(300, 200, 0));
+        EngineHost.Frame();
+        Assert.Equal(new Vector3(100, 200, 0), erase.cursorTexture.rectTransform.position);
+        Assert.Equal(55f, brush.value);
+        erase.OnPointerExit(Pointer);
+        Assert.False(erase.cursorTexture.gameObject.activeSelf);
+        Assert.True(Cursor.visible);
+    }
+
+    /// <summary>
+    /// The 2D view: the main camera orthographic over the screen, one world unit a pixel, and the eraser's image
+    /// in the middle of the screen showing a 40×40 opaque texture; a brush of radius 3.
+    /// </summary>
+    static EraseMask Eraser()
+    {
+        PublicAttribute.isOpenBrushTriggle = PublicAttribute.isOpenErasureTriggle = false;
+        Camera cam = Camera.main;
+        cam.orthographic = true;
+        cam.orthographicSize = 540;
+        cam.transform.position = new Vector3(960, 540, -10);
+        EraseMask erase = GameObject.Find("loginMvcs/View/mainCanvas/EraseMask").GetComponent<EraseMask>();
+        erase.transform.position = new Vector3(960, 540, 0);
+        Texture2D texture = new Texture2D(40, 40);
+        texture.SetPixels(Enumerable.Repeat(Color.red, 1600).ToArray());
+        erase.uiTex.texture = texture;
+        erase.brushSize = 3;
+        return erase;
+    }
+
+    /// <summary>Holds a mouse button over the points (offsets from the image's centre): down, drags, up.</summary>
+    static void Stroke(EraseMask erase, int button, params Vector2[] points)
+    {
+        Vector2 centre = new Vector2(960, 540);
+        EngineHost.MouseDown(button);
+        EngineHost.Frame();
+        erase.OnPointerDown(new PointerEventData { position = centre + points[0] });
+        foreach (Vector2 point in points.Skip(1))
+        {
+            erase.OnDrag(new PointerEventData { position = centre + point });
+        }
+        erase.OnPointerUp(new PointerEventData { position = centre + points.Last() });
+        EngineHost.MouseUp(button);
+        EngineHost.Frame();
+    }
+
+    static float Alpha(EraseMask erase, int x, int y)
+    {
+        return ((Texture2D)erase.uiTex.texture).GetPixel(20 + x, 20 + y).a;
+    }
+
+    static void PressAltZ()
+    {
+        EngineHost.KeyDown(KeyCode.LeftAlt);
+        EngineHost.KeyDown(KeyCode.Z);
+        EngineHost.Frame();
+        EngineHost.KeyUp(KeyCode.LeftAlt);
+        EngineHost.KeyUp(KeyCode.Z);
+        EngineHost.Frame();
+    }
+
     /// <summary>
     /// The character a prefab brings: the rig under rotateObject ("Rig") with the FullBodyBipedIK references, and
     /// the animated skeleton with HandPoser in the same bone order; its first frame run (the solver's Start).
