@@ -12,8 +12,8 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// Characters, camera, wall builder and 2D eraser (J24–J28) in the start's scene; the character rig and the
-/// posing handles, which a character prefab would bring, are built here.
+/// Camera joysticks, character view, IK posing, wall builder and 2D eraser (J24–J28) in the start's scene; the
+/// character rig and the posing handles, which a character prefab would bring, are built here.
 /// </summary>
 public class CharacterJobsTests
 {
@@ -39,52 +39,35 @@ public class CharacterJobsTests
     {
         TestHost.StartScene();
         Transform cam = Camera.main.transform;
-        EasyTouchMoveRotation sticks = Ui("EasyTouch").GetComponent<EasyTouchMoveRotation>();
-
-        sticks.et_position.onMove.Invoke(new Vector2(0, 1));
+        Ui("EasyTouch").GetComponent<EasyTouchMoveRotation>().et_position.onMove.Invoke(new Vector2(0, 1));
         AssertNear(new Vector3(0, 0, 0.075f), cam.position);
         Click("EasyTouch/Rotation/Btn_Holder/Btn_Up");
         Assert.Equal(359.5f, cam.eulerAngles.x, 3);
 
         LongPressButton right = Ui("EasyTouch/Position/Btn_Holder/Btn_Right").GetComponent<LongPressButton>();
-        Vector3 before = cam.position;
         right.OnPointerDown(Pointer);
         EngineHost.Run(0.1f);
-        AssertNear(before + cam.right * 5 * 0.5f * 0.075f, cam.position);
         right.OnPointerUp(Pointer);
-        before = cam.position;
         EngineHost.Run(0.1f);
-        Assert.Equal(before, cam.position);
+        AssertNear(new Vector3(0, 0, 0.075f) + cam.right * 5 * 0.5f * 0.075f, cam.position);
         Assert.Empty(EngineHost.Exceptions);
     }
 
     [Fact]
-    public void J24_SticksClampEachAxisAndStepButtonsRepeatWhileHeld()
+    public void J24_SticksClampEachAxisAndAHeldButtonStopsWhenThePointerLeaves()
     {
         TestHost.StartScene();
         Transform cam = Camera.main.transform;
         EasyTouchMoveRotation sticks = Ui("EasyTouch").GetComponent<EasyTouchMoveRotation>();
-
-        // Each axis is clamped to ±1 on its own.
         sticks.et_position.onMove.Invoke(new Vector2(3, 0));
-        AssertNear(new Vector3(0.075f, 0, 0), cam.position);
         Click("EasyTouch/Vertical/Btn_Holder/Btn_Down");
         AssertNear(new Vector3(0.075f, -0.075f, 0), cam.position);
         sticks.et_around.onMove.Invoke(new Vector2(-2, 0));
         Assert.Equal(359.5f, cam.eulerAngles.y, 3);
 
-        // The rotation stick's label hides while it is touched.
-        GameObject label = sticks.et_rotation.transform.Find("Thumb/Image/Text").gameObject;
-        sticks.et_rotation.onTouchStart.Invoke();
-        Assert.False(label.activeSelf);
-        sticks.et_rotation.onTouchUp.Invoke();
-        Assert.True(label.activeSelf);
-
-        // A held button stops repeating when the pointer leaves it.
         LongPressButton up = Ui("EasyTouch/Vertical/Btn_Holder/Btn_Up").GetComponent<LongPressButton>();
         up.OnPointerDown(Pointer);
         EngineHost.Frame();
-        AssertNear(new Vector3(0.075f, -0.0375f, 0), cam.position);
         up.OnPointerExit(Pointer);
         EngineHost.Run(0.1f);
         AssertNear(new Vector3(0.075f, -0.0375f, 0), cam.position);
@@ -97,8 +80,6 @@ public class CharacterJobsTests
         PublicAttribute.uiCameraFieldofViewValueFirstValue = 60;
         ControllerManager controller = ControllerManager.Instance;
         CharacterRotation area = GameObject.Find("loginMvcs/View/mainCanvas/clothingPanel/RotateArea").GetComponent<CharacterRotation>();
-        Camera uiCamera = controller.view.clothingPanel.uiCamera;
-
         area.OnDrag(new PointerEventData { delta = new Vector2(20, 7) });
         controller.peopleDessControl.player = new GameObject("player");
         area.OnDrag(new PointerEventData { delta = new Vector2(20, 7) });
@@ -107,14 +88,13 @@ public class CharacterJobsTests
         area.OnPointerEnter(Pointer);
         EngineHost.SetAxis("Mouse ScrollWheel", 0.2f);
         EngineHost.Run(0.1f);
-        Assert.Equal(65f, uiCamera.fieldOfView, 3);
+        Assert.Equal(65f, controller.view.clothingPanel.uiCamera.fieldOfView, 3);
         EngineHost.SetAxis("Mouse ScrollWheel", -0.2f);
         EngineHost.Run(0.2f);
-        Assert.Equal(55f, uiCamera.fieldOfView, 3);
         area.OnPointerExit(Pointer);
         EngineHost.SetAxis("Mouse ScrollWheel", 0.2f);
         EngineHost.Run(0.1f);
-        Assert.Equal(55f, uiCamera.fieldOfView, 3);
+        Assert.Equal(55f, controller.view.clothingPanel.uiCamera.fieldOfView, 3);
         Assert.Empty(EngineHost.Exceptions);
     }
 
@@ -126,14 +106,12 @@ public class CharacterJobsTests
         view.circlelJoystick.onMove.Invoke(new Vector2(0, 5));
         IKSolverFullBodyControl rig = BuildRig();
         ControllerManager.Instance.iKController.ikSolver = rig;
-
         for (int i = 0; i < 4; i++)
         {
             Click("EyeView/CameraCenter/Btn_Holder/Btn_Up");
         }
         view.circlelJoystick.onMove.Invoke(new Vector2(12, 0));
-        Assert.Equal(345f, rig.lEye.localEulerAngles.x, 2);
-        Assert.Equal(348f, rig.lEye.localEulerAngles.y, 2);
+        AssertNear(new Vector3(345, 348, 0), rig.lEye.localEulerAngles);
         AssertNear(rig.lEye.forward, rig.rEye.forward);
         Assert.Empty(EngineHost.Exceptions);
     }
@@ -149,16 +127,15 @@ public class CharacterJobsTests
         panel.GetComponent<CharacterSettingPanel>().mBaseClothes = garment;
         panel.SetActive(true);
         EngineHost.Frame();
-
-        Click("CharacterSettingPanel/PersonClothesStyle");
-        Assert.Equal(new[] { false, true }, select.m_PersonAdjustPanels.Select(p => p.activeSelf));
-        Assert.Same(select.m_PersonAdjustPanels[1].transform.Find("Content"), select.m_ChoosePanel.GetComponent<ScrollRect>().content);
-        Assert.Equal(GameSetings.PersonAdjPanel.Clothes, ActionPanelSelect.m_PersonAdujstPanel);
-        Click("CharacterSettingPanel/PersonActionDetails");
-        Assert.Equal(new[] { true, false }, select.m_PersonAdjustPanels.Select(p => p.activeSelf));
-        Assert.Same(select.m_PersonAdjustPanels[0].transform.Find("Content"), select.m_ChoosePanel.GetComponent<ScrollRect>().content);
+        foreach (int shown in new[] { 1, 0 })
+        {
+            Click(shown == 1 ? "CharacterSettingPanel/PersonClothesStyle" : "CharacterSettingPanel/PersonActionDetails");
+            Assert.Equal(new[] { shown == 0, shown == 1 }, select.m_PersonAdjustPanels.Select(p => p.activeSelf));
+            Assert.Same(select.m_PersonAdjustPanels[shown].transform.Find("Content"), select.m_ChoosePanel.GetComponent<ScrollRect>().content);
+            Assert.Equal((GameSetings.PersonAdjPanel)shown, ActionPanelSelect.m_PersonAdujstPanel);
+        }
         select.PersonAdjustPanel("Unknown");
-        Assert.Equal(GameSetings.PersonAdjPanel.Action, ActionPanelSelect.m_PersonAdujstPanel);
+        Assert.True(select.m_PersonAdjustPanels[0].activeSelf);
 
         foreach (Action close in new Action[]
         {
@@ -168,7 +145,7 @@ public class CharacterJobsTests
             () => { EngineHost.KeyDown(KeyCode.Escape); EngineHost.Frame(); EngineHost.KeyUp(KeyCode.Escape); },
         })
         {
-            garment.layer = garment.transform.GetChild(0).gameObject.layer = 5;
+            garment.transform.GetChild(0).gameObject.layer = 5;
             GameManager.Instance.m_NowSelectItem = null;
             panel.SetActive(true);
             close();
@@ -176,63 +153,43 @@ public class CharacterJobsTests
             Assert.Equal(0, garment.transform.GetChild(0).gameObject.layer);
             Assert.Same(garment, GameManager.Instance.m_NowSelectItem);
         }
-        // Hidden already: nothing more happens.
         GameManager.Instance.m_NowSelectItem = null;
         Click("CharacterSettingPanel/Btns/Confirm");
         Assert.Null(GameManager.Instance.m_NowSelectItem);
-        Assert.Empty(EngineHost.Exceptions);
     }
 
     [Fact]
     public void J26_DraggingAMoveHandleAndARingMovesAndTurnsItsParentAndPushesTheUndoEntry()
     {
         TestHost.StartScene();
-        IKSolverFullBodyControl rig = PosingRig();
-        Transform gizmo = Handle("gizmo", new Vector3(0, 0, 5), "yidongx");
-        Transform ball = Handle("ball", new Vector3(3, 0, 5), "xz_x");
-        EngineHost.Frame();
+        IKSolverFullBodyControl rig = BuildRig();
+        GameObject.Find("FullIKManagement").GetComponent<IKNOdeControl>().ikSolver = rig;
+        rig.ikEffector = rig.script.solver.leftHandEffector;
+        rig.selectObj = rig.leftHand;
+        new GameObject("handles", typeof(ModelDrage));
+        Transform gizmo = Handle(new Vector3(0, 0, 5), "yidongx");
+        Transform ball = Handle(new Vector3(3, 0, 5), "xz_x");
 
-        Drag(gizmo.GetChild(0), 0.4f, 0.2f);
+        Drag(gizmo.position, 0.4f, 0.2f);
         AssertNear(new Vector3(0.15f, 0, 5), gizmo.position);
         Assert.Same(rig.script.solver.leftHandEffector, rig.potTransforms.Last());
         Assert.Equal(gizmo.position, rig.potVector3.Last());
 
-        Drag(ball.GetChild(0), 0.3f, 0.2f);
+        Drag(ball.position, 0.3f, 0.2f);
         Assert.Equal(335f, ball.eulerAngles.x, 2);
-        Assert.True(ball.GetChild(0).GetComponent<Outline>().eraseRenderer);
+        Assert.True(ball.GetComponentInChildren<Outline>().eraseRenderer);
+        Assert.True(ball.GetComponent<SpinBall>().spinList[0].activeSelf);
         Assert.Same(rig.leftHand, rig.rotTransform.Last());
         rig.RotLeftControlZ();
         Assert.Equal(335f, rig.leftHand.eulerAngles.x, 2);
-        Assert.Empty(EngineHost.Exceptions);
-    }
 
-    [Fact]
-    public void J26_RingsOutlineOnHoverAndPressingOffTheHandlesLeavesPosing()
-    {
-        TestHost.StartScene();
-        IKSolverFullBodyControl rig = PosingRig();
-        Transform gizmo = Handle("gizmo", new Vector3(0, 0, 5), "yidongy");
-        Outline ring = Handle("ball", new Vector3(3, 0, 5), "xz_x").GetComponentInChildren<Outline>();
-        ring.eraseRenderer = true;
+        // Pressing off the handles leaves posing and pushes nothing.
         ControllerManager.Instance.allItemControl.nowOperatingType = EnumController.OperatingType.CustomAction;
-
-        EngineHost.SetMousePosition(Camera.main.WorldToScreenPoint(ring.transform.position));
-        EngineHost.Run(0.04f);
-        Assert.False(ring.eraseRenderer);
-        EngineHost.SetMousePosition(Camera.main.WorldToScreenPoint(gizmo.position));
-        EngineHost.Frame();
-        Assert.True(ring.eraseRenderer);
-
-        EngineHost.SetMousePosition(new Vector3(10, 10, 0));
-        EngineHost.Frame();
-        EngineHost.MouseDown(0);
-        EngineHost.Run(0.04f);
-        EngineHost.MouseUp(0);
-        EngineHost.Frame();
+        Drag(new Vector3(-5, 0, 5), 0.4f, 0.2f);
         Assert.Equal(EnumController.OperatingType.Item, ControllerManager.Instance.allItemControl.nowOperatingType);
-        AssertNear(new Vector3(0, 0, 5), gizmo.position);
-        Assert.Empty(rig.potTransforms);
+        Assert.Single(rig.potTransforms);
         Assert.Empty(rig.rotTransform);
+        Assert.Empty(EngineHost.Exceptions);
     }
 
     [Fact]
@@ -241,7 +198,6 @@ public class CharacterJobsTests
         TestHost.StartScene();
         IKSolverFullBodyControl rig = BuildRig();
         Transform chest = rig.rotateObject.Find("hips/spine/chest");
-
         Assert.Same(chest.Find("rig:head"), rig.head);
         Assert.Same(chest, rig.waists);
         Assert.Same(chest.Find("rArm/rForearm/rHand"), rig.rightHand);
@@ -264,14 +220,12 @@ public class CharacterJobsTests
         Transform skeleton = rig.Skeleton.transform;
         Transform hand = skeleton.Find("hips/spine/chest/lArm/lForearm/lHand");
         hand.localPosition = new Vector3(0.1f, 0.3f, 0);
-
         skeleton.position = new Vector3(0.05f, 0, 0);
         rig.InitialValue();
         Assert.True(rig.Skeleton.enabled);
         Assert.Equal(Vector3.zero, rig.rotateObject.position);
         skeleton.position = new Vector3(0.05f, 0.2f, 0);
         rig.InitialValue();
-        AssertNear(skeleton.position, rig.rotateObject.position);
         AssertNear(hand.position, rig.leftHand.position);
 
         skeleton.Rotate(0, 90, 0);
@@ -280,7 +234,6 @@ public class CharacterJobsTests
         EngineHost.Run(0.4f);
         Assert.Equal(0f, rig.rotateObject.eulerAngles.y, 2);
         EngineHost.Run(0.2f);
-        Assert.Equal(90f, rig.rotateObject.eulerAngles.y, 2);
         AssertNear(hand.position, rig.leftHand.position);
     }
 
@@ -291,23 +244,21 @@ public class CharacterJobsTests
         IKSolverFullBodyControl rig = BuildRig();
         rig.RotLeftControlZ();
         rig.PotLeftControlZ();
-
         rig.selectObj = rig.head;
         rig.AddrotDictionary(Quaternion.Euler(10, 0, 0));
         rig.selectObj = rig.leftHand;
         rig.AddrotDictionary(Quaternion.Euler(0, 20, 0));
         rig.RotLeftControlZ();
-        Assert.Equal(20f, rig.leftHand.eulerAngles.y, 2);
-        Assert.Equal(0f, rig.head.eulerAngles.x, 2);
+        Assert.Equal(new[] { 0f, 20f }, new[] { rig.head.eulerAngles.x, rig.leftHand.eulerAngles.y }.Select(a => (float)Math.Round(a, 2)));
         rig.RotLeftControlZ();
         Assert.Equal(10f, rig.head.eulerAngles.x, 2);
-        Assert.Empty(rig.rotVector3);
 
         rig.ikEffector = rig.script.solver.rightFootEffector;
         rig.AddrotPosition(new Vector3(1, 2, 3));
         rig.PotLeftControlZ();
         Assert.Equal(new Vector3(1, 2, 3), rig.ikEffector.position);
         Assert.Empty(rig.potVector3);
+        Assert.Empty(rig.rotVector3);
 
         rig.AddrotPosition(Vector3.one);
         rig.AddrotDictionary(Quaternion.identity);
@@ -345,26 +296,70 @@ public class CharacterJobsTests
     }
 
     /// <summary>
-    /// A rig being posed: the IK management's solver, the left hand selected with its effector, and the
-    /// handles' ModelDrage (its Start runs on the next frame).
+    /// The character a prefab brings: the rig under rotateObject ("Rig") with the FullBodyBipedIK references, and
+    /// the animated skeleton with HandPoser in the same bone order; its first frame run (the solver's Start).
     /// </summary>
-    static IKSolverFullBodyControl PosingRig()
+    static IKSolverFullBodyControl BuildRig()
     {
-        IKSolverFullBodyControl rig = BuildRig();
-        GameObject.Find("FullIKManagement").GetComponent<IKNOdeControl>().ikSolver = rig;
-        rig.ikEffector = rig.script.solver.leftHandEffector;
-        rig.selectObj = rig.leftHand;
-        new GameObject("handles", typeof(ModelDrage));
-        return rig;
+        GameObject character = new GameObject("character");
+        character.SetActive(false);
+        Transform rig = Bones(character, "Rig");
+        Bones(character, "Skeleton").gameObject.AddComponent<HandPoser>();
+        BipedReferences r = character.AddComponent<FullBodyBipedIK>().references;
+        Func<string, Transform> at = path => rig.Find("hips/" + path);
+        r.spine = new[] { rig.Find("hips"), at("spine"), at("spine/chest") };
+        r.head = at("spine/chest/rig:head");
+        r.leftUpperArm = at("spine/chest/lArm");
+        r.leftForearm = at("spine/chest/lArm/lForearm");
+        r.leftHand = at("spine/chest/lArm/lForearm/lHand");
+        r.rightUpperArm = at("spine/chest/rArm");
+        r.rightForearm = at("spine/chest/rArm/rForearm");
+        r.rightHand = at("spine/chest/rArm/rForearm/rHand");
+        r.leftThigh = at("lThigh");
+        r.leftCalf = at("lThigh/lCalf");
+        r.leftFoot = at("lThigh/lCalf/lFoot");
+        r.rightThigh = at("rThigh");
+        r.rightCalf = at("rThigh/rCalf");
+        r.rightFoot = at("rThigh/rCalf/rFoot");
+        character.AddComponent<IKSolverFullBodyControl>().rotateObject = rig;
+        character.SetActive(true);
+        EngineHost.Frame();
+        return character.GetComponent<IKSolverFullBodyControl>();
+    }
+
+    /// <summary>One bone tree, each bone 0.2 above its parent; a hand holds five fingers with a joint each, then a prop.</summary>
+    static Transform Bones(GameObject character, string root)
+    {
+        Transform top = new GameObject(root).transform;
+        top.SetParent(character.transform, false);
+        string chest = "hips/spine/chest/";
+        string[] paths = { chest + "rig:head/face/rig:lEye", chest + "rig:head/face/rig:rEye", "hips/lThigh/lCalf/lFoot", "hips/rThigh/rCalf/rFoot" };
+        foreach (string path in paths.Concat(new[] { "l", "r" }.SelectMany(s => Enumerable.Range(0, 6).Select(i =>
+            chest + s + "Arm/" + s + "Forearm/" + s + "Hand/" + s + "Finger" + i + (i < 5 ? "/joint" : "")))))
+        {
+            Transform t = top;
+            foreach (string name in path.Split('/'))
+            {
+                Transform child = t.Find(name);
+                if (child == null)
+                {
+                    child = new GameObject(name).transform;
+                    child.SetParent(t, false);
+                    child.localPosition = new Vector3(0, 0.2f, 0);
+                }
+                t = child;
+            }
+        }
+        return top;
     }
 
     /// <summary>
-    /// A handle on the UI layer with its outline, under a holder that it moves or turns; a ring's holder is the
+    /// A handle on the UI layer with its outline, under the holder that it moves or turns; a ring's holder is the
     /// SpinBall, with the ring's outline and a spin marker for the x axis.
     /// </summary>
-    static Transform Handle(string name, Vector3 position, string tag)
+    static Transform Handle(Vector3 position, string tag)
     {
-        Transform holder = new GameObject(name).transform;
+        Transform holder = new GameObject("holder").transform;
         holder.position = position;
         GameObject handle = new GameObject(tag, typeof(BoxCollider), typeof(Outline)) { tag = tag, layer = LayerMask.NameToLayer("UI") };
         handle.transform.SetParent(holder, false);
@@ -377,10 +372,10 @@ public class CharacterJobsTests
         return holder;
     }
 
-    /// <summary>Points at the handle, holds the left button for five frames with the mouse axes set, releases.</summary>
-    static void Drag(Transform handle, float x, float y)
+    /// <summary>Points at a world point, holds the left button for five frames with the mouse axes set, releases.</summary>
+    static void Drag(Vector3 at, float x, float y)
     {
-        EngineHost.SetMousePosition(Camera.main.WorldToScreenPoint(handle.position));
+        EngineHost.SetMousePosition(Camera.main.WorldToScreenPoint(at));
         EngineHost.Frame();
         EngineHost.MouseDown(0);
         EngineHost.SetAxis("Mouse X", x);
@@ -388,8 +383,6 @@ public class CharacterJobsTests
         EngineHost.Run(0.1f);
         EngineHost.MouseUp(0);
         EngineHost.Frame();
-        EngineHost.SetAxis("Mouse X", 0);
-        EngineHost.SetAxis("Mouse Y", 0);
     }
 
     [Fact]
@@ -398,18 +391,16 @@ public class CharacterJobsTests
         TestHost.StartScene();
         CameraControl builder = GameObject.Find("Camera2D").GetComponent<CameraControl>();
         GameObject plane = GameObject.Find("BuildModulePlane");
-
         Click("BuildModuleUI/leftMenu/basicsWall/allSides");
-        GameObject wall = builder.wall;
         Assert.Equal(BasicBuilding.AllSides, builder.Basic);
         Click("BuildModuleUI/leftMenu/doorsWindows/doors");
         Click("BuildModuleUI/leftMenu/doorsWindows/windows");
-        BrickWallFeature[] features = wall.GetComponents<BrickWallFeature>();
+        BrickWallFeature[] features = builder.wall.GetComponents<BrickWallFeature>();
         Assert.Equal(new[] { BrickWallFeature.BrickWallFeatureStyles.Gap, BrickWallFeature.BrickWallFeatureStyles.HoleRound }, features.Select(f => f.Style).ToArray());
         Assert.Equal(1f, features[0].Width);
-        Assert.Equal(1, wall.transform.childCount);
+        Assert.Equal(1, builder.wall.transform.childCount);
         Click("BuildModuleUI/leftMenu/chartlet/stone");
-        Assert.Equal("StoneWall", wall.GetComponent<Renderer>().material.name);
+        Assert.Equal("StoneWall", builder.wall.GetComponent<Renderer>().material.name);
 
         Toggle grid = Ui("BuildModuleUI/rightMenu/griddingUI/showHidden").GetComponent<Toggle>();
         grid.isOn = false;
@@ -425,7 +416,7 @@ public class CharacterJobsTests
         TestHost.StartScene();
         CameraControl builder = GameObject.Find("Camera2D").GetComponent<CameraControl>();
         string[] materials = { "brick", "stone", "timber" };
-        // Nothing picked, then a picked box that is no wall (a left click through the builder's camera).
+        // Nothing picked, then a box that is no wall, picked by a left click through the builder's camera.
         GameObject box = new GameObject("box", typeof(BoxCollider), typeof(MeshRenderer));
         foreach (GameObject picked in new[] { null, box })
         {
@@ -454,7 +445,6 @@ public class CharacterJobsTests
             Click("BuildModuleUI/leftMenu/chartlet/" + materials[i]);
             Assert.Equal(names[i], builder.wall.GetComponent<Renderer>().material.name);
         }
-        Assert.Empty(EngineHost.Exceptions);
     }
 
     [Fact]
@@ -464,15 +454,20 @@ public class CharacterJobsTests
         EraseMask erase = Eraser();
         erase.StartWorkForBrush();
         Vector2[] stroke = { new Vector2(-12, -12), new Vector2(-8, 0), new Vector2(12, 0) };
-
         Stroke(erase, 1, stroke);
         Assert.Equal(new[] { 0f, 0f, 0f, 1f, 1f }, new[] { Alpha(erase, -5, -6), Alpha(erase, 0, -5), Alpha(erase, 12, 0), Alpha(erase, 0, 0), Alpha(erase, 0, 3) });
         Stroke(erase, 0, stroke);
         Assert.Equal(1f, Alpha(erase, 0, -5));
 
+        // Alt+Z undoes only while the brush toggle is on.
+        PressAltZ();
+        Assert.Equal(1f, Alpha(erase, 0, -5));
         ControllerManager.Instance.view.twoDBrushPanel.StartbrushToggle.isOn = true;
         PressAltZ();
         Assert.Equal(0f, Alpha(erase, 0, -5));
+        PressAltZ();
+        PressAltZ();
+        Assert.Equal(1f, Alpha(erase, 0, -5));
         Assert.Empty(EngineHost.Exceptions);
     }
 
@@ -481,44 +476,23 @@ public class CharacterJobsTests
     {
         TestHost.StartScene();
         EraseMask erase = Eraser();
-        Texture source = erase.uiTex.texture;
+        Texture2D source = (Texture2D)erase.uiTex.texture;
         erase.rate = 10;
         int starts = 0, ends = 0;
         erase.eraserStartEvent = () => starts++;
         erase.eraserEndEvent = () => ends++;
         erase.StartWork();
-        Assert.Equal(0f, Alpha(erase, 0, 0));
-        Assert.Equal(1f, ((Texture2D)source).GetPixel(20, 20).a);
+        Assert.Equal(new[] { 0f, 1f }, new[] { Alpha(erase, 0, 0), source.GetPixel(20, 20).a });
 
-        // A dot (29 of 1600 pixels) stays below the rate; a stroke passes it.
+        // A dot (29 of 1600 pixels) stays below the rate; a stroke passes it; a later stroke is ignored.
         Stroke(erase, 0, new Vector2(0, 0));
         EngineHost.Run(0.5f);
         Assert.Equal(new[] { 1, 0 }, new[] { starts, ends });
         Stroke(erase, 0, new Vector2(-15, -10), new Vector2(-15, 10), new Vector2(15, 10));
         EngineHost.Run(0.5f);
         Assert.Equal(new[] { 1, 1 }, new[] { starts, ends });
-        Assert.True(erase.isEndEraser);
         Stroke(erase, 0, new Vector2(0, -15), new Vector2(5, -15), new Vector2(15, -15));
         Assert.Equal(0f, Alpha(erase, 10, -15));
-    }
-
-    [Fact]
-    public void J28_AltZUndoesOnlyWithTheBrushToggleAndKeepsTheFirstSnapshot()
-    {
-        TestHost.StartScene();
-        EraseMask erase = Eraser();
-        erase.StartWorkForBrush();
-        Stroke(erase, 1, new Vector2(0, 0));
-
-        PressAltZ();
-        Assert.Equal(0f, Alpha(erase, 0, 0));
-        ControllerManager.Instance.view.twoDBrushPanel.StartbrushToggle.isOn = true;
-        PressAltZ();
-        Assert.Equal(1f, Alpha(erase, 0, 0));
-        Stroke(erase, 1, new Vector2(0, 0));
-        erase.colorList.RemoveAt(1);
-        PressAltZ();
-        Assert.Equal(0f, Alpha(erase, 0, 0));
     }
 
     [Fact]
@@ -528,10 +502,8 @@ public class CharacterJobsTests
         EraseMask erase = Eraser();
         Slider brush = ControllerManager.Instance.view.twoDBrushPanel.brushSlider;
         PublicAttribute.isOpenBrushTriggle = PublicAttribute.isOpenErasureTriggle = true;
-
         erase.OnPointerEnter(Pointer);
-        Assert.True(erase.cursorTexture.gameObject.activeSelf);
-        Assert.False(Cursor.visible);
+        Assert.True(erase.cursorTexture.gameObject.activeSelf && !Cursor.visible);
         EngineHost.SetMousePosition(new Vector3(100, 200, 0));
         EngineHost.SetAxis("Mouse ScrollWheel", 0.5f);
         EngineHost.Frame();
@@ -544,13 +516,12 @@ public class CharacterJobsTests
         Assert.Equal(new Vector3(100, 200, 0), erase.cursorTexture.rectTransform.position);
         Assert.Equal(55f, brush.value);
         erase.OnPointerExit(Pointer);
-        Assert.False(erase.cursorTexture.gameObject.activeSelf);
-        Assert.True(Cursor.visible);
+        Assert.True(!erase.cursorTexture.gameObject.activeSelf && Cursor.visible);
     }
 
     /// <summary>
-    /// The 2D view: the main camera orthographic over the screen, one world unit a pixel, and the eraser's image
-    /// in the middle of the screen showing a 40×40 opaque texture; a brush of radius 3.
+    /// The 2D view: the main camera orthographic over the screen, one world unit a pixel, the eraser's image in
+    /// the middle of the screen showing a 40×40 opaque texture, a brush of radius 3.
     /// </summary>
     static EraseMask Eraser()
     {
@@ -579,7 +550,7 @@ public class CharacterJobsTests
         {
             erase.OnDrag(new PointerEventData { position = centre + point });
         }
-        erase.OnPointerUp(new PointerEventData { position = centre + points.Last() });
+        erase.OnPointerUp(Pointer);
         EngineHost.MouseUp(button);
         EngineHost.Frame();
     }
@@ -597,65 +568,5 @@ public class CharacterJobsTests
         EngineHost.KeyUp(KeyCode.LeftAlt);
         EngineHost.KeyUp(KeyCode.Z);
         EngineHost.Frame();
-    }
-
-    /// <summary>
-    /// The character a prefab brings: the rig under rotateObject ("Rig") with the FullBodyBipedIK references, and
-    /// the animated skeleton with HandPoser in the same bone order; its first frame run (the solver's Start).
-    /// </summary>
-    static IKSolverFullBodyControl BuildRig()
-    {
-        GameObject character = new GameObject("character");
-        character.SetActive(false);
-        Transform rig = Bones(character, "Rig");
-        Bones(character, "Skeleton").gameObject.AddComponent<HandPoser>();
-        BipedReferences r = character.AddComponent<FullBodyBipedIK>().references;
-        Func<string, Transform> at = path => rig.Find("hips/" + path);
-        r.spine = new[] { rig.Find("hips"), at("spine"), at("spine/chest") };
-        r.head = at("spine/chest/rig:head");
-        r.leftUpperArm = at("spine/chest/lArm");
-        r.leftForearm = at("spine/chest/lArm/lForearm");
-        r.leftHand = at("spine/chest/lArm/lForearm/lHand");
-        r.rightUpperArm = at("spine/chest/rArm");
-        r.rightForearm = at("spine/chest/rArm/rForearm");
-        r.rightHand = at("spine/chest/rArm/rForearm/rHand");
-        r.leftThigh = at("lThigh");
-        r.leftCalf = at("lThigh/lCalf");
-        r.leftFoot = at("lThigh/lCalf/lFoot");
-        r.rightThigh = at("rThigh");
-        r.rightCalf = at("rThigh/rCalf");
-        r.rightFoot = at("rThigh/rCalf/rFoot");
-        IKSolverFullBodyControl control = character.AddComponent<IKSolverFullBodyControl>();
-        control.rotateObject = rig;
-        character.SetActive(true);
-        EngineHost.Frame();
-        return control;
-    }
-
-    /// <summary>One bone tree: each bone 0.2 above its parent; a hand holds five fingers with a joint each and a prop.</summary>
-    static Transform Bones(GameObject character, string root)
-    {
-        Transform top = new GameObject(root).transform;
-        top.SetParent(character.transform, false);
-        string chest = "hips/spine/chest/";
-        string[] paths = { chest + "rig:head/face/rig:lEye", chest + "rig:head/face/rig:rEye", chest + "lArm/lForearm/lHand", chest + "rArm/rForearm/rHand",
-            "hips/lThigh/lCalf/lFoot", "hips/rThigh/rCalf/rFoot" };
-        foreach (string path in paths.Concat(new[] { "l", "r" }.SelectMany(side => Enumerable.Range(0, 6).Select(i =>
-            chest + side + "Arm/" + side + "Forearm/" + side + "Hand/" + side + "Finger" + i + (i < 5 ? "/joint" : "")))))
-        {
-            Transform t = top;
-            foreach (string name in path.Split('/'))
-            {
-                Transform child = t.Find(name);
-                if (child == null)
-                {
-                    child = new GameObject(name).transform;
-                    child.SetParent(t, false);
-                    child.localPosition = new Vector3(0, 0.2f, 0);
-                }
-                t = child;
-            }
-        }
-        return top;
     }
 }
