@@ -14,7 +14,10 @@ public static class PublicAttribute
     public static bool IsMouseDragEnd;
     public static bool IsQuitWhenException;
     public static bool isABVersions;
-    public static bool isConserve;
+    /// <summary>
+    /// 打开项目时退出要询问是否保存场景
+    /// </summary>
+    public static bool isConserve = true;
     public static bool isDownload;
     public static bool isFocusDepth;
     public static bool isFunctionLimit;

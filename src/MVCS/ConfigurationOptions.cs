@@ -3,7 +3,7 @@ using UnityEngine;
 namespace MVCS
 {
     /// <summary>
-    /// Rendering settings (ambient, light, shadows, vertical sync); the engine stand-in renders nothing, so they set nothing.
+    /// Rendering settings (ambient, light, shadows, vertical sync); the engine stand-in renders nothing, so only the light's shadows are kept.
     /// </summary>
     public class ConfigurationOptions
     {
@@ -21,6 +21,7 @@ namespace MVCS
 
         public void SetShadowType(Light light, bool isSet)
         {
+            light.shadows = isSet ? LightShadows.Soft : LightShadows.None;
         }
     }
 }
