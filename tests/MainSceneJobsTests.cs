@@ -151,4 +151,171 @@ public class MainSceneJobsTests
         Assert.Equal("开启自定义功能", controller.SetFunctionText(11));
         Assert.Equal("", controller.SetFunctionText(12));
     }
+
+    [Fact]
+    public void J18_FileButtonShowsTheReadyPanelsThreeDViewAndSavesTheOpenStoryboard()
+    {
+        TestHost.StartScene();
+        Constant.CURRENT_PROJECTID = 7;
+        Get(Main + "storyBoardPanel").SetActive(true);
+        Get(Main + "userInfoPanel").SetActive(true);
+
+        Click(Main + "toolBarPanel/btn_File");
+
+        Assert.Equal(0, Get(Main + "toolBarPanel/btn_File").transform.GetSiblingIndex());
+        Assert.False(Shown(Main + "toolBarPanel/m_Img_ProjectName"));
+        Assert.False(Shown(Main + "toolBarPanel/m_ProjectNameTips"));
+        Assert.False(Shown(Main + "userInfoPanel"));
+        Assert.True(Shown(Main + "projectPanel/Dendrogram"));
+        Assert.True(Shown(Main + "readyPanel/mProject3DPanelGo"));
+        Assert.False(Shown(Main + "readyPanel/mProject2DPanelGo"));
+        Assert.True(File.Exists(Path.Combine(Constant.PROJECT_ARCHIVE, "7_storyboard.json")));
+    }
+
+    [Fact]
+    public void J18_ExportAndOpenSwitchToTheReadyPanelAndANavigatedPanelIsListedOnce()
+    {
+        TestHost.StartScene();
+        Get(Main + "rightPanel").SetActive(true);
+
+        Click(Main + "toolBarPanel/btn_Export");
+        Assert.True(Shown(Main + "readyPanel/ExportPanel"));
+        Assert.False(Shown(Main + "rightPanel"));
+        Assert.False(Shown(Main + "leftPanel"));
+        Get(Main + "leftPanel").SetActive(true);
+        Click(Main + "toolBarPanel/btn_Open");
+        Assert.False(Shown(Main + "leftPanel"));
+        Assert.True(Shown(Main + "readyPanel"));
+
+        GameObject panel = Get(Main + "popupWindow/TransCtrl");
+        panel.SetActive(false);
+        Button btn = Get(Main + "toolBarPanel/btn_Open").GetComponent<Button>();
+        ControllerManager.Instance.tool.NavigationBar(panel, btn);
+        ControllerManager.Instance.tool.NavigationBar(panel, btn);
+        Assert.True(panel.activeSelf);
+        Assert.Equal(0, btn.transform.GetSiblingIndex());
+        object listed = typeof(ToolBarCommon).GetField("mClosePanelGoList", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(ControllerManager.Instance.tool);
+        Assert.Equal(new[] { panel }, (List<GameObject>)listed);
+    }
+
+    [Fact]
+    public void J19_AllocateBuildsARecordedItemAndRecycleHidesItForReuse()
+    {
+        TestHost.StartScene();
+        ObjectPool pool = ControllerManager.Instance.objectPool;
+
+        GameObject chair = pool.Allocate("Chair");
+        Assert.True(chair.activeSelf);
+        Assert.Equal("Chair", chair.name);
+        Assert.Same(GameObject.Find("ObjectPool").transform, chair.transform.parent);
+        Assert.Equal("Chair", chair.GetComponent<ItemData>().record["abName"].ToString());
+
+        GameObject trigger = new GameObject("Trigger");
+        trigger.transform.SetParent(chair.transform);
+        chair.transform.localScale = new Vector3(2, 2, 2);
+        pool.Recycle(chair);
+        Assert.False(chair.activeSelf);
+        Assert.False(trigger.activeSelf);
+        Assert.Equal(270, chair.transform.eulerAngles.x, 1);
+
+        chair.transform.localScale = new Vector3(3, 3, 3);
+        Assert.Same(chair, pool.Allocate("Chair"));
+        Assert.True(chair.activeSelf);
+        Assert.Equal(Vector3.one, chair.transform.localScale);
+    }
+
+    [Fact]
+    public void J19_RecycleResetsCharactersAndPicturesByTag()
+    {
+        TestHost.StartScene();
+        ObjectPool pool = ControllerManager.Instance.objectPool;
+        GameObject character = pool.Allocate("Woman");
+        character.tag = "Charactor";
+        character.SetActive(false);
+        character.AddComponent<WonmanClothes>();
+        character.AddComponent<CharacterItem>();
+        HandPoser skeleton = character.AddComponent<HandPoser>();
+        character.AddComponent<IKSolverFullBodyControl>().Skeleton = skeleton;
+        GameObject picture = pool.Allocate("Picture");
+        picture.tag = "uiselect";
+        picture.AddComponent<PictureObjItem>();
+        picture.transform.eulerAngles = new Vector3(0, 30, 0);
+
+        pool.Recycle(character);
+        pool.Recycle(picture);
+
+        Assert.False(skeleton.enabled);
+        Assert.Equal(new Vector3(0, 30, 0), picture.transform.eulerAngles);
+        Assert.False(picture.activeSelf);
+    }
+
+    [Fact]
+    public void J19_AllocateABBuildsTheBundlesItemAndPlacesATransferredOne()
+    {
+        TestHost.StartScene();
+        ObjectPool pool = ControllerManager.Instance.objectPool;
+        string bundle = Path.Combine(TestHost.DataPath, "lamp.unity3d");
+        File.WriteAllText(bundle, "assets/items/lamp.prefab\n");
+
+        GameObject lamp = null;
+        pool.AllocateAB("lamp.unity3d", bundle, "http://host/lamp", go => lamp = go);
+        EngineHost.Frame();
+        Assert.Equal("lamp", lamp.name);
+        Assert.True(lamp.activeSelf);
+        Assert.Same(GameObject.Find("ObjectPool").transform, lamp.transform.parent);
+        Assert.True(lamp.GetComponent<ItemData>().IsAB);
+        Assert.Equal(bundle, lamp.GetComponent<ItemData>().AbPath);
+
+        ObjectInformationTransfer transfer = new ObjectInformationTransfer(0, null, null, "lamp", bundle, "http://host/lamp",
+            new Vector3(1, 2, 3), new Vector3(0, 90, 0), new Vector3(2, 2, 2), lamp.GetComponent<ItemData>().record);
+        List<string> calls = new List<string>();
+        GameObject placed = null;
+        pool.AllocateAB(transfer, t => calls.Add("action " + t.obj.name), () => calls.Add("tion"), go => placed = go);
+        EngineHost.Frame();
+        Assert.Equal(new[] { "action lamp", "tion" }, calls);
+        Assert.NotSame(lamp, placed);
+        Assert.Equal(new Vector3(1, 2, 3), placed.transform.position);
+        Assert.Equal(new Vector3(0, 90, 0), placed.transform.eulerAngles);
+        Assert.Equal(new Vector3(2, 2, 2), placed.transform.localScale);
+
+        // Reused, the item's parts go where childData puts them (the root first, in hierarchy order).
+        placed.AddComponent<ItemStatesControl>();
+        GameObject shade = new GameObject("shade");
+        shade.AddComponent<ItemStatesControl>();
+        shade.transform.SetParent(placed.transform);
+        pool.Recycle(placed);
+        transfer.json = JsonMapper.ToObject("{\"childData\":[{\"childPos\":\"(1, 2, 3)\",\"childRot\":\"(0, 90, 0)\",\"childScl\":\"(2, 2, 2)\"},"
+            + "{\"childPos\":\"(5, 6, 7)\",\"childRot\":\"(0, 45, 0)\",\"childScl\":\"(3, 3, 3)\"}]}");
+        Assert.Same(placed, pool.AllocateAB(transfer, null, null));
+        Assert.Equal(new Vector3(5, 6, 7), shade.transform.position);
+        Assert.Equal(new Vector3(0, 45, 0), shade.transform.eulerAngles);
+        Assert.Equal(new Vector3(3, 3, 3), shade.transform.localScale);
+
+        bool called = false;
+        pool.AllocateAB("gone.unity3d", Path.Combine(TestHost.DataPath, "gone.unity3d"), null, go => called = true);
+        EngineHost.Frame();
+        Assert.False(called);
+        Assert.Empty(pool.mPoolCatchDict["gone"]);
+        Assert.Empty(EngineHost.Exceptions);
+    }
+
+    [Fact]
+    public void J19_InTwoDModeAnItemButNotTheBackgroundEnablesTheTwoDButtons()
+    {
+        TestHost.StartScene();
+        ControllerManager.Instance.view.twoDUIPanel.SetButtonInteractable(false);
+        Button layerUp = Get(Main + "twoDUIPanel/BtnLayerUp").GetComponent<Button>();
+        PublicAttribute.mDimension = EnumController.Dimension.TWO;
+        try
+        {
+            ControllerManager.Instance.objectPool.Allocate("Background");
+            Assert.False(layerUp.interactable);
+            ControllerManager.Instance.objectPool.Allocate("Chair");
+            Assert.True(layerUp.interactable);
+        }
+        finally
+        {
+            PublicAttribute.mDimension = EnumController.Dimension.THREE;
+        }
+    }
 }
