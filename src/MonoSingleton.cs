@@ -23,4 +23,12 @@ public class MonoSingleton<T> : MonoBehaviour where T : MonoBehaviour
             return instance;
         }
     }
+
+    /// <summary>
+    /// The scene's T registers itself, so Instance still finds it after it hides itself.
+    /// </summary>
+    private void Awake()
+    {
+        instance = this as T;
+    }
 }

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// A right click records the item under the mouse and the point hit.
+/// A right click records the item under the mouse and the point hit, and opens the right-click panel.
 /// </summary>
 public class PersonCharacterPanel : MonoSingleton<PersonCharacterPanel>
 {
@@ -15,6 +15,7 @@ public class PersonCharacterPanel : MonoSingleton<PersonCharacterPanel>
         {
             RightClickSelectItem = hit.collider.gameObject;
             m_MouseSpacePos = hit.point;
+            ActionPanelFuction.Instance.gameObject.SetActive(true);
         }
     }
 }

@@ -90,7 +90,7 @@ public static class SceneBuilder
         GameObject bar = Ui(main, "toolBarPanel", typeof(ToolBarPanel));
         Each(bar, typeof(Image), "img_Icon", "m_Img_ProjectName");
         Each(bar, typeof(Text), "VipDayText", "txt_Name", "m_ProjectNameTips");
-        Each(bar, typeof(Button), "btn_File", "btn_Open", "btn_Export");
+        Each(bar, typeof(Button), "btn_File", "btn_Open", "btn_Export", "btn_Copy", "btn_Paste", "btn_Lock", "btn_UnLock", "btn_Binding");
         Ui(main, "bottomToolBar", typeof(BottomToolBar));
         Hide(Ui(main, "bottomToolBar/ImgMarquee", typeof(Image)));
         Ui(main, "bottomToolBar/ImgMarquee/TxtMarquee", typeof(Text));

@@ -318,4 +318,142 @@ public class MainSceneJobsTests
             PublicAttribute.mDimension = EnumController.Dimension.THREE;
         }
     }
+
+    [Fact]
+    public void J20_RightClickPanelCopiesPastesLocksAndUnlocksAnItem()
+    {
+        TestHost.StartScene();
+        Transform pool = GameObject.Find("ObjectPool").transform;
+        GameObject panel = GameObject.Find("UIRoot").transform.Find("ActionPanel").gameObject;
+        GameObject chair = Item("Chair", new Vector3(0, 0, 10));
+        Assert.False(panel.activeSelf);
+
+        MouseClick(1);
+        Assert.True(panel.activeSelf);
+        Click("UIRoot/ActionPanel/ActionType/Copy");
+        Assert.False(panel.activeSelf);
+        int items = pool.childCount;
+        Click("UIRoot/ActionPanel/ActionType/Paste");
+        Transform copy = pool.GetChild(items);
+        Assert.Equal("Chair", copy.name);
+        Assert.Equal(new Vector3(0, 0, 10), copy.position);
+        copy.position = new Vector3(0, -5, 10);
+
+        // With an item selected, the copy goes to the point right-clicked.
+        GameManager.Instance.SetSelectItem(chair);
+        MouseClick(1);
+        Click("UIRoot/ActionPanel/ActionType/Paste");
+        Assert.Equal(new Vector3(0, 0, 9.5f), pool.GetChild(items + 1).position);
+
+        BaseItem item = chair.GetComponent<BaseItem>();
+        item.CanDrag = true;
+        Click("UIRoot/ActionPanel/ActionType/Lock");
+        Assert.True(item.IsLock);
+        Assert.False(item.CanDrag);
+        Assert.True(chair.GetComponent<ItemFlag>().isSelect);
+        Click("UIRoot/ActionPanel/ActionType/UnLock");
+        Assert.False(item.IsLock);
+        Assert.True(item.CanDrag);
+
+        chair.tag = "Charactor";
+        Click("UIRoot/ActionPanel/ActionType/Copy");
+        Click("UIRoot/ActionPanel/ActionType/Paste");
+        Assert.Equal(items + 2, pool.childCount);
+        Assert.Empty(EngineHost.Exceptions);
+    }
+
+    [Fact]
+    public void J20_ToolbarGroupsAtTheMeanCopiesGroupsWholeAndUngroups()
+    {
+        TestHost.StartScene();
+        Transform pool = GameObject.Find("ObjectPool").transform;
+        GameObject a = Item("A", new Vector3(0, 0, 0));
+        GameObject b = Item("B", new Vector3(4, 2, 0));
+        GameObject c = Item("C", new Vector3(0, 0, 8));
+        List<GameObject> selected = GameManager.Instance.CtrlSelectItems;
+        int items = pool.childCount;
+
+        Click(Main + "toolBarPanel/btn_Copy");
+        Click(Main + "toolBarPanel/btn_Paste");
+        Assert.Equal(items, pool.childCount);
+
+        selected.AddRange(new[] { a, b });
+        Click(Main + "toolBarPanel/btn_Binding");
+        Transform group = a.transform.parent;
+        Assert.Equal("BindPartent", group.name);
+        Assert.Same(group, b.transform.parent);
+        Assert.Same(pool, group.parent);
+        Assert.Equal(new Vector3(2, 1, 0), group.position);
+        Assert.Equal(new Vector3(4, 2, 0), b.transform.position);
+
+        selected.Add(c);
+        Click(Main + "toolBarPanel/btn_Copy");
+        items = pool.childCount;
+        Click(Main + "toolBarPanel/btn_Paste");
+        Assert.Equal(items + 2, pool.childCount);
+        Transform groupCopy = pool.GetChild(items);
+        Assert.Equal("BindPartent", groupCopy.name);
+        Assert.Equal(2, groupCopy.childCount);
+        Assert.False(groupCopy.GetComponent<BoxCollider>().enabled);
+        Assert.Equal("C", pool.GetChild(items + 1).name);
+
+        selected.Remove(c);
+        Click(Main + "toolBarPanel/btn_Binding");
+        Assert.Same(pool, a.transform.parent);
+        Assert.Same(pool, b.transform.parent);
+        Assert.Empty(EngineHost.Exceptions);
+    }
+
+    [Fact]
+    public void J21_AClickSelectsAnItemAndDraggingTurnsMultiSelectOff()
+    {
+        TestHost.StartScene();
+        GameObject chair = Item("Chair", new Vector3(0, 0, 10));
+        SelectorItem selector = chair.AddComponent<SelectorItem>();
+        BaseItem item = chair.GetComponent<BaseItem>();
+        EngineHost.Frame();
+        Assert.False(chair.GetComponent<Outline>().enabled);
+
+        MouseClick(0);
+        Assert.True(chair.GetComponent<Outline>().enabled);
+        Assert.True(item.CanDrag);
+
+        // Nothing in the program calls the item's internal drag hooks; they are called as an item drag would.
+        ObjectSelectionSettings settings = EditorObjectSelection.Instance.ObjectSelectionSettings;
+        typeof(SelectorItem).GetMethod("OnBeginDrag", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(selector, null);
+        Assert.False(settings.CanMultiSelect);
+        Assert.False(settings.CanSelectSpriteObjects);
+        typeof(SelectorItem).GetMethod("OnEndDrag", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(selector, null);
+        Assert.True(settings.CanMultiSelect);
+        Assert.True(settings.CanSelectSpriteObjects);
+
+        MouseClick(0, 10);
+        Assert.False(chair.GetComponent<Outline>().enabled);
+        Assert.False(item.CanDrag);
+    }
+
+    [Fact]
+    public void J23_DraggingResizesTheSelectedPictureAlongTheStrongerAxisOnly()
+    {
+        TestHost.StartScene();
+        RectTransform picture = new GameObject("Picture").AddComponent<RectTransform>();
+        picture.sizeDelta = new Vector2(100, 50);
+        GameObject handle = new GameObject("Handle");
+        EditObjViewDrag drag = handle.AddComponent<EditObjViewDrag>();
+        GameManager.Instance.SetSelectItem(picture.gameObject);
+        EngineHost.Frame();
+
+        PointerEventData wide = new PointerEventData { delta = new Vector2(50, 10) };
+        drag.OnBeginDrag(wide);
+        drag.OnDrag(wide);
+        Assert.Equal(new Vector2(100, 50), picture.sizeDelta);
+
+        picture.tag = "uiselect";
+        drag.OnBeginDrag(wide);
+        drag.OnDrag(wide);
+        Assert.Equal(new Vector2(101, 50), picture.sizeDelta);
+        drag.OnDrag(new PointerEventData { delta = new Vector2(-5, -100) });
+        drag.OnEndDrag(wide);
+        Assert.Equal(new Vector2(101, 48), picture.sizeDelta);
+    }
 }
