@@ -1,0 +1,459 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
+using cakeslice;
+using LitJson;
+using Manager;
+using MVCS;
+using RootMotion.FinalIK;
+using RTEditor;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+using Xunit;
+
+/// <summary>
+/// The main scene: the controller's life cycle (J17), the toolbar (J18), the object pool (J19), item actions (J20),
+/// selection (J21) and resizing by drag (J23), in the start's scene.
+/// </summary>
+public class MainSceneJobsTests
+{
+    const string Main = "loginMvcs/View/mainCanvas/";
+
+    /// <summary>The object at a scene path, hidden ones too.</summary>
+    static GameObject Get(string path)
+    {
+        string[] names = path.Split(new[] { '/' }, 2);
+        return GameObject.Find(names[0]).transform.Find(names[1]).gameObject;
+    }
+
+    static void Click(string path)
+    {
+        Get(path).GetComponent<Button>().onClick.Invoke();
+    }
+
+    static bool Shown(string path)
+    {
+        return Get(path).activeSelf;
+    }
+
+    /// <summary>An item from the pool with what the item prefabs carry: a collider, BaseItem and ItemFlag.</summary>
+    static GameObject Item(string name, Vector3 position)
+    {
+        GameObject item = ControllerManager.Instance.objectPool.Allocate(name);
+        item.AddComponent<BoxCollider>();
+        item.AddComponent<BaseItem>();
+        item.AddComponent<ItemFlag>();
+        item.transform.position = position;
+        return item;
+    }
+
+    /// <summary>A click of the mouse button at the middle of the 1920x1080 screen, where the main camera looks along z.</summary>
+    static void MouseClick(int button, float x = 960)
+    {
+        EngineHost.SetMousePosition(new Vector3(x, 540, 0));
+        EngineHost.MouseDown(button);
+        EngineHost.Frame();
+        EngineHost.MouseUp(button);
+        EngineHost.Frame();
+    }
+
+    [Fact]
+    public void J17_WithAProjectOpenTheSaveReminderShowsAfterTenMinutesAndFades()
+    {
+        TestHost.StartScene();
+        Constant.CURRENT_PROJECTID = -1;
+        PublicAttribute.isTime = true;
+        PublicAttribute.holdTime = 0;
+        BottomToolBar bar = ControllerManager.Instance.view.bottomToolBar;
+        EngineHost.FrameTime = 1;
+        try
+        {
+            EngineHost.Run(601);
+            Assert.False(bar.ImgMarquee.gameObject.activeSelf);
+
+            Constant.CURRENT_PROJECTID = 5;
+            EngineHost.Run(602);
+            Assert.True(bar.ImgMarquee.gameObject.activeInHierarchy);
+            Assert.Equal("您以操作10分钟了，防止项目丢失请及时保存！", bar.TxtMarquee.text);
+            EngineHost.Run(31);
+            Assert.Equal(0, bar.TxtMarquee.color.a);
+            EngineHost.Run(30);
+            Assert.False(bar.ImgMarquee.gameObject.activeSelf);
+            Assert.Equal(1, bar.TxtMarquee.color.a);
+        }
+        finally
+        {
+            EngineHost.FrameTime = 0.02f;
+        }
+        Assert.Empty(EngineHost.Exceptions);
+    }
+
+    [Theory]
+    [InlineData(-1, null, true)]
+    [InlineData(5, "BtnConfirm", true)]
+    [InlineData(5, "BtnCancel", true)]
+    [InlineData(5, "BtnClose", false)]
+    public void J17_QuittingWithAProjectOpenAsksWhetherToSaveTheScene(long project, string button, bool quits)
+    {
+        TestHost.StartScene();
+        Constant.CURRENT_PROJECTID = project;
+        PublicAttribute.isConserve = FreshProgramsIsConserve();
+        ControllerManager.Instance.objectPool.Allocate("Chair").transform.position = new Vector3(1, 2, 3);
+        string archive = Path.Combine(Constant.PROJECT_ARCHIVE, "5.json");
+
+        Application.Quit();
+        EngineHost.Frame();
+        if (button != null)
+        {
+            Assert.False(EngineHost.HasQuit);
+            Assert.True(Shown("loginMvcs/View/hintCanvas/HintWindow"));
+            Assert.Equal("是否保存场景", Get("loginMvcs/View/hintCanvas/HintWindow/Content").GetComponent<Text>().text);
+            Click("loginMvcs/View/hintCanvas/HintWindow/" + button);
+            EngineHost.Frame();
+        }
+
+        Assert.Equal(quits, EngineHost.HasQuit);
+        Assert.Equal(button == "BtnConfirm", File.Exists(archive));
+        if (button == "BtnConfirm")
+        {
+            JsonData item = JsonMapper.ToObject(JsonMapper.ToObject(File.ReadAllText(archive))["data"][0]["sceneId"].ToString());
+            Assert.Equal("(1, 2, 3)", item["position"].ToString());
+        }
+        Assert.Empty(EngineHost.Exceptions);
+    }
+
+    /// <summary>PublicAttribute.isConserve as a newly started program has it (earlier tests change it).</summary>
+    static bool FreshProgramsIsConserve()
+    {
+        AppDomainSetup setup = new AppDomainSetup { ApplicationBase = Path.GetDirectoryName(typeof(PublicAttribute).Assembly.Location) };
+        AppDomain fresh = AppDomain.CreateDomain("fresh program", null, setup);
+        fresh.DoCallBack(() => AppDomain.CurrentDomain.SetData("isConserve", PublicAttribute.isConserve));
+        bool isConserve = (bool)fresh.GetData("isConserve");
+        AppDomain.Unload(fresh);
+        return isConserve;
+    }
+
+    [Fact]
+    public void J17_UpdatePumpsTheSubsystemsPRunsTheLightingTestAndFunctionTextsAreNamed()
+    {
+        TestHost.StartScene();
+        ControllerManager controller = ControllerManager.Instance;
+        EngineHost.SetAxis("Mouse ScrollWheel", 0.5f);
+        EngineHost.KeyDown(KeyCode.P);
+        EngineHost.Frame();
+
+        Assert.Equal(0.5f, controller.inputControl.MouseScrollWheel);
+        Assert.Equal(LightShadows.Soft, controller.view.skyBox.FillLight.shadows);
+        Assert.Equal("开启导出功能", controller.SetFunctionText(1));
+        Assert.Equal("解锁该装扮", controller.SetFunctionText(6));
+        Assert.Equal("开启自定义功能", controller.SetFunctionText(11));
+        Assert.Equal("", controller.SetFunctionText(12));
+    }
+
+    [Fact]
+    public void J18_FileButtonShowsTheReadyPanelsThreeDViewAndSavesTheOpenStoryboard()
+    {
+        TestHost.StartScene();
+        Constant.CURRENT_PROJECTID = 7;
+        Get(Main + "storyBoardPanel").SetActive(true);
+        Get(Main + "userInfoPanel").SetActive(true);
+
+        Click(Main + "toolBarPanel/btn_File");
+
+        Assert.Equal(0, Get(Main + "toolBarPanel/btn_File").transform.GetSiblingIndex());
+        Assert.False(Shown(Main + "toolBarPanel/m_Img_ProjectName"));
+        Assert.False(Shown(Main + "toolBarPanel/m_ProjectNameTips"));
+        Assert.False(Shown(Main + "userInfoPanel"));
+        Assert.True(Shown(Main + "projectPanel/Dendrogram"));
+        Assert.True(Shown(Main + "readyPanel/mProject3DPanelGo"));
+        Assert.False(Shown(Main + "readyPanel/mProject2DPanelGo"));
+        Assert.True(File.Exists(Path.Combine(Constant.PROJECT_ARCHIVE, "7_storyboard.json")));
+    }
+
+    [Fact]
+    public void J18_ExportAndOpenSwitchToTheReadyPanelAndANavigatedPanelIsListedOnce()
+    {
+        TestHost.StartScene();
+        Get(Main + "rightPanel").SetActive(true);
+
+        Click(Main + "toolBarPanel/btn_Export");
+        Assert.True(Shown(Main + "readyPanel/ExportPanel"));
+        Assert.False(Shown(Main + "rightPanel"));
+        Assert.False(Shown(Main + "leftPanel"));
+        Get(Main + "leftPanel").SetActive(true);
+        Click(Main + "toolBarPanel/btn_Open");
+        Assert.False(Shown(Main + "leftPanel"));
+        Assert.True(Shown(Main + "readyPanel"));
+
+        GameObject panel = Get(Main + "popupWindow/TransCtrl");
+        panel.SetActive(false);
+        Button btn = Get(Main + "toolBarPanel/btn_Open").GetComponent<Button>();
+        ControllerManager.Instance.tool.NavigationBar(panel, btn);
+        ControllerManager.Instance.tool.NavigationBar(panel, btn);
+        Assert.True(panel.activeSelf);
+        Assert.Equal(0, btn.transform.GetSiblingIndex());
+        object listed = typeof(ToolBarCommon).GetField("mClosePanelGoList", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(ControllerManager.Instance.tool);
+        Assert.Equal(new[] { panel }, (List<GameObject>)listed);
+    }
+
+    [Fact]
+    public void J19_AllocateBuildsARecordedItemAndRecycleHidesItForReuse()
+    {
+        TestHost.StartScene();
+        ObjectPool pool = ControllerManager.Instance.objectPool;
+
+        GameObject chair = pool.Allocate("Chair");
+        Assert.True(chair.activeSelf);
+        Assert.Equal("Chair", chair.name);
+        Assert.Same(GameObject.Find("ObjectPool").transform, chair.transform.parent);
+        Assert.Equal("Chair", chair.GetComponent<ItemData>().record["abName"].ToString());
+
+        GameObject trigger = new GameObject("Trigger");
+        trigger.transform.SetParent(chair.transform);
+        chair.transform.localScale = new Vector3(2, 2, 2);
+        pool.Recycle(chair);
+        Assert.False(chair.activeSelf);
+        Assert.False(trigger.activeSelf);
+        Assert.Equal(270, chair.transform.eulerAngles.x, 1);
+
+        chair.transform.localScale = new Vector3(3, 3, 3);
+        Assert.Same(chair, pool.Allocate("Chair"));
+        Assert.True(chair.activeSelf);
+        Assert.Equal(Vector3.one, chair.transform.localScale);
+    }
+
+    [Fact]
+    public void J19_RecycleResetsCharactersAndPicturesByTag()
+    {
+        TestHost.StartScene();
+        ObjectPool pool = ControllerManager.Instance.objectPool;
+        GameObject character = pool.Allocate("Woman");
+        character.tag = "Charactor";
+        character.SetActive(false);
+        character.AddComponent<WonmanClothes>();
+        character.AddComponent<CharacterItem>();
+        HandPoser skeleton = character.AddComponent<HandPoser>();
+        character.AddComponent<IKSolverFullBodyControl>().Skeleton = skeleton;
+        GameObject picture = pool.Allocate("Picture");
+        picture.tag = "uiselect";
+        picture.AddComponent<PictureObjItem>();
+        picture.transform.eulerAngles = new Vector3(0, 30, 0);
+
+        pool.Recycle(character);
+        pool.Recycle(picture);
+
+        Assert.False(skeleton.enabled);
+        Assert.Equal(new Vector3(0, 30, 0), picture.transform.eulerAngles);
+        Assert.False(picture.activeSelf);
+    }
+
+    [Fact]
+    public void J19_AllocateABBuildsTheBundlesItemAndPlacesATransferredOne()
+    {
+        TestHost.StartScene();
+        ObjectPool pool = ControllerManager.Instance.objectPool;
+        string bundle = Path.Combine(TestHost.DataPath, "lamp.unity3d");
+        File.WriteAllText(bundle, "assets/items/lamp.prefab\n");
+
+        GameObject lamp = null;
+        pool.AllocateAB("lamp.unity3d", bundle, "http://host/lamp", go => lamp = go);
+        EngineHost.Frame();
+        Assert.Equal("lamp", lamp.name);
+        Assert.True(lamp.activeSelf);
+        Assert.Same(GameObject.Find("ObjectPool").transform, lamp.transform.parent);
+        Assert.True(lamp.GetComponent<ItemData>().IsAB);
+        Assert.Equal(bundle, lamp.GetComponent<ItemData>().AbPath);
+
+        ObjectInformationTransfer transfer = new ObjectInformationTransfer(0, null, null, "lamp", bundle, "http://host/lamp",
+            new Vector3(1, 2, 3), new Vector3(0, 90, 0), new Vector3(2, 2, 2), lamp.GetComponent<ItemData>().record);
+        List<string> calls = new List<string>();
+        GameObject placed = null;
+        pool.AllocateAB(transfer, t => calls.Add("action " + t.obj.name), () => calls.Add("tion"), go => placed = go);
+        EngineHost.Frame();
+        Assert.Equal(new[] { "action lamp", "tion" }, calls);
+        Assert.NotSame(lamp, placed);
+        Assert.Equal(new Vector3(1, 2, 3), placed.transform.position);
+        Assert.Equal(new Vector3(0, 90, 0), placed.transform.eulerAngles);
+        Assert.Equal(new Vector3(2, 2, 2), placed.transform.localScale);
+
+        // Reused, the item's parts go where childData puts them (the root first, in hierarchy order).
+        placed.AddComponent<ItemStatesControl>();
+        GameObject shade = new GameObject("shade");
+        shade.AddComponent<ItemStatesControl>();
+        shade.transform.SetParent(placed.transform);
+        pool.Recycle(placed);
+        transfer.json = JsonMapper.ToObject("{\"childData\":[{\"childPos\":\"(1, 2, 3)\",\"childRot\":\"(0, 90, 0)\",\"childScl\":\"(2, 2, 2)\"},"
+            + "{\"childPos\":\"(5, 6, 7)\",\"childRot\":\"(0, 45, 0)\",\"childScl\":\"(3, 3, 3)\"}]}");
+        Assert.Same(placed, pool.AllocateAB(transfer, null, null));
+        Assert.Equal(new Vector3(5, 6, 7), shade.transform.position);
+        Assert.Equal(new Vector3(0, 45, 0), shade.transform.eulerAngles);
+        Assert.Equal(new Vector3(3, 3, 3), shade.transform.localScale);
+
+        bool called = false;
+        pool.AllocateAB("gone.unity3d", Path.Combine(TestHost.DataPath, "gone.unity3d"), null, go => called = true);
+        EngineHost.Frame();
+        Assert.False(called);
+        Assert.Empty(pool.mPoolCatchDict["gone"]);
+        Assert.Empty(EngineHost.Exceptions);
+    }
+
+    [Fact]
+    public void J19_InTwoDModeAnItemButNotTheBackgroundEnablesTheTwoDButtons()
+    {
+        TestHost.StartScene();
+        ControllerManager.Instance.view.twoDUIPanel.SetButtonInteractable(false);
+        Button layerUp = Get(Main + "twoDUIPanel/BtnLayerUp").GetComponent<Button>();
+        PublicAttribute.mDimension = EnumController.Dimension.TWO;
+        try
+        {
+            ControllerManager.Instance.objectPool.Allocate("Background");
+            Assert.False(layerUp.interactable);
+            ControllerManager.Instance.objectPool.Allocate("Chair");
+            Assert.True(layerUp.interactable);
+        }
+        finally
+        {
+            PublicAttribute.mDimension = EnumController.Dimension.THREE;
+        }
+    }
+
+    [Fact]
+    public void J20_RightClickPanelCopiesPastesLocksAndUnlocksAnItem()
+    {
+        TestHost.StartScene();
+        Transform pool = GameObject.Find("ObjectPool").transform;
+        GameObject panel = GameObject.Find("UIRoot").transform.Find("ActionPanel").gameObject;
+        GameObject chair = Item("Chair", new Vector3(0, 0, 10));
+        Assert.False(panel.activeSelf);
+
+        MouseClick(1);
+        Assert.True(panel.activeSelf);
+        Click("UIRoot/ActionPanel/ActionType/Copy");
+        Assert.False(panel.activeSelf);
+        int items = pool.childCount;
+        Click("UIRoot/ActionPanel/ActionType/Paste");
+        Transform copy = pool.GetChild(items);
+        Assert.Equal("Chair", copy.name);
+        Assert.Equal(new Vector3(0, 0, 10), copy.position);
+        copy.position = new Vector3(0, -5, 10);
+
+        // With an item selected, the copy goes to the point right-clicked.
+        GameManager.Instance.SetSelectItem(chair);
+        MouseClick(1);
+        Click("UIRoot/ActionPanel/ActionType/Paste");
+        Assert.Equal(new Vector3(0, 0, 9.5f), pool.GetChild(items + 1).position);
+
+        BaseItem item = chair.GetComponent<BaseItem>();
+        item.CanDrag = true;
+        Click("UIRoot/ActionPanel/ActionType/Lock");
+        Assert.True(item.IsLock);
+        Assert.False(item.CanDrag);
+        Assert.True(chair.GetComponent<ItemFlag>().isSelect);
+        Click("UIRoot/ActionPanel/ActionType/UnLock");
+        Assert.False(item.IsLock);
+        Assert.True(item.CanDrag);
+
+        chair.tag = "Charactor";
+        Click("UIRoot/ActionPanel/ActionType/Copy");
+        Click("UIRoot/ActionPanel/ActionType/Paste");
+        Assert.Equal(items + 2, pool.childCount);
+        Assert.Empty(EngineHost.Exceptions);
+    }
+
+    [Fact]
+    public void J20_ToolbarGroupsAtTheMeanCopiesGroupsWholeAndUngroups()
+    {
+        TestHost.StartScene();
+        Transform pool = GameObject.Find("ObjectPool").transform;
+        GameObject a = Item("A", new Vector3(0, 0, 0));
+        GameObject b = Item("B", new Vector3(4, 2, 0));
+        GameObject c = Item("C", new Vector3(0, 0, 8));
+        List<GameObject> selected = GameManager.Instance.CtrlSelectItems;
+        int items = pool.childCount;
+
+        Click(Main + "toolBarPanel/btn_Copy");
+        Click(Main + "toolBarPanel/btn_Paste");
+        Assert.Equal(items, pool.childCount);
+
+        selected.AddRange(new[] { a, b });
+        Click(Main + "toolBarPanel/btn_Binding");
+        Transform group = a.transform.parent;
+        Assert.Equal("BindPartent", group.name);
+        Assert.Same(group, b.transform.parent);
+        Assert.Same(pool, group.parent);
+        Assert.Equal(new Vector3(2, 1, 0), group.position);
+        Assert.Equal(new Vector3(4, 2, 0), b.transform.position);
+
+        selected.Add(c);
+        Click(Main + "toolBarPanel/btn_Copy");
+        items = pool.childCount;
+        Click(Main + "toolBarPanel/btn_Paste");
+        Assert.Equal(items + 2, pool.childCount);
+        Transform groupCopy = pool.GetChild(items);
+        Assert.Equal("BindPartent", groupCopy.name);
+        Assert.Equal(2, groupCopy.childCount);
+        Assert.False(groupCopy.GetComponent<BoxCollider>().enabled);
+        Assert.Equal("C", pool.GetChild(items + 1).name);
+
+        selected.Remove(c);
+        Click(Main + "toolBarPanel/btn_Binding");
+        Assert.Same(pool, a.transform.parent);
+        Assert.Same(pool, b.transform.parent);
+        Assert.Empty(EngineHost.Exceptions);
+    }
+
+    [Fact]
+    public void J21_AClickSelectsAnItemAndDraggingTurnsMultiSelectOff()
+    {
+        TestHost.StartScene();
+        GameObject chair = Item("Chair", new Vector3(0, 0, 10));
+        SelectorItem selector = chair.AddComponent<SelectorItem>();
+        BaseItem item = chair.GetComponent<BaseItem>();
+        EngineHost.Frame();
+        Assert.False(chair.GetComponent<Outline>().enabled);
+
+        MouseClick(0);
+        Assert.True(chair.GetComponent<Outline>().enabled);
+        Assert.True(item.CanDrag);
+
+        // Nothing in the program calls the item's internal drag hooks; they are called as an item drag would.
+        ObjectSelectionSettings settings = EditorObjectSelection.Instance.ObjectSelectionSettings;
+        typeof(SelectorItem).GetMethod("OnBeginDrag", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(selector, null);
+        Assert.False(settings.CanMultiSelect);
+        Assert.False(settings.CanSelectSpriteObjects);
+        typeof(SelectorItem).GetMethod("OnEndDrag", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(selector, null);
+        Assert.True(settings.CanMultiSelect);
+        Assert.True(settings.CanSelectSpriteObjects);
+
+        MouseClick(0, 10);
+        Assert.False(chair.GetComponent<Outline>().enabled);
+        Assert.False(item.CanDrag);
+    }
+
+    [Fact]
+    public void J23_DraggingResizesTheSelectedPictureAlongTheStrongerAxisOnly()
+    {
+        TestHost.StartScene();
+        RectTransform picture = new GameObject("Picture").AddComponent<RectTransform>();
+        picture.sizeDelta = new Vector2(100, 50);
+        GameObject handle = new GameObject("Handle");
+        EditObjViewDrag drag = handle.AddComponent<EditObjViewDrag>();
+        GameManager.Instance.SetSelectItem(picture.gameObject);
+        EngineHost.Frame();
+
+        PointerEventData wide = new PointerEventData { delta = new Vector2(50, 10) };
+        drag.OnBeginDrag(wide);
+        drag.OnDrag(wide);
+        Assert.Equal(new Vector2(100, 50), picture.sizeDelta);
+
+        picture.tag = "uiselect";
+        drag.OnBeginDrag(wide);
+        drag.OnDrag(wide);
+        Assert.Equal(new Vector2(101, 50), picture.sizeDelta);
+        drag.OnDrag(new PointerEventData { delta = new Vector2(-5, -100) });
+        drag.OnEndDrag(wide);
+        Assert.Equal(new Vector2(101, 48), picture.sizeDelta);
+    }
+}
