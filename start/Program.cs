@@ -52,6 +52,11 @@ public static class Program
                 {
                     Console.WriteLine("? " + line + ": " + e.Message);
                 }
+                catch (Exception e)
+                {
+                    // As Unity's event system does with a handler that throws: log it and go on.
+                    UnityEngine.Debug.LogException(e);
+                }
             }
             Tick();
         }
