@@ -1,3 +1,4 @@
+// Host side of the Unity engine stand-in, not a Unity API: the start and the tests run the player loop, set the paths and the screen, and give the user's input through it.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -10,8 +11,6 @@ using UnityEngine.EventSystems;
 
 namespace UnityEngine
 {
-    // Host side of the engine stand-in, not a Unity API: the start and the tests run the player loop,
-    // set the paths and the screen, and give the user's input through it.
     public static class EngineHost
     {
         /// <summary>Game time that one frame advances (Time.deltaTime).</summary>
