@@ -258,7 +258,7 @@ public class MainSceneJobsTests
         File.WriteAllText(bundle, "assets/items/lamp.prefab\n");
 
         GameObject lamp = null;
-        pool.AllocateAB("lamp.unity3d", bundle, "http://host/lamp", go => lamp = go);
+        pool.AllocateAB("lamp.unity3d", bundle, "http://127.0.0.1/lamp", go => lamp = go);
         EngineHost.Frame();
         Assert.Equal("lamp", lamp.name);
         Assert.True(lamp.activeSelf);
@@ -266,7 +266,7 @@ public class MainSceneJobsTests
         Assert.True(lamp.GetComponent<ItemData>().IsAB);
         Assert.Equal(bundle, lamp.GetComponent<ItemData>().AbPath);
 
-        ObjectInformationTransfer transfer = new ObjectInformationTransfer(0, null, null, "lamp", bundle, "http://host/lamp",
+        ObjectInformationTransfer transfer = new ObjectInformationTransfer(0, null, null, "lamp", bundle, "http://127.0.0.1/lamp",
             new Vector3(1, 2, 3), new Vector3(0, 90, 0), new Vector3(2, 2, 2), lamp.GetComponent<ItemData>().record);
         List<string> calls = new List<string>();
         GameObject placed = null;
