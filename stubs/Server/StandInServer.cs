@@ -158,18 +158,6 @@ public class StandInServer
         }
     }
 
-    /// <summary>Cloud data-store records of every user: id, phone, type, name, data, tag, files, createTime.</summary>
-    public List<JsonData> DataStore
-    {
-        get
-        {
-            lock (this)
-            {
-                return new List<JsonData>(dataStore);
-            }
-        }
-    }
-
     private void Listen()
     {
         while (true)

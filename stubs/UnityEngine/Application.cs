@@ -14,7 +14,6 @@ namespace UnityEngine
         public static string dataPath { get; internal set; } = Directory.GetCurrentDirectory();
         public static string persistentDataPath { get; internal set; } = DefaultPersistentDataPath;
         public static string streamingAssetsPath => dataPath + "/StreamingAssets";
-        public static bool isPlaying => true;
 
         /// <summary>Asks to quit at the end of the frame; during the OnApplicationQuit pass it makes the quit go through.</summary>
         public static void Quit()

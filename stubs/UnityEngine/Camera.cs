@@ -7,13 +7,8 @@ namespace UnityEngine
     {
         public float fieldOfView { get; set; } = 60f;
         public float nearClipPlane { get; set; } = 0.3f;
-        public float farClipPlane { get; set; } = 1000f;
         public bool orthographic { get; set; }
         public float orthographicSize { get; set; } = 5f;
-        public float depth { get; set; }
-        public int cullingMask { get; set; } = -1;
-        public Color backgroundColor { get; set; }
-        public RenderTexture targetTexture { get; set; }
         public int pixelWidth => Screen.width;
         public int pixelHeight => Screen.height;
         public float aspect => (float)pixelWidth / pixelHeight;
@@ -22,8 +17,6 @@ namespace UnityEngine
         public static Camera main => allCameras.FirstOrDefault(c => c.CompareTag("MainCamera"));
 
         public static Camera[] allCameras => EngineHost.Components.OfType<Camera>().Where(c => c.isActiveAndEnabled).ToArray();
-
-        public void Render() { }
 
         /// <summary>Pixels from the bottom left; z is the distance along the camera's forward.</summary>
         public Vector3 WorldToScreenPoint(Vector3 position)

@@ -4,7 +4,6 @@ namespace UnityEngine
     public class Collider : UnityEngine.Component
     {
         public bool enabled { get; set; } = true;
-        public bool isTrigger { get; set; }
 
         /// <summary>Centre and size of the box, in local space, that rays are tested against.</summary>
         internal virtual Vector3 BoxCenter => Vector3.zero;

@@ -26,7 +26,6 @@ namespace UnityEngine
         internal static readonly List<Transform> Roots = new List<Transform>();
         internal static readonly List<Component> Components = new List<Component>();
         internal static readonly List<KeyValuePair<Object, double>> PendingDestroys = new List<KeyValuePair<Object, double>>();
-        internal static bool PointerOverUI;
 
         static readonly Dictionary<KeyValuePair<Type, string>, MethodInfo> messages = new Dictionary<KeyValuePair<Type, string>, MethodInfo>();
 
@@ -49,7 +48,6 @@ namespace UnityEngine
             Application.quitRequested = false;
             HasQuit = false;
             LastOpenedUrl = null;
-            PointerOverUI = false;
             EventSystem.current = null;
             Screen.SetResolution(1920, 1080, true);
             Application.dataPath = dataPath ?? Directory.GetCurrentDirectory();
@@ -238,21 +236,6 @@ namespace UnityEngine
         public static void SetMousePosition(Vector3 position) { Input.mousePosition = position; }
         /// <summary>Sets Input.GetAxis(name) until changed ("Mouse X", "Mouse Y", "Mouse ScrollWheel").</summary>
         public static void SetAxis(string name, float value) { Input.Axes[name] = value; }
-        /// <summary>What EventSystem.current.IsPointerOverGameObject() answers.</summary>
-        public static void SetPointerOverUI(bool over) { PointerOverUI = over; }
-        public static void SetScreenSize(int width, int height) { Screen.SetResolution(width, height, true); }
-
-        /// <summary>Sends OnApplicationFocus(focused) to every behaviour, as when the window gains or loses the focus.</summary>
-        public static void SetFocus(bool focused)
-        {
-            foreach (MonoBehaviour mb in Behaviours())
-            {
-                if (mb.awoken && !mb.destroyed)
-                {
-                    Send(mb, "OnApplicationFocus", focused);
-                }
-            }
-        }
 
         /// <summary>True once Application.Quit went through without CancelQuit.</summary>
         public static bool HasQuit { get; private set; }

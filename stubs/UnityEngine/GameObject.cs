@@ -145,11 +145,6 @@ namespace UnityEngine
             return components.OfType<T>().FirstOrDefault();
         }
 
-        public Component GetComponent(Type type)
-        {
-            return components.FirstOrDefault(type.IsInstanceOfType);
-        }
-
         public T[] GetComponents<T>() { return components.OfType<T>().ToArray(); }
 
         /// <summary>Depth first, this object included; inactive objects only when asked.</summary>
@@ -177,20 +172,6 @@ namespace UnityEngine
             }
         }
 
-        /// <summary>The first component of the type on this active object or its parents.</summary>
-        public T GetComponentInParent<T>()
-        {
-            for (Transform t = transform; t != null; t = t.parent)
-            {
-                T c = t.gameObject.activeInHierarchy ? t.gameObject.GetComponent<T>() : default(T);
-                if (c != null)
-                {
-                    return c;
-                }
-            }
-            return default(T);
-        }
-
         /// <summary>An active object by name, or by a path "a/b/c" (leading "/": from a root).</summary>
         public static GameObject Find(string name)
         {
@@ -208,8 +189,6 @@ namespace UnityEngine
                 return !name.StartsWith("/") || t == null;
             });
         }
-
-        public static GameObject FindWithTag(string tag) { return Search(EngineHost.Roots, g => g.tag == tag); }
 
         static GameObject Search(List<Transform> level, Predicate<GameObject> match)
         {

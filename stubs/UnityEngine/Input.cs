@@ -13,8 +13,6 @@ namespace UnityEngine
         internal static readonly Dictionary<string, float> Axes = new Dictionary<string, float>();
 
         public static Vector3 mousePosition { get; internal set; }
-        public static bool anyKey => held.Count > 0;
-        public static bool anyKeyDown => down.Count > 0;
 
         public static bool GetKey(KeyCode key) { return held.Contains(key); }
         public static bool GetKeyDown(KeyCode key) { return down.Contains(key); }
@@ -30,8 +28,6 @@ namespace UnityEngine
             Axes.TryGetValue(axisName, out value);
             return value;
         }
-
-        public static float GetAxisRaw(string axisName) { return GetAxis(axisName); }
 
         /// <summary>Records a press or release for the next frame.</summary>
         internal static void Press(KeyCode key, bool isDown) { (isDown ? pressed : released).Add(key); }

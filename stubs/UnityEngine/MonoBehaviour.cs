@@ -51,10 +51,6 @@ namespace UnityEngine
 
         public void StopCoroutine(Coroutine routine) { routine?.Stop(); }
 
-        public void StopCoroutine(IEnumerator routine) { Coroutine.Running.Find(c => c.owner == this && c.routine == routine)?.Stop(); }
-
-        public void StopAllCoroutines() { Coroutine.StopAll(this); }
-
         public void Invoke(string methodName, float time) { InvokeRepeating(methodName, time, 0f); }
 
         public void InvokeRepeating(string methodName, float time, float repeatRate)
@@ -64,9 +60,6 @@ namespace UnityEngine
 
         public void CancelInvoke() { Invokes.RemoveAll(i => i.owner == this); }
         public void CancelInvoke(string methodName) { Invokes.RemoveAll(i => i.owner == this && i.method == methodName); }
-        public bool IsInvoking(string methodName) { return Invokes.Exists(i => i.owner == this && i.method == methodName); }
-
-        public static void print(object message) { Debug.Log(message); }
 
         /// <summary>Calls the Invoke timers that are due, once each this frame.</summary>
         internal static void RunInvokes()

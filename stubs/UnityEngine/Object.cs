@@ -36,8 +36,6 @@ namespace UnityEngine
             }
         }
 
-        public int GetInstanceID() { return RuntimeHelpers.GetHashCode(this); }
-
         public override string ToString() { return name + " (" + GetType().FullName + ")"; }
         public override bool Equals(object other) { return this == other as Object; }
         public override int GetHashCode() { return RuntimeHelpers.GetHashCode(this); }
@@ -55,21 +53,8 @@ namespace UnityEngine
         public static bool operator !=(Object x, Object y) { return !(x == y); }
 
         public static Object Instantiate(Object original) { return Clone(original, null, true); }
-        public static Object Instantiate(Object original, Transform parent) { return Clone(original, parent, false); }
-        public static Object Instantiate(Object original, Transform parent, bool instantiateInWorldSpace) { return Clone(original, parent, instantiateInWorldSpace); }
-
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
-        {
-            Object clone = Clone(original, null, true);
-            Transform t = (clone as GameObject ?? ((Component)clone).gameObject).transform;
-            t.position = position;
-            t.rotation = rotation;
-            return clone;
-        }
 
         public static T Instantiate<T>(T original) where T : Object { return (T)Instantiate((Object)original); }
-        public static T Instantiate<T>(T original, Transform parent) where T : Object { return (T)Instantiate((Object)original, parent); }
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object { return (T)Instantiate((Object)original, position, rotation); }
 
         /// <summary>
         /// Clones the original's whole GameObject hierarchy with all its components: the fields Unity would serialise
@@ -192,8 +177,6 @@ namespace UnityEngine
             }
         }
 
-        public static void DestroyImmediate(Object obj) { DestroyNow(obj); }
-
         /// <summary>OnDisable and OnDestroy (children too), then the object is gone.</summary>
         internal static void DestroyNow(Object obj)
         {
@@ -233,8 +216,6 @@ namespace UnityEngine
             obj.destroyed = true;
         }
 
-        public static void DontDestroyOnLoad(Object target) { }
-
         public static T FindObjectOfType<T>() where T : Object { return (T)FindObjectOfType(typeof(T)); }
 
         /// <summary>The first component of the type on an active object.</summary>
@@ -248,19 +229,6 @@ namespace UnityEngine
                 }
             }
             return null;
-        }
-
-        public static T[] FindObjectsOfType<T>() where T : Object
-        {
-            List<T> found = new List<T>();
-            foreach (Component c in EngineHost.Components)
-            {
-                if (c is T && c.gameObject.activeInHierarchy)
-                {
-                    found.Add((T)(Object)c);
-                }
-            }
-            return found.ToArray();
         }
     }
 }

@@ -9,8 +9,6 @@ namespace UnityEngine
 
         public static bool Raycast(Ray ray, out RaycastHit hitInfo) { return Raycast(ray, out hitInfo, Mathf.Infinity, DefaultRaycastLayers); }
 
-        public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance) { return Raycast(ray, out hitInfo, maxDistance, DefaultRaycastLayers); }
-
         /// <summary>The nearest hit within maxDistance on a collider whose layer is in layerMask.</summary>
         public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance, int layerMask)
         {
@@ -48,7 +46,7 @@ namespace UnityEngine
                 {
                     best = near;
                     hit = true;
-                    hitInfo = new RaycastHit { collider = col, point = ray.GetPoint(near), distance = near };
+                    hitInfo = new RaycastHit { collider = col, point = ray.GetPoint(near) };
                 }
             }
             return hit;

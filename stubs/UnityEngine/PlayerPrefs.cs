@@ -1,13 +1,12 @@
 // Stand-in for UnityEngine.PlayerPrefs: kept in one file under Application.persistentDataPath, read and written on each call.
 using System.Collections.Generic;
-using System.Globalization;
 using System.IO;
 
 namespace UnityEngine
 {
     public static class PlayerPrefs
     {
-        /// <summary>Each value is stored as its type letter (i, f, s) followed by its text.</summary>
+        /// <summary>Each value is stored as its type letter (i, s) followed by its text.</summary>
         static Dictionary<string, string> Read()
         {
             Dictionary<string, string> prefs = new Dictionary<string, string>();
@@ -28,14 +27,7 @@ namespace UnityEngine
         static void Set(string key, string value)
         {
             Dictionary<string, string> prefs = Read();
-            if (value == null)
-            {
-                prefs.Remove(key);
-            }
-            else
-            {
-                prefs[key] = value;
-            }
+            prefs[key] = value;
             Write(prefs);
         }
 
@@ -64,16 +56,6 @@ namespace UnityEngine
             return Read().ContainsKey(key);
         }
 
-        public static void DeleteKey(string key)
-        {
-            Set(key, null);
-        }
-
-        public static void DeleteAll()
-        {
-            Write(new Dictionary<string, string>());
-        }
-
         public static void Save()
         {
         }
@@ -87,17 +69,6 @@ namespace UnityEngine
         {
             string value = Get(key, 'i');
             return value == null ? defaultValue : int.Parse(value);
-        }
-
-        public static void SetFloat(string key, float value)
-        {
-            Set(key, "f" + value.ToString("R", CultureInfo.InvariantCulture));
-        }
-
-        public static float GetFloat(string key, float defaultValue = 0)
-        {
-            string value = Get(key, 'f');
-            return value == null ? defaultValue : float.Parse(value, CultureInfo.InvariantCulture);
         }
 
         public static void SetString(string key, string value)

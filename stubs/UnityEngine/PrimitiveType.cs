@@ -3,10 +3,6 @@ namespace UnityEngine
 {
     public enum PrimitiveType
     {
-        Sphere,
-        Capsule,
-        Cylinder,
-        Cube,
         Plane,
         Quad,
     }

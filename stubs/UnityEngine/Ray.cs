@@ -20,7 +20,5 @@ namespace UnityEngine
         }
 
         public Vector3 GetPoint(float distance) { return origin + dir * distance; }
-
-        public override string ToString() { return "Origin: " + origin + ", Dir: " + dir; }
     }
 }

@@ -5,7 +5,5 @@ namespace UnityEngine
     {
         public Collider collider { get; internal set; }
         public Vector3 point { get; set; }
-        public float distance { get; set; }
-        public Transform transform => collider != null ? collider.transform : null;
     }
 }

@@ -4,7 +4,6 @@ namespace UnityEngine
     public class Renderer : Component
     {
         public Material material { get; set; }
-        public Material sharedMaterial { get { return material; } set { material = value; } }
         public bool enabled { get; set; } = true;
     }
 }

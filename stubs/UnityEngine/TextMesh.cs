@@ -6,6 +6,5 @@ namespace UnityEngine
         public Color color { get; set; }
         public TextAnchor anchor { get; set; }
         public string text { get; set; }
-        public int fontSize { get; set; }
     }
 }

@@ -24,7 +24,6 @@ namespace UnityEngine
             set { SetParent(value); }
         }
 
-        public Transform root => parentField != null ? parentField.root : this;
         public int childCount => children.Count;
 
         public Vector3 position
@@ -53,7 +52,6 @@ namespace UnityEngine
 
         public Vector3 lossyScale => parentField != null ? Vector3.Scale(parentField.lossyScale, localScale) : localScale;
         public Vector3 right => rotation * Vector3.right;
-        public Vector3 up => rotation * Vector3.up;
         public Vector3 forward => rotation * Vector3.forward;
 
         public void SetParent(Transform p) { SetParent(p, true); }
@@ -124,8 +122,6 @@ namespace UnityEngine
             }
         }
 
-        public bool IsChildOf(Transform parent) { return this == parent || (parentField != null && parentField.IsChildOf(parent)); }
-
         public int GetSiblingIndex() { return Siblings.IndexOf(this); }
 
         public void SetSiblingIndex(int index)
@@ -136,7 +132,6 @@ namespace UnityEngine
         }
 
         public void SetAsFirstSibling() { SetSiblingIndex(0); }
-        public void SetAsLastSibling() { SetSiblingIndex(int.MaxValue); }
 
         public Vector3 TransformPoint(Vector3 position)
         {
@@ -151,9 +146,6 @@ namespace UnityEngine
         }
 
         public Vector3 TransformDirection(Vector3 direction) { return rotation * direction; }
-        public Vector3 InverseTransformDirection(Vector3 direction) { return Quaternion.Inverse(rotation) * direction; }
-
-        public void Translate(Vector3 translation) { Translate(translation, Space.Self); }
 
         public void Translate(Vector3 translation, Space relativeTo)
         {
@@ -178,15 +170,5 @@ namespace UnityEngine
                 rotation = q * rotation;
             }
         }
-
-        public void RotateAround(Vector3 point, Vector3 axis, float angle)
-        {
-            Quaternion q = Quaternion.AngleAxis(angle, axis);
-            position = point + q * (position - point);
-            rotation = q * rotation;
-        }
-
-        public void LookAt(Transform target) { LookAt(target.position); }
-        public void LookAt(Vector3 worldPosition) { rotation = Quaternion.LookRotation(worldPosition - position); }
     }
 }

@@ -23,7 +23,7 @@ namespace RTEditor
             }
             RaycastHit hit;
             GameObject picked = Physics.Raycast(Camera.main.ScreenPointToRay(Input.mousePosition), out hit) ? hit.collider.gameObject : null;
-            var selectArgs = new ObjectSelectEventArgs(new List<GameObject> { picked });
+            var selectArgs = new ObjectSelectEventArgs();
             if (Listener(picked) != null && !Listener(picked).OnCanBeSelected(selectArgs))
             {
                 picked = null;

@@ -4,7 +4,6 @@ namespace RTEditor
     public interface IRTEditorEventListener
     {
         bool OnCanBeSelected(ObjectSelectEventArgs selectEventArgs);
-        void OnAlteredByTransformGizmo(Gizmo gizmo);
         void OnDeselected(ObjectDeselectEventArgs deselectEventArgs);
         void OnSelected(ObjectSelectEventArgs selectEventArgs);
     }

@@ -1,16 +1,7 @@
-// Stands in for Runtime Transform Gizmos' ObjectSelectEventArgs: the objects a click selects.
-using System.Collections.Generic;
-using UnityEngine;
-
+// Stands in for Runtime Transform Gizmos' ObjectSelectEventArgs: what a listener is given on a click that selects.
 namespace RTEditor
 {
     public class ObjectSelectEventArgs
     {
-        public ObjectSelectEventArgs(List<GameObject> selectedObjects)
-        {
-            SelectedObjects = selectedObjects;
-        }
-
-        public List<GameObject> SelectedObjects { get; }
     }
 }

@@ -9,8 +9,6 @@ namespace eWolfFences
         public enum BrickWallFeatureStyles
         {
             Gap,
-            Arch,
-            ArchLarge,
             HoleRound,
         }
     }

@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.EventSystems.EventSystem: the scene's event system; the host says whether the pointer is over UI.
+// Stand-in for UnityEngine.EventSystems.EventSystem: the scene's event system; the pointer is never over UI (nothing is drawn).
 namespace UnityEngine.EventSystems
 {
     public class EventSystem : UnityEngine.EventSystems.UIBehaviour
@@ -11,7 +11,6 @@ namespace UnityEngine.EventSystems
             current = this;
         }
 
-        /// <summary>What the host last set with EngineHost.SetPointerOverUI.</summary>
-        public bool IsPointerOverGameObject() { return EngineHost.PointerOverUI; }
+        public bool IsPointerOverGameObject() { return false; }
     }
 }

@@ -3,6 +3,5 @@ namespace UnityEngine.EventSystems
 {
     public interface IPointerDownHandler : UnityEngine.EventSystems.IEventSystemHandler
     {
-        void OnPointerDown(PointerEventData eventData);
     }
 }

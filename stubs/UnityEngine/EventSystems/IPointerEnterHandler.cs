@@ -3,6 +3,5 @@ namespace UnityEngine.EventSystems
 {
     public interface IPointerEnterHandler : UnityEngine.EventSystems.IEventSystemHandler
     {
-        void OnPointerEnter(PointerEventData eventData);
     }
 }

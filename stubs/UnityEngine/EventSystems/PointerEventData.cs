@@ -4,7 +4,6 @@ namespace UnityEngine.EventSystems
     public class PointerEventData : UnityEngine.EventSystems.BaseEventData
     {
         public PointerEventData() { }
-        public PointerEventData(EventSystem eventSystem) { }
 
         public Vector2 position { get; set; }
         public Vector2 delta { get; set; }

@@ -4,6 +4,5 @@ namespace UnityEngine.UI
     public class Image : MaskableGraphic
     {
         public Sprite sprite { get; set; }
-        public override Texture mainTexture => sprite ? sprite.texture : null;
     }
 }

@@ -1,15 +1,11 @@
-// Stand-in for UnityEngine.UI.Scrollbar: size and value stay within 0..1; a value change fires onValueChanged.
+// Stand-in for UnityEngine.UI.Scrollbar: size stays within 0..1; the value stays 0 (nothing drags the bar).
 using System;
-using UnityEngine.Events;
 
 namespace UnityEngine.UI
 {
     public class Scrollbar : Selectable
     {
-        public class ScrollEvent : UnityEvent<float> { }
-
-        public ScrollEvent onValueChanged { get; set; } = new ScrollEvent();
-        float barSize, current;
+        float barSize;
 
         public float size
         {
@@ -17,18 +13,6 @@ namespace UnityEngine.UI
             set { barSize = Math.Min(Math.Max(value, 0), 1); }
         }
 
-        public float value
-        {
-            get { return current; }
-            set
-            {
-                float clamped = Math.Min(Math.Max(value, 0), 1);
-                if (clamped != current)
-                {
-                    current = clamped;
-                    onValueChanged.Invoke(clamped);
-                }
-            }
-        }
+        public float value => 0;
     }
 }

@@ -5,14 +5,8 @@ namespace UnityEngine.UI
 {
     public class Selectable : UIBehaviour
     {
-        Image targetImage;
-
-        /// <summary>The Image set here, else the one on the same object (as Unity picks on creation).</summary>
-        public Image image
-        {
-            get { return targetImage ? targetImage : GetComponent<Image>(); }
-            set { targetImage = value; }
-        }
+        /// <summary>The Image on the same object (as Unity picks on creation).</summary>
+        public Image image => GetComponent<Image>();
 
         public bool interactable { get; set; } = true;
     }

@@ -9,13 +9,7 @@ namespace UnityEngine.UI
         public class SliderEvent : UnityEvent<float> { }
 
         public SliderEvent onValueChanged { get; set; } = new SliderEvent();
-        float min, max = 1, current;
-
-        public float minValue
-        {
-            get { return min; }
-            set { min = value; this.value = current; }
-        }
+        float max = 1, current;
 
         public float maxValue
         {
@@ -28,7 +22,7 @@ namespace UnityEngine.UI
             get { return current; }
             set
             {
-                float clamped = Math.Min(Math.Max(value, min), max);
+                float clamped = Math.Min(Math.Max(value, 0), max);
                 if (clamped != current)
                 {
                     current = clamped;
