@@ -10,7 +10,6 @@ namespace UnityEngine
         internal static readonly List<Coroutine> Running = new List<Coroutine>();
 
         internal readonly MonoBehaviour owner;
-        internal readonly IEnumerator routine;
         readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
         internal bool done;
         internal bool endOfFrame;
@@ -21,7 +20,6 @@ namespace UnityEngine
         internal Coroutine(MonoBehaviour owner, IEnumerator routine)
         {
             this.owner = owner;
-            this.routine = routine;
             stack.Push(routine);
             Running.Add(this);
             Step();

@@ -25,7 +25,7 @@ namespace UnityEngine
                 // The ray in the box's local space keeps its parameter: t is the world distance.
                 Transform t = col.transform;
                 Vector3 o = t.InverseTransformPoint(ray.origin), d = t.InverseTransformPoint(ray.origin + ray.direction) - o;
-                Vector3 min = col.BoxCenter - col.BoxSize / 2, max = col.BoxCenter + col.BoxSize / 2;
+                Vector3 min = Vector3.one * -0.5f, max = Vector3.one * 0.5f;
                 float near = float.NegativeInfinity, far = float.PositiveInfinity;
                 for (int i = 0; i < 3; i++)
                 {

@@ -1,14 +1,10 @@
-// Stand-in for UnityEngine.UI.Slider: the value stays within min and max; a change fires onValueChanged.
+// Stand-in for UnityEngine.UI.Slider: the value stays within 0 and maxValue.
 using System;
-using UnityEngine.Events;
 
 namespace UnityEngine.UI
 {
     public class Slider : Selectable
     {
-        public class SliderEvent : UnityEvent<float> { }
-
-        public SliderEvent onValueChanged { get; set; } = new SliderEvent();
         float max = 1, current;
 
         public float maxValue
@@ -20,15 +16,7 @@ namespace UnityEngine.UI
         public float value
         {
             get { return current; }
-            set
-            {
-                float clamped = Math.Min(Math.Max(value, 0), max);
-                if (clamped != current)
-                {
-                    current = clamped;
-                    onValueChanged.Invoke(clamped);
-                }
-            }
+            set { current = Math.Min(Math.Max(value, 0), max); }
         }
     }
 }
