@@ -52,7 +52,7 @@ namespace UnityEngine
 
         public static bool operator !=(Object x, Object y) { return !(x == y); }
 
-        public static Object Instantiate(Object original) { return Clone(original, null, true); }
+        public static Object Instantiate(Object original) { return Clone(original); }
 
         public static T Instantiate<T>(T original) where T : Object { return (T)Instantiate((Object)original); }
 
@@ -60,7 +60,7 @@ namespace UnityEngine
         /// Clones the original's whole GameObject hierarchy with all its components: the fields Unity would serialise
         /// are copied, and references into the cloned hierarchy point to the clones. Awake/OnEnable run once it is built.
         /// </summary>
-        static Object Clone(Object original, Transform parent, bool worldPositionStays)
+        static Object Clone(Object original)
         {
             GameObject source = original as GameObject ?? (original as Component)?.gameObject;
             if (source == null)
@@ -79,15 +79,8 @@ namespace UnityEngine
                     CopyFields(pair.Key, pair.Value, map);
                 }
             }
-            if (parent == null || worldPositionStays)
-            {
-                root.transform.position = source.transform.position;
-                root.transform.rotation = source.transform.rotation;
-            }
-            if (parent != null)
-            {
-                root.transform.SetParent(parent, worldPositionStays);
-            }
+            root.transform.position = source.transform.position;
+            root.transform.rotation = source.transform.rotation;
             root.SetActive(source.activeSelf);
             return map[original];
         }
