@@ -9,8 +9,6 @@ namespace UnityEngine
 
         public static bool Raycast(Ray ray, out RaycastHit hitInfo) { return Raycast(ray, out hitInfo, Mathf.Infinity, DefaultRaycastLayers); }
 
-        public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance) { return Raycast(ray, out hitInfo, maxDistance, DefaultRaycastLayers); }
-
         /// <summary>The nearest hit within maxDistance on a collider whose layer is in layerMask.</summary>
         public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance, int layerMask)
         {
@@ -27,7 +25,7 @@ namespace UnityEngine
                 // The ray in the box's local space keeps its parameter: t is the world distance.
                 Transform t = col.transform;
                 Vector3 o = t.InverseTransformPoint(ray.origin), d = t.InverseTransformPoint(ray.origin + ray.direction) - o;
-                Vector3 min = col.BoxCenter - col.BoxSize / 2, max = col.BoxCenter + col.BoxSize / 2;
+                Vector3 min = Vector3.one * -0.5f, max = Vector3.one * 0.5f;
                 float near = float.NegativeInfinity, far = float.PositiveInfinity;
                 for (int i = 0; i < 3; i++)
                 {
@@ -48,7 +46,7 @@ namespace UnityEngine
                 {
                     best = near;
                     hit = true;
-                    hitInfo = new RaycastHit { collider = col, point = ray.GetPoint(near), distance = near };
+                    hitInfo = new RaycastHit { collider = col, point = ray.GetPoint(near) };
                 }
             }
             return hit;
