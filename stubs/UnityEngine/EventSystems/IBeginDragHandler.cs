@@ -3,5 +3,6 @@ namespace UnityEngine.EventSystems
 {
     public interface IBeginDragHandler : UnityEngine.EventSystems.IEventSystemHandler
     {
+        void OnBeginDrag(PointerEventData eventData);
     }
 }

@@ -3,5 +3,6 @@ namespace UnityEngine.EventSystems
 {
     public interface IDragHandler : UnityEngine.EventSystems.IEventSystemHandler
     {
+        void OnDrag(PointerEventData eventData);
     }
 }

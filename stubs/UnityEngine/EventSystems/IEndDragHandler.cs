@@ -3,5 +3,6 @@ namespace UnityEngine.EventSystems
 {
     public interface IEndDragHandler : UnityEngine.EventSystems.IEventSystemHandler
     {
+        void OnEndDrag(PointerEventData eventData);
     }
 }

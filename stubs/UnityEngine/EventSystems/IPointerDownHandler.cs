@@ -3,5 +3,6 @@ namespace UnityEngine.EventSystems
 {
     public interface IPointerDownHandler : UnityEngine.EventSystems.IEventSystemHandler
     {
+        void OnPointerDown(PointerEventData eventData);
     }
 }

@@ -3,5 +3,6 @@ namespace UnityEngine.EventSystems
 {
     public interface IPointerEnterHandler : UnityEngine.EventSystems.IEventSystemHandler
     {
+        void OnPointerEnter(PointerEventData eventData);
     }
 }

@@ -3,5 +3,6 @@ namespace UnityEngine.EventSystems
 {
     public interface IPointerExitHandler : UnityEngine.EventSystems.IEventSystemHandler
     {
+        void OnPointerExit(PointerEventData eventData);
     }
 }
