@@ -94,17 +94,19 @@ public class PersonalJobsTests
     {
         TextWriter console = Console.Out;
         StringWriter log = new StringWriter();
-        Console.SetOut(TextWriter.Synchronized(log));
+        TextWriter synced = TextWriter.Synchronized(log);
+        Func<string> text = () => { lock (synced) return log.ToString(); };
+        Console.SetOut(synced);
         try
         {
             action();
-            Assert.True(until == null || EngineHost.RunUntil(() => Count(log.ToString(), until) >= times), until + log);
+            Assert.True(until == null || EngineHost.RunUntil(() => Count(text(), until) >= times), until + text());
         }
         finally
         {
             Console.SetOut(console);
         }
-        return log.ToString();
+        return text();
     }
 
     static int Count(string log, string part)
@@ -292,7 +294,7 @@ public class PersonalJobsTests
         Assert.Equal(new[] { 0, 0 }, news.Select(n => n.isRead));
         Assert.Equal(2, PersonalCenter.num);
 
-        Logged(() => centre.ReadMsg(news[0].id), "/GetMsgRead");
+        Logged(() => centre.ReadMsg(news[0].id), "POST /GetMsgRead");
         news = Await<List<NewsList>>(a => centre.GetNews(a));
         Assert.Equal(new[] { 1, 0 }, news.Select(n => n.isRead));
         Assert.Equal(1, PersonalCenter.num);
