@@ -140,7 +140,7 @@ public class AccountJobsTests
         Start();
         StringWriter log = new StringWriter();
         TextWriter console = Console.Out;
-        Console.SetOut(log);
+        Console.SetOut(TextWriter.Synchronized(log));
         try
         {
             Type(LoginPanel + "InputPassword", "test1234");

@@ -33,7 +33,7 @@ public class FileJobsTests
     {
         TextWriter old = Console.Out;
         StringWriter writer = new StringWriter();
-        Console.SetOut(writer);
+        Console.SetOut(TextWriter.Synchronized(writer));
         try
         {
             action();
