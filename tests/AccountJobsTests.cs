@@ -6,33 +6,30 @@ using MVCS;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static TestHost;
 
 /// <summary>
 /// The account and update jobs (J01–J07) on the start's login screen, against the in-process server stand-in.
 /// </summary>
 public class AccountJobsTests
 {
-    const string LoginPanel = "loginCanvas/LoginPanel/";
-    const string RegisterPanel = "loginCanvas/RegisterPanel/";
-    const string ForgetPanel = "loginCanvas/ForgetPanel/";
-    const string Refresh = "loginCanvas/SelfRefresh_UI/Panel/";
+    const string View = "loginMvcs/View/";
+    const string LoginPanel = View + "loginCanvas/LoginPanel/";
+    const string RegisterPanel = View + "loginCanvas/RegisterPanel/";
+    const string ForgetPanel = View + "loginCanvas/ForgetPanel/";
+    const string Refresh = View + "loginCanvas/SelfRefresh_UI/Panel/";
 
     StandInServer server;
 
     /// <summary>A fresh start's scene (as TestHost.StartScene) with nobody logged in, the account remembered or not.</summary>
     void Start(bool remembered = false)
     {
-        Constant.NETWORK_TOKEN = null;
-        Constant.USER_NAME = null;
-        Constant.Coupons = null;
-        PersonalCenter.num = -1;
-        PublicAttribute.mOperatingType = EnumController.OperatingType.CustomAction;
-        TestHost.Reset();
+        Reset();
         if (remembered)
         {
             StoresManager.SaveLoginData(true, "13800000001", "test1234");
         }
-        server = TestHost.StartServer();
+        server = StartServer();
         SceneBuilder.Build();
         EngineHost.Frame();
     }
@@ -43,34 +40,9 @@ public class AccountJobsTests
         EngineHost.RunUntil(() => false, 1.5f);
     }
 
-    static GameObject View(string path)
-    {
-        return GameObject.Find("loginMvcs/View").transform.Find(path).gameObject;
-    }
-
-    static T Ui<T>(string path)
-    {
-        return View(path).GetComponent<T>();
-    }
-
-    static void Type(string path, string text)
-    {
-        InputField field = Ui<InputField>(path);
-        field.ActivateInputField();
-        field.text = text;
-    }
-
-    /// <summary>Clicks a button the user can reach (shown and interactable).</summary>
-    static void Click(string path)
-    {
-        Button button = Ui<Button>(path);
-        Assert.True(button.gameObject.activeInHierarchy && button.interactable, path);
-        button.onClick.Invoke();
-    }
-
     static string Error
     {
-        get { return Ui<Text>("hintCanvas/ErrorText").text; }
+        get { return Ui<Text>(View + "hintCanvas/ErrorText").text; }
     }
 
     static void Until(Func<bool> done)
@@ -91,14 +63,6 @@ public class AccountJobsTests
         get { return ControllerManager.Instance.login; }
     }
 
-    void LogIn(string phone, string password)
-    {
-        Type(LoginPanel + "InputUserName", phone);
-        Type(LoginPanel + "InputPassword", password);
-        Click(LoginPanel + "BtnLogin");
-        Until(() => Login.startid > 0);
-    }
-
     /// <summary>Asks for a code on the panel and gives the one the server sent.</summary>
     string GetCode(string panel, string phone)
     {
@@ -114,18 +78,18 @@ public class AccountJobsTests
     {
         Start();
         server.Catalogue["accounts"][0]["coupon"] = "VIP5";
+        PublicAttribute.mOperatingType = EnumController.OperatingType.CustomAction;
         Ui<Toggle>(LoginPanel + "ToggleRemember").isOn = true;
-        LogIn("13800000001", "test1234");
+        LogIn();
 
         Assert.NotEmpty(Constant.NETWORK_TOKEN);
-        Until(() => Constant.Coupons != null && PersonalCenter.num >= 0);
+        Until(() => Constant.Coupons != null && PersonalCenter.num == 2);
         Assert.Equal("VIP5", Constant.Coupons);
         Assert.Equal("测试用户", Constant.USER_NAME);
         Assert.Equal(1, Constant.USER_ID);
-        Assert.Equal("2020-01-01", Ui<Text>("mainCanvas/userInfoPanel/personal/TxtVipExpire").text);
-        Assert.False(View(Refresh + "refreshPanel").activeSelf);
-        Assert.True(View("hintCanvas/NoticePanel").activeSelf);
-        Assert.Equal(2, PersonalCenter.num);
+        Assert.Equal("2020-01-01", Ui<Text>(View + "mainCanvas/userInfoPanel/personal/TxtVipExpire").text);
+        Assert.False(Find(Refresh + "refreshPanel").activeSelf);
+        Assert.True(Find(View + "hintCanvas/NoticePanel").activeSelf);
         Assert.Equal(EnumController.OperatingType.Item, PublicAttribute.mOperatingType);
         Assert.Equal(1, Login.startid);
         Assert.Equal("13800000001", PlayerPrefs.GetString("Account"));
@@ -138,26 +102,19 @@ public class AccountJobsTests
     public void J01_EmptyPhoneSendsNothingAndAWrongPasswordShowsTheServersInfo()
     {
         Start();
-        StringWriter log = new StringWriter();
-        TextWriter console = Console.Out;
-        Console.SetOut(TextWriter.Synchronized(log));
-        try
+        string log = Output(() =>
         {
             Type(LoginPanel + "InputPassword", "test1234");
             Click(LoginPanel + "BtnLogin");
             Wait();
-        }
-        finally
-        {
-            Console.SetOut(console);
-        }
-        Assert.Contains("账号不能为空", log.ToString());
-        Assert.DoesNotContain("/GetLog", log.ToString());
+        });
+        Assert.Contains("账号不能为空", log);
+        Assert.DoesNotContain("/GetLog", log);
 
         Type(LoginPanel + "InputUserName", "13800000001");
         Type(LoginPanel + "InputPassword", "wrong999");
         Click(LoginPanel + "BtnLogin");
-        Until(() => View("hintCanvas/ErrorText").activeSelf);
+        Until(() => Find(View + "hintCanvas/ErrorText").activeSelf);
         Assert.Equal("密码错误", Error);
         Assert.Null(Constant.NETWORK_TOKEN);
     }
@@ -180,8 +137,8 @@ public class AccountJobsTests
         Click(RegisterPanel + "BtnRegister");
 
         Until(() => Error == "注册成功");
-        Assert.True(View("loginCanvas/LoginPanel").activeSelf);
-        Assert.False(View("loginCanvas/RegisterPanel").activeSelf);
+        Assert.True(Find(View + "loginCanvas/LoginPanel").activeSelf);
+        Assert.False(Find(View + "loginCanvas/RegisterPanel").activeSelf);
         Assert.Equal("13900000001", Ui<InputField>(LoginPanel + "InputUserName").text);
         Assert.Equal("pass9999", Ui<InputField>(LoginPanel + "InputPassword").text);
         Click(LoginPanel + "BtnLogin");
@@ -239,7 +196,7 @@ public class AccountJobsTests
         Type(RegisterPanel + "InputPasswordTwo", "pass9999");
         Click(RegisterPanel + "BtnRegister");
         Until(() => Error == "验证码错误");
-        Assert.True(View("loginCanvas/RegisterPanel").activeSelf);
+        Assert.True(Find(View + "loginCanvas/RegisterPanel").activeSelf);
 
         Countdown();
         Type(RegisterPanel + "InputAccount", "13800000001");
@@ -262,7 +219,7 @@ public class AccountJobsTests
         Type(ForgetPanel + "InputVerification", code);
         Click(ForgetPanel + "BtnReset");
         Until(() => Error == "重置密码成功");
-        Assert.False(View("loginCanvas/ForgetPanel").activeSelf);
+        Assert.False(Find(View + "loginCanvas/ForgetPanel").activeSelf);
         Assert.Equal("newpass1", Ui<InputField>(LoginPanel + "InputPassword").text);
         Click(LoginPanel + "BtnLogin");
         Until(() => Constant.USER_NAME == "新用户");
@@ -273,16 +230,16 @@ public class AccountJobsTests
     {
         Start();
         Click(LoginPanel + "BtnWechat");
-        Until(() => Ui<Image>("loginCanvas/WechatPanel/ImgQRCode").sprite != null);
-        Until(() => Ui<Text>("loginCanvas/WechatPanel/TxtHint").text == "等待扫码");
+        Until(() => Ui<Image>(View + "loginCanvas/WechatPanel/ImgQRCode").sprite != null);
+        Until(() => Ui<Text>(View + "loginCanvas/WechatPanel/TxtHint").text == "等待扫码");
         Wait();
         Assert.Null(Constant.NETWORK_TOKEN);
-        Assert.Equal("等待扫码", Ui<Text>("loginCanvas/WechatPanel/TxtHint").text);
+        Assert.Equal("等待扫码", Ui<Text>(View + "loginCanvas/WechatPanel/TxtHint").text);
 
         server.ScanWechat(server.LastWechatCode, "13800000001");
         Until(() => Constant.USER_NAME == "测试用户" && Login.startid > 0);
         Assert.NotEmpty(Constant.NETWORK_TOKEN);
-        Assert.Equal("登录成功", Ui<Text>("loginCanvas/WechatPanel/TxtHint").text);
+        Assert.Equal("登录成功", Ui<Text>(View + "loginCanvas/WechatPanel/TxtHint").text);
     }
 
     [Fact]
@@ -290,7 +247,7 @@ public class AccountJobsTests
     {
         Start();
         Click(LoginPanel + "BtnWechat");
-        Until(() => Ui<Text>("loginCanvas/WechatPanel/TxtHint").text == "等待扫码");
+        Until(() => Ui<Text>(View + "loginCanvas/WechatPanel/TxtHint").text == "等待扫码");
         string code = server.LastWechatCode;
         Login.WechatCode(null);
         server.ScanWechat(code, "13800000001");
@@ -310,19 +267,19 @@ public class AccountJobsTests
         Ui<InputField>(RegisterPanel + "InputAccount").text = "13900000004";
         Ui<InputField>(ForgetPanel + "InputVerification").text = "123456";
         Click(LoginPanel + "BtnRegister");
-        Assert.False(View("loginCanvas/LoginPanel").activeSelf);
-        Assert.True(View("loginCanvas/RegisterPanel").activeSelf);
+        Assert.False(Find(View + "loginCanvas/LoginPanel").activeSelf);
+        Assert.True(Find(View + "loginCanvas/RegisterPanel").activeSelf);
         Assert.Equal("", Ui<InputField>(RegisterPanel + "InputAccount").text);
         Click(RegisterPanel + "BtnBack");
         Click(LoginPanel + "BtnForget");
-        Assert.True(View("loginCanvas/ForgetPanel").activeSelf);
+        Assert.True(Find(View + "loginCanvas/ForgetPanel").activeSelf);
         Assert.Equal("", Ui<InputField>(ForgetPanel + "InputVerification").text);
         Click(ForgetPanel + "BtnBack");
         Click(LoginPanel + "BtnWechat");
-        Click("loginCanvas/WechatPanel/BtnBack");
-        Assert.True(View("loginCanvas/LoginPanel").activeSelf);
-        Assert.False(View("loginCanvas/WechatPanel").activeSelf);
-        Assert.False(View("loginCanvas/ForgetPanel").activeSelf);
+        Click(View + "loginCanvas/WechatPanel/BtnBack");
+        Assert.True(Find(View + "loginCanvas/LoginPanel").activeSelf);
+        Assert.False(Find(View + "loginCanvas/WechatPanel").activeSelf);
+        Assert.False(Find(View + "loginCanvas/ForgetPanel").activeSelf);
     }
 
     [Fact]
@@ -367,15 +324,15 @@ public class AccountJobsTests
         Directory.CreateDirectory(Constant.CATCHPATH_VERSIONS);
         string file = Constant.CATCHPATH_VERSIONS + "/update.zip";
         File.WriteAllBytes(file, package.Take(10).ToArray());
-        LogIn("13800000001", "test1234");
-        Until(() => View(Refresh + "refreshPanel").activeSelf);
+        LogIn();
+        Until(() => Find(Refresh + "refreshPanel").activeSelf);
         Assert.Equal("有新版本 1.0.2 ,是否更新？", Ui<Text>(Refresh + "refreshPanel/versions").text);
         Assert.Equal("修复若干问题。", Ui<Text>(Refresh + "refreshPanel/peculiarity").text);
-        Assert.False(View(Refresh + "Scrollbar").activeSelf);
-        Assert.False(View("hintCanvas/NoticePanel").activeSelf);
+        Assert.False(Find(Refresh + "Scrollbar").activeSelf);
+        Assert.False(Find(View + "hintCanvas/NoticePanel").activeSelf);
 
         Click(Refresh + "refreshPanel/yesButton");
-        Assert.True(View(Refresh + "Scrollbar").activeSelf);
+        Assert.True(Find(Refresh + "Scrollbar").activeSelf);
         Until(() => Ui<Scrollbar>(Refresh + "Scrollbar").size == 1f);
         Assert.Equal(package, File.ReadAllBytes(file));
         EngineHost.Run(0.1f);
@@ -388,13 +345,13 @@ public class AccountJobsTests
     {
         Start();
         server.Catalogue["version"]["versionNum"] = 200;
-        LogIn("13800000001", "test1234");
-        Until(() => View(Refresh + "refreshPanel").activeSelf);
+        LogIn();
+        Until(() => Find(Refresh + "refreshPanel").activeSelf);
 
         Click(Refresh + "refreshPanel/noButton");
-        Assert.False(View(Refresh + "refreshPanel").activeSelf);
-        Assert.False(View(Refresh + "Scrollbar").activeSelf);
-        Assert.True(View("hintCanvas/NoticePanel").activeSelf);
+        Assert.False(Find(Refresh + "refreshPanel").activeSelf);
+        Assert.False(Find(Refresh + "Scrollbar").activeSelf);
+        Assert.True(Find(View + "hintCanvas/NoticePanel").activeSelf);
         Until(() => PersonalCenter.num == 2);
     }
 
@@ -403,8 +360,8 @@ public class AccountJobsTests
     {
         Start();
         SelfRefresh_Software software = UnityEngine.Object.FindObjectOfType<SelfRefresh_Software>();
-        Assert.False(View(Refresh + "refreshPanel").activeSelf);
-        Assert.False(View(Refresh + "Scrollbar").activeSelf);
+        Assert.False(Find(Refresh + "refreshPanel").activeSelf);
+        Assert.False(Find(Refresh + "Scrollbar").activeSelf);
         Assert.True(Directory.Exists(Constant.CATCHPATH_VERSIONS));
         Until(() => software.GetData(1) != null);
         Assert.Equal("{\"ip\":\"127.0.0.1\",\"type\":1}", software.GetData(1));
@@ -413,7 +370,7 @@ public class AccountJobsTests
         software.WithVersion();
         Wait();
         Assert.Empty(server.Recorded("GetStatistics"));
-        LogIn("13800000001", "test1234");
+        LogIn();
         software.WithVersion();
         Until(() => server.Recorded("GetStatistics").Contains(software.GetData(1)));
     }

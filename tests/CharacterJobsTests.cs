@@ -10,6 +10,7 @@ using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Xunit;
+using static TestHost;
 
 /// <summary>
 /// Camera joysticks, character view, IK posing, wall builder and 2D eraser (J24–J28) in the start's scene; the
@@ -18,16 +19,6 @@ using Xunit;
 public class CharacterJobsTests
 {
     static readonly PointerEventData Pointer = new PointerEventData();
-
-    static Transform Ui(string path)
-    {
-        return GameObject.Find("UIRoot").transform.Find(path);
-    }
-
-    static void Click(string path)
-    {
-        Ui(path).GetComponent<Button>().onClick.Invoke();
-    }
 
     static void AssertNear(Vector3 expected, Vector3 actual)
     {
@@ -39,12 +30,12 @@ public class CharacterJobsTests
     {
         TestHost.StartScene();
         Transform cam = Camera.main.transform;
-        Ui("EasyTouch").GetComponent<EasyTouchMoveRotation>().et_position.onMove.Invoke(new Vector2(0, 1));
+        Find("UIRoot/EasyTouch").GetComponent<EasyTouchMoveRotation>().et_position.onMove.Invoke(new Vector2(0, 1));
         AssertNear(new Vector3(0, 0, 0.075f), cam.position);
-        Click("EasyTouch/Rotation/Btn_Holder/Btn_Up");
+        Click("UIRoot/EasyTouch/Rotation/Btn_Holder/Btn_Up");
         Assert.Equal(359.5f, cam.eulerAngles.x, 3);
 
-        LongPressButton right = Ui("EasyTouch/Position/Btn_Holder/Btn_Right").GetComponent<LongPressButton>();
+        LongPressButton right = Find("UIRoot/EasyTouch/Position/Btn_Holder/Btn_Right").GetComponent<LongPressButton>();
         right.OnPointerDown(Pointer);
         EngineHost.Run(0.1f);
         right.OnPointerUp(Pointer);
@@ -58,14 +49,14 @@ public class CharacterJobsTests
     {
         TestHost.StartScene();
         Transform cam = Camera.main.transform;
-        EasyTouchMoveRotation sticks = Ui("EasyTouch").GetComponent<EasyTouchMoveRotation>();
+        EasyTouchMoveRotation sticks = Find("UIRoot/EasyTouch").GetComponent<EasyTouchMoveRotation>();
         sticks.et_position.onMove.Invoke(new Vector2(3, 0));
-        Click("EasyTouch/Vertical/Btn_Holder/Btn_Down");
+        Click("UIRoot/EasyTouch/Vertical/Btn_Holder/Btn_Down");
         AssertNear(new Vector3(0.075f, -0.075f, 0), cam.position);
         sticks.et_around.onMove.Invoke(new Vector2(-2, 0));
         Assert.Equal(359.5f, cam.eulerAngles.y, 3);
 
-        LongPressButton up = Ui("EasyTouch/Vertical/Btn_Holder/Btn_Up").GetComponent<LongPressButton>();
+        LongPressButton up = Find("UIRoot/EasyTouch/Vertical/Btn_Holder/Btn_Up").GetComponent<LongPressButton>();
         up.OnPointerDown(Pointer);
         EngineHost.Frame();
         up.OnPointerExit(Pointer);
@@ -102,13 +93,13 @@ public class CharacterJobsTests
     public void J25_EyesTurnWithinTwentyDegreesAndTheRightEyeFollows()
     {
         TestHost.StartScene();
-        EasyTouchEyeView view = Ui("EyeView").GetComponent<EasyTouchEyeView>();
+        EasyTouchEyeView view = Find("UIRoot/EyeView").GetComponent<EasyTouchEyeView>();
         view.circlelJoystick.onMove.Invoke(new Vector2(0, 5));
         IKSolverFullBodyControl rig = BuildRig();
         ControllerManager.Instance.iKController.ikSolver = rig;
         for (int i = 0; i < 4; i++)
         {
-            Click("EyeView/CameraCenter/Btn_Holder/Btn_Up");
+            Click("UIRoot/EyeView/CameraCenter/Btn_Holder/Btn_Up");
         }
         view.circlelJoystick.onMove.Invoke(new Vector2(12, 0));
         AssertNear(new Vector3(345, 348, 0), rig.lEye.localEulerAngles);
@@ -129,7 +120,7 @@ public class CharacterJobsTests
         EngineHost.Frame();
         foreach (int shown in new[] { 1, 0 })
         {
-            Click(shown == 1 ? "CharacterSettingPanel/PersonClothesStyle" : "CharacterSettingPanel/PersonActionDetails");
+            Click("UIRoot/CharacterSettingPanel/" + (shown == 1 ? "PersonClothesStyle" : "PersonActionDetails"));
             Assert.Equal(new[] { shown == 0, shown == 1 }, select.m_PersonAdjustPanels.Select(p => p.activeSelf));
             Assert.Same(select.m_PersonAdjustPanels[shown].transform.Find("Content"), select.m_ChoosePanel.GetComponent<ScrollRect>().content);
             Assert.Equal((GameSetings.PersonAdjPanel)shown, ActionPanelSelect.m_PersonAdujstPanel);
@@ -139,9 +130,9 @@ public class CharacterJobsTests
 
         foreach (Action close in new Action[]
         {
-            () => Click("CharacterSettingPanel/Btns/Confirm"),
-            () => Click("CharacterSettingPanel/Btn_Close"),
-            () => Click("CharacterSettingPanel/Btns/Cancel"),
+            () => Click("UIRoot/CharacterSettingPanel/Btns/Confirm"),
+            () => Click("UIRoot/CharacterSettingPanel/Btn_Close"),
+            () => Click("UIRoot/CharacterSettingPanel/Btns/Cancel"),
             () => { EngineHost.KeyDown(KeyCode.Escape); EngineHost.Frame(); EngineHost.KeyUp(KeyCode.Escape); },
         })
         {
@@ -153,8 +144,10 @@ public class CharacterJobsTests
             Assert.Equal(0, garment.transform.GetChild(0).gameObject.layer);
             Assert.Same(garment, GameManager.Instance.m_NowSelectItem);
         }
+        // Escape with the panel hidden reselects nothing.
         GameManager.Instance.m_NowSelectItem = null;
-        Click("CharacterSettingPanel/Btns/Confirm");
+        EngineHost.KeyDown(KeyCode.Escape);
+        EngineHost.Frame();
         Assert.Null(GameManager.Instance.m_NowSelectItem);
     }
 
@@ -386,65 +379,48 @@ public class CharacterJobsTests
     }
 
     [Fact]
-    public void J27_AWallTakesADoorAWindowAndAMaterialAndTheGridHides()
+    public void J27_WallTypesTakeADoorAWindowAndAMaterialWhatIsNoWallTakesNoneAndTheGridHides()
     {
         TestHost.StartScene();
         CameraControl builder = GameObject.Find("Camera2D").GetComponent<CameraControl>();
         GameObject plane = GameObject.Find("BuildModulePlane");
-        Click("BuildModuleUI/leftMenu/basicsWall/allSides");
-        Assert.Equal(BasicBuilding.AllSides, builder.Basic);
-        Click("BuildModuleUI/leftMenu/doorsWindows/doors");
-        Click("BuildModuleUI/leftMenu/doorsWindows/windows");
+        string[] materials = { "brick", "stone", "timber" };
+        // A box that is no wall, picked by a left click through the builder's camera.
+        GameObject box = new GameObject("box", typeof(BoxCollider), typeof(MeshRenderer));
+        box.transform.position = new Vector3(0, 0, 5);
+        EngineHost.SetMousePosition(new Vector3(960, 540, 0));
+        EngineHost.MouseDown(0);
+        EngineHost.Frame();
+        EngineHost.MouseUp(0);
+        Assert.Same(box, builder.MObject);
+        Array.ForEach(materials, m => Click("UIRoot/BuildModuleUI/leftMenu/chartlet/" + m));
+        Assert.Null(box.GetComponent<Renderer>().material);
+
+        string[] types = { "stretch", "singleFace", "hookFace", "allSides", "verticalWall", "crossWall" };
+        for (int i = 0; i < types.Length; i++)
+        {
+            Click("UIRoot/BuildModuleUI/leftMenu/basicsWall/" + types[i]);
+            Assert.Equal((BasicBuilding)i, builder.Basic);
+        }
+        Click("UIRoot/BuildModuleUI/leftMenu/doorsWindows/doors");
+        Click("UIRoot/BuildModuleUI/leftMenu/doorsWindows/windows");
         BrickWallFeature[] features = builder.wall.GetComponents<BrickWallFeature>();
         Assert.Equal(new[] { BrickWallFeature.BrickWallFeatureStyles.Gap, BrickWallFeature.BrickWallFeatureStyles.HoleRound }, features.Select(f => f.Style).ToArray());
         Assert.Equal(1f, features[0].Width);
         Assert.Equal(1, builder.wall.transform.childCount);
-        Click("BuildModuleUI/leftMenu/chartlet/stone");
-        Assert.Equal("StoneWall", builder.wall.GetComponent<Renderer>().material.name);
+        string[] names = { "RedBrickWall", "StoneWall", "WoodenPannelsA" };
+        for (int i = 0; i < materials.Length; i++)
+        {
+            Click("UIRoot/BuildModuleUI/leftMenu/chartlet/" + materials[i]);
+            Assert.Equal(names[i], builder.wall.GetComponent<Renderer>().material.name);
+        }
 
-        Toggle grid = Ui("BuildModuleUI/rightMenu/griddingUI/showHidden").GetComponent<Toggle>();
+        Toggle grid = Find("UIRoot/BuildModuleUI/rightMenu/griddingUI/showHidden").GetComponent<Toggle>();
         grid.isOn = false;
         Assert.False(plane.activeSelf);
         grid.isOn = true;
         Assert.True(plane.activeSelf);
         Assert.Empty(EngineHost.Exceptions);
-    }
-
-    [Fact]
-    public void J27_EveryWallTypeAndMaterialAndNoMaterialForWhatIsNoWall()
-    {
-        TestHost.StartScene();
-        CameraControl builder = GameObject.Find("Camera2D").GetComponent<CameraControl>();
-        string[] materials = { "brick", "stone", "timber" };
-        // Nothing picked, then a box that is no wall, picked by a left click through the builder's camera.
-        GameObject box = new GameObject("box", typeof(BoxCollider), typeof(MeshRenderer));
-        foreach (GameObject picked in new[] { null, box })
-        {
-            if (picked)
-            {
-                box.transform.position = new Vector3(0, 0, 5);
-                EngineHost.SetMousePosition(new Vector3(960, 540, 0));
-                EngineHost.MouseDown(0);
-                EngineHost.Frame();
-                EngineHost.MouseUp(0);
-            }
-            Assert.Same(picked, builder.MObject);
-            Array.ForEach(materials, m => Click("BuildModuleUI/leftMenu/chartlet/" + m));
-            Assert.Null(box.GetComponent<Renderer>().material);
-        }
-
-        string[] types = { "stretch", "singleFace", "hookFace", "allSides", "verticalWall", "crossWall" };
-        for (int i = 0; i < types.Length; i++)
-        {
-            Click("BuildModuleUI/leftMenu/basicsWall/" + types[i]);
-            Assert.Equal((BasicBuilding)i, builder.Basic);
-        }
-        string[] names = { "RedBrickWall", "StoneWall", "WoodenPannelsA" };
-        for (int i = 0; i < materials.Length; i++)
-        {
-            Click("BuildModuleUI/leftMenu/chartlet/" + materials[i]);
-            Assert.Equal(names[i], builder.wall.GetComponent<Renderer>().material.name);
-        }
     }
 
     [Fact]

@@ -6,6 +6,7 @@ using ICSharpCode.SharpZipLib.Zip;
 using Tools;
 using UnityEngine;
 using Xunit;
+using static TestHost;
 
 /// <summary>
 /// J30 captures, J31 file helpers, J32 unzip, J33 download, J38 log file, J39 file dialogs.
@@ -26,23 +27,6 @@ public class FileJobsTests
         Assert.Equal(h, t.height);
         Color c = t.GetPixel(w / 2, h / 2);
         Assert.True(c.r > 0.9f && c.g < 0.1f && c.b < 0.1f);
-    }
-
-    /// <summary>What the code prints (Debug goes to standard output) while action runs.</summary>
-    internal static string Output(Action action)
-    {
-        TextWriter old = Console.Out;
-        StringWriter writer = new StringWriter();
-        Console.SetOut(TextWriter.Synchronized(writer));
-        try
-        {
-            action();
-        }
-        finally
-        {
-            Console.SetOut(old);
-        }
-        return writer.ToString();
     }
 
     [Fact]

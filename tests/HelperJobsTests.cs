@@ -140,8 +140,7 @@ public class HelperJobsTests
     [Fact]
     public void JsonServerRepliesAndNumbers()
     {
-        TestHost.Reset();
-        MediaJobsTests.ControllerScene();
+        TestHost.StartScene();
         Constant.NETWORK_TOKEN = "tok";
         Assert.Equal("T1", JsonUtils.GetToken(Reply("{\"status\":1,\"id\":\"7\",\"token\":\"T1\"}", "1700000000", null)));
         Assert.Equal(string.Empty, JsonUtils.GetToken(Reply("{\"status\":0}", "1700000000", null)));
@@ -168,7 +167,7 @@ public class HelperJobsTests
     {
         TestHost.Reset();
         new GameObject("testing").AddComponent<Testing>();
-        string log = FileJobsTests.Output(() =>
+        string log = TestHost.Output(() =>
         {
             EngineHost.KeyDown(KeyCode.LeftCommand);
             EngineHost.KeyDown(KeyCode.Backspace);

@@ -12,6 +12,7 @@ using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Xunit;
+using static TestHost;
 
 /// <summary>
 /// The main scene: the controller's life cycle (J17), the toolbar (J18), the object pool (J19), item actions (J20),
@@ -21,42 +22,49 @@ public class MainSceneJobsTests
 {
     const string Main = "loginMvcs/View/mainCanvas/";
 
-    /// <summary>The object at a scene path, hidden ones too.</summary>
-    static GameObject Get(string path)
-    {
-        string[] names = path.Split(new[] { '/' }, 2);
-        return GameObject.Find(names[0]).transform.Find(names[1]).gameObject;
-    }
-
-    static void Click(string path)
-    {
-        Get(path).GetComponent<Button>().onClick.Invoke();
-    }
-
-    static bool Shown(string path)
-    {
-        return Get(path).activeSelf;
-    }
-
-    /// <summary>An item from the pool with what the item prefabs carry: a collider, BaseItem and ItemFlag.</summary>
+    /// <summary>An item from the pool with what the item prefabs carry.</summary>
     static GameObject Item(string name, Vector3 position)
     {
-        GameObject item = ControllerManager.Instance.objectPool.Allocate(name);
+        return Selectable(ControllerManager.Instance.objectPool.Allocate(name), position);
+    }
+
+    /// <summary>What an item prefab carries: a collider, BaseItem, ItemFlag and SelectorItem; its first frame run.</summary>
+    static GameObject Selectable(GameObject item, Vector3 position)
+    {
         item.AddComponent<BoxCollider>();
         item.AddComponent<BaseItem>();
         item.AddComponent<ItemFlag>();
+        item.AddComponent<SelectorItem>();
         item.transform.position = position;
+        EngineHost.Frame();
         return item;
     }
 
-    /// <summary>A click of the mouse button at the middle of the 1920x1080 screen, where the main camera looks along z.</summary>
-    static void MouseClick(int button, float x = 960)
+    /// <summary>A click of the mouse button on the screen point where the main camera sees the world point.</summary>
+    static void MouseClick(int button, Vector3 at)
     {
-        EngineHost.SetMousePosition(new Vector3(x, 540, 0));
+        EngineHost.SetMousePosition(Camera.main.WorldToScreenPoint(at));
         EngineHost.MouseDown(button);
         EngineHost.Frame();
         EngineHost.MouseUp(button);
         EngineHost.Frame();
+    }
+
+    static void CtrlClick(params GameObject[] items)
+    {
+        EngineHost.KeyDown(KeyCode.LeftControl);
+        Array.ForEach(items, item => MouseClick(0, item.transform.position));
+        EngineHost.KeyUp(KeyCode.LeftControl);
+        EngineHost.Frame();
+    }
+
+    /// <summary>A right click on the item, then the right-click panel's button.</summary>
+    static void RightClickPanel(GameObject item, string button)
+    {
+        MouseClick(1, item.transform.position);
+        Assert.True(Find("UIRoot/ActionPanel").activeSelf);
+        Click("UIRoot/ActionPanel/ActionType/" + button);
+        Assert.False(Find("UIRoot/ActionPanel").activeSelf);
     }
 
     [Fact]
@@ -108,8 +116,8 @@ public class MainSceneJobsTests
         if (button != null)
         {
             Assert.False(EngineHost.HasQuit);
-            Assert.True(Shown("loginMvcs/View/hintCanvas/HintWindow"));
-            Assert.Equal("是否保存场景", Get("loginMvcs/View/hintCanvas/HintWindow/Content").GetComponent<Text>().text);
+            Assert.True(Find("loginMvcs/View/hintCanvas/HintWindow").activeSelf);
+            Assert.Equal("是否保存场景", Find("loginMvcs/View/hintCanvas/HintWindow/Content").GetComponent<Text>().text);
             Click("loginMvcs/View/hintCanvas/HintWindow/" + button);
             EngineHost.Frame();
         }
@@ -157,18 +165,18 @@ public class MainSceneJobsTests
     {
         TestHost.StartScene();
         Constant.CURRENT_PROJECTID = 7;
-        Get(Main + "storyBoardPanel").SetActive(true);
-        Get(Main + "userInfoPanel").SetActive(true);
+        Find(Main + "storyBoardPanel").SetActive(true);
+        Find(Main + "userInfoPanel").SetActive(true);
 
         Click(Main + "toolBarPanel/btn_File");
 
-        Assert.Equal(0, Get(Main + "toolBarPanel/btn_File").transform.GetSiblingIndex());
-        Assert.False(Shown(Main + "toolBarPanel/m_Img_ProjectName"));
-        Assert.False(Shown(Main + "toolBarPanel/m_ProjectNameTips"));
-        Assert.False(Shown(Main + "userInfoPanel"));
-        Assert.True(Shown(Main + "projectPanel/Dendrogram"));
-        Assert.True(Shown(Main + "readyPanel/mProject3DPanelGo"));
-        Assert.False(Shown(Main + "readyPanel/mProject2DPanelGo"));
+        Assert.Equal(0, Find(Main + "toolBarPanel/btn_File").transform.GetSiblingIndex());
+        Assert.False(Find(Main + "toolBarPanel/m_Img_ProjectName").activeSelf);
+        Assert.False(Find(Main + "toolBarPanel/m_ProjectNameTips").activeSelf);
+        Assert.False(Find(Main + "userInfoPanel").activeSelf);
+        Assert.True(Find(Main + "projectPanel/Dendrogram").activeSelf);
+        Assert.True(Find(Main + "readyPanel/mProject3DPanelGo").activeSelf);
+        Assert.False(Find(Main + "readyPanel/mProject2DPanelGo").activeSelf);
         Assert.True(File.Exists(Path.Combine(Constant.PROJECT_ARCHIVE, "7_storyboard.json")));
     }
 
@@ -176,20 +184,20 @@ public class MainSceneJobsTests
     public void J18_ExportAndOpenSwitchToTheReadyPanelAndANavigatedPanelIsListedOnce()
     {
         TestHost.StartScene();
-        Get(Main + "rightPanel").SetActive(true);
+        Find(Main + "rightPanel").SetActive(true);
 
         Click(Main + "toolBarPanel/btn_Export");
-        Assert.True(Shown(Main + "readyPanel/ExportPanel"));
-        Assert.False(Shown(Main + "rightPanel"));
-        Assert.False(Shown(Main + "leftPanel"));
-        Get(Main + "leftPanel").SetActive(true);
+        Assert.True(Find(Main + "readyPanel/ExportPanel").activeSelf);
+        Assert.False(Find(Main + "rightPanel").activeSelf);
+        Assert.False(Find(Main + "leftPanel").activeSelf);
+        Find(Main + "leftPanel").SetActive(true);
         Click(Main + "toolBarPanel/btn_Open");
-        Assert.False(Shown(Main + "leftPanel"));
-        Assert.True(Shown(Main + "readyPanel"));
+        Assert.False(Find(Main + "leftPanel").activeSelf);
+        Assert.True(Find(Main + "readyPanel").activeSelf);
 
-        GameObject panel = Get(Main + "popupWindow/TransCtrl");
+        GameObject panel = Find(Main + "popupWindow/TransCtrl");
         panel.SetActive(false);
-        Button btn = Get(Main + "toolBarPanel/btn_Open").GetComponent<Button>();
+        Button btn = Find(Main + "toolBarPanel/btn_Open").GetComponent<Button>();
         ControllerManager.Instance.tool.NavigationBar(panel, btn);
         ControllerManager.Instance.tool.NavigationBar(panel, btn);
         Assert.True(panel.activeSelf);
@@ -304,7 +312,7 @@ public class MainSceneJobsTests
     {
         TestHost.StartScene();
         ControllerManager.Instance.view.twoDUIPanel.SetButtonInteractable(false);
-        Button layerUp = Get(Main + "twoDUIPanel/BtnLayerUp").GetComponent<Button>();
+        Button layerUp = Find(Main + "twoDUIPanel/BtnLayerUp").GetComponent<Button>();
         PublicAttribute.mDimension = EnumController.Dimension.TWO;
         try
         {
@@ -324,69 +332,72 @@ public class MainSceneJobsTests
     {
         TestHost.StartScene();
         Transform pool = GameObject.Find("ObjectPool").transform;
-        GameObject panel = GameObject.Find("UIRoot").transform.Find("ActionPanel").gameObject;
         GameObject chair = Item("Chair", new Vector3(0, 0, 10));
-        Assert.False(panel.activeSelf);
+        Assert.False(Find("UIRoot/ActionPanel").activeSelf);
 
-        MouseClick(1);
-        Assert.True(panel.activeSelf);
-        Click("UIRoot/ActionPanel/ActionType/Copy");
-        Assert.False(panel.activeSelf);
+        RightClickPanel(chair, "Copy");
         int items = pool.childCount;
-        Click("UIRoot/ActionPanel/ActionType/Paste");
+        RightClickPanel(chair, "Paste");
         Transform copy = pool.GetChild(items);
         Assert.Equal("Chair", copy.name);
         Assert.Equal(new Vector3(0, 0, 10), copy.position);
         copy.position = new Vector3(0, -5, 10);
 
-        // With an item selected, the copy goes to the point right-clicked.
-        GameManager.Instance.SetSelectItem(chair);
-        MouseClick(1);
-        Click("UIRoot/ActionPanel/ActionType/Paste");
+        // With an item selected (clicked), the copy goes to the point right-clicked.
+        MouseClick(0, chair.transform.position);
+        RightClickPanel(chair, "Paste");
         Assert.Equal(new Vector3(0, 0, 9.5f), pool.GetChild(items + 1).position);
+        pool.GetChild(items + 1).position = new Vector3(0, 5, 10);
 
         BaseItem item = chair.GetComponent<BaseItem>();
-        item.CanDrag = true;
-        Click("UIRoot/ActionPanel/ActionType/Lock");
+        RightClickPanel(chair, "Lock");
         Assert.True(item.IsLock);
         Assert.False(item.CanDrag);
         Assert.True(chair.GetComponent<ItemFlag>().isSelect);
-        Click("UIRoot/ActionPanel/ActionType/UnLock");
+        RightClickPanel(chair, "UnLock");
         Assert.False(item.IsLock);
         Assert.True(item.CanDrag);
 
         chair.tag = "Charactor";
-        Click("UIRoot/ActionPanel/ActionType/Copy");
-        Click("UIRoot/ActionPanel/ActionType/Paste");
+        RightClickPanel(chair, "Copy");
+        RightClickPanel(chair, "Paste");
         Assert.Equal(items + 2, pool.childCount);
         Assert.Empty(EngineHost.Exceptions);
     }
 
     [Fact]
-    public void J20_ToolbarGroupsAtTheMeanCopiesGroupsWholeAndUngroups()
+    public void J20_ToolbarCopiesTheClickedItemGroupsCtrlClickedOnesAtTheMeanAndUngroups()
     {
         TestHost.StartScene();
         Transform pool = GameObject.Find("ObjectPool").transform;
-        GameObject a = Item("A", new Vector3(0, 0, 0));
-        GameObject b = Item("B", new Vector3(4, 2, 0));
-        GameObject c = Item("C", new Vector3(0, 0, 8));
-        List<GameObject> selected = GameManager.Instance.CtrlSelectItems;
+        GameObject a = Item("A", new Vector3(0, 0, 10));
+        GameObject b = Item("B", new Vector3(4, 2, 10));
+        GameObject c = Item("C", new Vector3(-4, 0, 10));
         int items = pool.childCount;
 
+        // A click on an item, then one on empty space: nothing is selected and the toolbar copies nothing.
+        MouseClick(0, b.transform.position);
+        MouseClick(0, new Vector3(0, 6, 10));
         Click(Main + "toolBarPanel/btn_Copy");
         Click(Main + "toolBarPanel/btn_Paste");
         Assert.Equal(items, pool.childCount);
+        MouseClick(0, b.transform.position);
+        Click(Main + "toolBarPanel/btn_Copy");
+        Click(Main + "toolBarPanel/btn_Paste");
+        Assert.Equal("B", pool.GetChild(items).name);
+        pool.GetChild(items).position = new Vector3(0, 0, -50);
 
-        selected.AddRange(new[] { a, b });
+        MouseClick(0, new Vector3(0, 6, 10));
+        CtrlClick(a, b);
         Click(Main + "toolBarPanel/btn_Binding");
         Transform group = a.transform.parent;
         Assert.Equal("BindPartent", group.name);
         Assert.Same(group, b.transform.parent);
         Assert.Same(pool, group.parent);
-        Assert.Equal(new Vector3(2, 1, 0), group.position);
-        Assert.Equal(new Vector3(4, 2, 0), b.transform.position);
+        Assert.Equal(new Vector3(2, 1, 10), group.position);
+        Assert.Equal(new Vector3(4, 2, 10), b.transform.position);
 
-        selected.Add(c);
+        CtrlClick(c);
         Click(Main + "toolBarPanel/btn_Copy");
         items = pool.childCount;
         Click(Main + "toolBarPanel/btn_Paste");
@@ -397,7 +408,9 @@ public class MainSceneJobsTests
         Assert.False(groupCopy.GetComponent<BoxCollider>().enabled);
         Assert.Equal("C", pool.GetChild(items + 1).name);
 
-        selected.Remove(c);
+        // A plain click on A drops B and C; Ctrl+click adds B back.
+        MouseClick(0, a.transform.position);
+        CtrlClick(b);
         Click(Main + "toolBarPanel/btn_Binding");
         Assert.Same(pool, a.transform.parent);
         Assert.Same(pool, b.transform.parent);
@@ -409,27 +422,38 @@ public class MainSceneJobsTests
     {
         TestHost.StartScene();
         GameObject chair = Item("Chair", new Vector3(0, 0, 10));
-        SelectorItem selector = chair.AddComponent<SelectorItem>();
+        SelectorItem selector = chair.GetComponent<SelectorItem>();
         BaseItem item = chair.GetComponent<BaseItem>();
-        EngineHost.Frame();
         Assert.False(chair.GetComponent<Outline>().enabled);
 
-        MouseClick(0);
+        MouseClick(0, chair.transform.position);
         Assert.True(chair.GetComponent<Outline>().enabled);
         Assert.True(item.CanDrag);
+        Assert.Same(chair, GameManager.Instance.m_NowSelectItem);
+        Assert.Same(chair, GameManager.Instance.Toorbarselect);
 
         // Nothing in the program calls the item's internal drag hooks; they are called as an item drag would.
         ObjectSelectionSettings settings = EditorObjectSelection.Instance.ObjectSelectionSettings;
         typeof(SelectorItem).GetMethod("OnBeginDrag", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(selector, null);
         Assert.False(settings.CanMultiSelect);
         Assert.False(settings.CanSelectSpriteObjects);
+        // While dragging, Ctrl+click selects the one item, not one of several.
+        GameObject lamp = Item("Lamp", new Vector3(3, 0, 10));
+        CtrlClick(lamp);
+        Assert.Empty(GameManager.Instance.CtrlSelectItems);
+        Assert.False(chair.GetComponent<Outline>().enabled);
         typeof(SelectorItem).GetMethod("OnEndDrag", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(selector, null);
         Assert.True(settings.CanMultiSelect);
         Assert.True(settings.CanSelectSpriteObjects);
+        CtrlClick(chair);
+        Assert.Equal(new[] { chair }, GameManager.Instance.CtrlSelectItems);
 
-        MouseClick(0, 10);
+        MouseClick(0, new Vector3(0, 6, 10));
         Assert.False(chair.GetComponent<Outline>().enabled);
         Assert.False(item.CanDrag);
+        Assert.Null(GameManager.Instance.m_NowSelectItem);
+        Assert.Null(GameManager.Instance.Toorbarselect);
+        Assert.Empty(GameManager.Instance.CtrlSelectItems);
     }
 
     [Fact]
@@ -438,10 +462,8 @@ public class MainSceneJobsTests
         TestHost.StartScene();
         RectTransform picture = new GameObject("Picture").AddComponent<RectTransform>();
         picture.sizeDelta = new Vector2(100, 50);
-        GameObject handle = new GameObject("Handle");
-        EditObjViewDrag drag = handle.AddComponent<EditObjViewDrag>();
-        GameManager.Instance.SetSelectItem(picture.gameObject);
-        EngineHost.Frame();
+        EditObjViewDrag drag = new GameObject("Handle").AddComponent<EditObjViewDrag>();
+        MouseClick(0, Selectable(picture.gameObject, new Vector3(0, 0, 10)).transform.position);
 
         PointerEventData wide = new PointerEventData { delta = new Vector2(50, 10) };
         drag.OnBeginDrag(wide);

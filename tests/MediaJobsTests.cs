@@ -26,27 +26,10 @@ public class MediaJobsTests
         Assert.Equal(0.0, CalculationDistance.ComputedRange(null));
     }
 
-    /// <summary>The objects ControllerManager's Awake looks up (until the start's scene builder is in the tests).</summary>
-    internal static void ControllerScene()
-    {
-        GameObject root = new GameObject("loginMvcs");
-        foreach (string name in new[] { "Model", "View", "Stores", "Controller" })
-        {
-            new GameObject(name).transform.SetParent(root.transform);
-        }
-        root.transform.Find("Model").gameObject.AddComponent<ModeManager>();
-        new GameObject("ObjectPool");
-        GameObject controller = root.transform.Find("Controller").gameObject;
-        new GameObject("LightManager").AddComponent<LightManager>().transform.SetParent(controller.transform);
-        controller.AddComponent<ControllerManager>();
-    }
-
     [Fact]
     public void RemoteImageLandsOnTheImage()
     {
-        TestHost.Reset();
-        StandInServer server = TestHost.StartServer();
-        ControllerScene();
+        StandInServer server = TestHost.StartScene();
         Image avatar = new GameObject("avatar").AddComponent<Image>();
         Image plan = new GameObject("plan").AddComponent<Image>();
         Image none = new GameObject("none").AddComponent<Image>();

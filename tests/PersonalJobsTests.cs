@@ -13,6 +13,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.Video;
 using Xunit;
+using static TestHost;
 
 /// <summary>
 /// The personal centre, the store, messages, announcements and the server calls (J08–J16), started by their
@@ -20,10 +21,7 @@ using Xunit;
 /// </summary>
 public class PersonalJobsTests
 {
-    static Transform View
-    {
-        get { return GameObject.Find("loginMvcs/View").transform; }
-    }
+    const string View = "loginMvcs/View/";
 
     static ControllerManager Controller
     {
@@ -33,15 +31,8 @@ public class PersonalJobsTests
     /// <summary>The start's scene, logged in through the login panel as the user does.</summary>
     static StandInServer LoggedIn()
     {
-        Constant.NETWORK_TOKEN = null;
-        Constant.USER_BEAN = null;
-        PublicAttribute.IsDredgeVip = false;
-        StandInServer server = TestHost.StartScene();
-        Transform login = View.Find("loginCanvas/LoginPanel");
-        login.Find("InputUserName").GetComponent<InputField>().text = "13800000001";
-        login.Find("InputPassword").GetComponent<InputField>().text = "test1234";
-        login.Find("BtnLogin").GetComponent<Button>().onClick.Invoke();
-        Assert.True(EngineHost.RunUntil(() => Constant.USER_BEAN != null && Constant.USER_BEAN.Status == 1));
+        StandInServer server = StartScene();
+        LogIn();
         return server;
     }
 
@@ -51,7 +42,7 @@ public class PersonalJobsTests
     /// </summary>
     static void SceneAnswering(string reply)
     {
-        TestHost.Reset();
+        Reset();
         TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
         probe.Start();
         string url = "http://127.0.0.1:" + ((IPEndPoint)probe.LocalEndpoint).Port + "/";
@@ -60,7 +51,6 @@ public class PersonalJobsTests
         listener.Prefixes.Add(url);
         listener.Start();
         Constant.NETWORK_TOKEN = "t";
-        Constant.USER_BEAN = null;
         string key = StringUtils.EncryptionByMD5(StringUtils.EncryptionByMD5("1tCON_KEY_PLACEHOLDER") + "KEY_SUFFIX_PLACEHOLDER");
         byte[] body = Encoding.UTF8.GetBytes("{\"seqId\":\"1\",\"data\":\"" + AesBase.AesEncryptor_Base64(reply, key) + "\"}");
         new Thread(() =>
@@ -86,41 +76,13 @@ public class PersonalJobsTests
         return result;
     }
 
-    /// <summary>
-    /// Runs action, then frames until the log (the program's and the server's) holds until (unless null) so many
-    /// times; returns the log.
-    /// </summary>
-    static string Logged(Action action, string until, int times = 1)
-    {
-        TextWriter console = Console.Out;
-        StringWriter log = new StringWriter();
-        TextWriter synced = TextWriter.Synchronized(log);
-        Func<string> text = () => { lock (synced) return log.ToString(); };
-        Console.SetOut(synced);
-        try
-        {
-            action();
-            Assert.True(until == null || EngineHost.RunUntil(() => Count(text(), until) >= times), until + text());
-        }
-        finally
-        {
-            Console.SetOut(console);
-        }
-        return text();
-    }
-
-    static int Count(string log, string part)
-    {
-        return log.Split(new[] { part }, StringSplitOptions.None).Length - 1;
-    }
-
     static JsonData Decode(string reply)
     {
         JsonData recv = JsonMapper.ToObject(reply);
         return JsonMapper.ToObject(ToolsCommon.DecodeData(recv["data"].ToString(), recv["seqId"].ToString(), true));
     }
 
-    static T Ui<T>(string name, Transform parent = null) where T : Component
+    static T New<T>(string name, Transform parent = null) where T : Component
     {
         GameObject go = new GameObject(name, typeof(RectTransform), typeof(T));
         if (parent != null)
@@ -134,28 +96,28 @@ public class PersonalJobsTests
     public void J08_ShowUserInfoPanelShowsThePanelAndRefreshesTheToolbar()
     {
         LoggedIn();
-        ToolBarPanel bar = View.Find("mainCanvas/toolBarPanel").GetComponent<ToolBarPanel>();
+        ToolBarPanel bar = Ui<ToolBarPanel>(View + "mainCanvas/toolBarPanel");
         bar.txt_Name.text = string.Empty;
 
         Controller.tool.ShowUserInfoPanel();
 
-        Assert.True(View.Find("mainCanvas/userInfoPanel").gameObject.activeSelf);
+        Assert.True(Find(View + "mainCanvas/userInfoPanel").activeSelf);
         Assert.True(EngineHost.RunUntil(() => bar.txt_Name.text == "测试用户" && bar.img_Icon.sprite != null));
-        Assert.Equal("5", View.Find("mainCanvas/userInfoPanel/personal/ImageAIBalance/TxtAIBalance").GetComponent<Text>().text);
+        Assert.Equal("5", Ui<Text>(View + "mainCanvas/userInfoPanel/personal/ImageAIBalance/TxtAIBalance").text);
     }
 
     [Fact]
     public void J08_UserInfoNeedsALoggedInUser()
     {
         LoggedIn();
-        Text name = View.Find("mainCanvas/toolBarPanel/txt_Name").GetComponent<Text>();
+        Text name = Ui<Text>(View + "mainCanvas/toolBarPanel/txt_Name");
         Controller.tool.ShowUserInfo(new UserBean.UserData { NickName = "别名" });
         Assert.Equal("别名", name.text);
 
         UserBean user = Constant.USER_BEAN;
         Constant.USER_BEAN = null;
-        Logged(() => Controller.tool.ShowUserInfo(), "用户信息为空");
-        Logged(() => Controller.tool.ShowUserInfo(user.userData), "用户信息为空");
+        Output(() => Controller.tool.ShowUserInfo(), "用户信息为空");
+        Output(() => Controller.tool.ShowUserInfo(user.userData), "用户信息为空");
         Assert.Equal("别名", name.text);
     }
 
@@ -163,7 +125,7 @@ public class PersonalJobsTests
     public void J09_PlansFillTheTogglesAndOneAtATimeIsChosen()
     {
         LoggedIn();
-        Transform plans = View.Find("mainCanvas/userInfoPanel/personal/Plans");
+        Transform plans = Find(View + "mainCanvas/userInfoPanel/personal/Plans").transform;
         ToggleMoney[] toggles = plans.GetComponentsInChildren<ToggleMoney>(true);
         ToggleMoney chosen = null;
 
@@ -183,7 +145,7 @@ public class PersonalJobsTests
         Assert.False(toggles[0].toggle.isOn);
         Assert.Same(toggles[1], chosen);
         Assert.Same(toggles[1], Controller.personalCenter.toggleMoney);
-        Button oncePay = View.Find("mainCanvas/userInfoPanel/personal/BtnOncePay").GetComponent<Button>();
+        Button oncePay = Ui<Button>(View + "mainCanvas/userInfoPanel/personal/BtnOncePay");
         Assert.True(oncePay.interactable);
         toggles[1].toggle.isOn = false;
         Assert.False(oncePay.interactable);
@@ -195,9 +157,9 @@ public class PersonalJobsTests
     {
         LoggedIn();
         Transform few = new GameObject("few").transform;
-        Ui<ToggleMoney>("Plan0", few);
-        Ui<ToggleMoney>("Plan1", few);
-        Logged(() => Controller.personalCenter.GetGodsList(few, null), "Error ::  后台数据异常");
+        New<ToggleMoney>("Plan0", few);
+        New<ToggleMoney>("Plan1", few);
+        Output(() => Controller.personalCenter.GetGodsList(few, null), "Error ::  后台数据异常");
         Assert.All(few.GetComponentsInChildren<ToggleMoney>(), t => Assert.Equal(0, t.id));
     }
 
@@ -218,15 +180,15 @@ public class PersonalJobsTests
         Assert.EndsWith("img/pay_" + sn + ".png", qrcode);
         Assert.Equal(0, payType);
 
-        GameObject payPanel = View.Find("mainCanvas/userInfoPanel/PayPanel").gameObject;
+        GameObject payPanel = Find(View + "mainCanvas/userInfoPanel/PayPanel");
         payPanel.SetActive(true);
-        Toggle brush = View.Find("mainCanvas/twoDBrushPanel/StartbrushToggle").GetComponent<Toggle>();
+        Toggle brush = Ui<Toggle>(View + "mainCanvas/twoDBrushPanel/StartbrushToggle");
         brush.interactable = false;
-        Text vipDays = View.Find("mainCanvas/toolBarPanel/VipDayText").GetComponent<Text>();
+        Text vipDays = Ui<Text>(View + "mainCanvas/toolBarPanel/VipDayText");
         bool paid = false;
         float start = Time.time;
-        Logged(() => centre.OrderIsPayOk(sn, payPanel, () => paid = true), "OrderIsPayOk::{\"status\":1,\"payOK\":0}");
-        Logged(() => { }, "OrderIsPayOk::");
+        Output(() => centre.OrderIsPayOk(sn, payPanel, () => paid = true), "OrderIsPayOk::{\"status\":1,\"payOK\":0}");
+        Output(() => { }, "OrderIsPayOk::");
         Assert.True(Time.time - start >= 3);
         Assert.False(PublicAttribute.IsDredgeVip);
 
@@ -244,10 +206,10 @@ public class PersonalJobsTests
         LoggedIn();
         PersonalCenter centre = Controller.personalCenter;
         string sn = Await<string>(a => centre.OrderAdd(1, a));
-        GameObject payPanel = View.Find("mainCanvas/userInfoPanel/PayPanel").gameObject;
-        Logged(() => centre.OrderIsPayOk(sn, payPanel, null), "OrderIsPayOk::");
+        GameObject payPanel = Find(View + "mainCanvas/userInfoPanel/PayPanel");
+        Output(() => centre.OrderIsPayOk(sn, payPanel, null), "OrderIsPayOk::");
         float end = Time.time + 7;
-        string log = Logged(() => EngineHost.RunUntil(() => Time.time > end), null);
+        string log = Output(() => EngineHost.RunUntil(() => Time.time > end), null);
         Assert.DoesNotContain("/GetOrderIsPayOk", log);
     }
 
@@ -255,14 +217,14 @@ public class PersonalJobsTests
     public void J09_AnUpgradePromptOpensTheUserPanelOnConfirm()
     {
         LoggedIn();
-        Transform hint = View.Find("hintCanvas/HintWindow");
+        Transform hint = Find(View + "hintCanvas/HintWindow").transform;
         Text content = hint.Find("Content").GetComponent<Text>();
         Controller.personalCenter.SetDredgeUpdateVip(false);
         Assert.Equal("尊敬的 测试用户 用户您的试用期已过，是否开通vip？", content.text);
         Controller.personalCenter.SetDredgeUpdateVip(true);
         Assert.Equal("尊敬的 测试用户 用户您的vip已到期，是否续费？", content.text);
         hint.Find("BtnCancel").GetComponent<Button>().onClick.Invoke();
-        Assert.False(View.Find("mainCanvas/userInfoPanel").gameObject.activeSelf);
+        Assert.False(Find(View + "mainCanvas/userInfoPanel").activeSelf);
 
         Controller.personalCenter.DredgeUpdateVip("景深");
 
@@ -270,8 +232,8 @@ public class PersonalJobsTests
         Assert.Equal("景深需要专业版才能使用，是否升级?", content.text);
         hint.Find("BtnConfirm").GetComponent<Button>().onClick.Invoke();
         Assert.False(hint.gameObject.activeSelf);
-        Assert.True(View.Find("mainCanvas/userInfoPanel").gameObject.activeSelf);
-        Assert.True(View.Find("mainCanvas/userInfoPanel/personal/UpgradeVip").gameObject.activeSelf);
+        Assert.True(Find(View + "mainCanvas/userInfoPanel").activeSelf);
+        Assert.True(Find(View + "mainCanvas/userInfoPanel/personal/UpgradeVip").activeSelf);
     }
 
     [Fact]
@@ -279,7 +241,7 @@ public class PersonalJobsTests
     {
         LoggedIn();
         PersonalCenter centre = Controller.personalCenter;
-        ScrollNews scroll = View.Find("mainCanvas/userInfoPanel/News/ScrollNews").GetComponent<ScrollNews>();
+        ScrollNews scroll = Ui<ScrollNews>(View + "mainCanvas/userInfoPanel/News/ScrollNews");
         Assert.NotNull(scroll.newNews);
         Assert.NotNull(scroll.txtHeadine);
         Assert.NotNull(scroll.txtTime);
@@ -294,7 +256,7 @@ public class PersonalJobsTests
         Assert.Equal(new[] { 0, 0 }, news.Select(n => n.isRead));
         Assert.Equal(2, PersonalCenter.num);
 
-        Logged(() => centre.ReadMsg(news[0].id), "POST /GetMsgRead");
+        Output(() => centre.ReadMsg(news[0].id), "POST /GetMsgRead");
         news = Await<List<NewsList>>(a => centre.GetNews(a));
         Assert.Equal(new[] { 1, 0 }, news.Select(n => n.isRead));
         Assert.Equal(1, PersonalCenter.num);
@@ -314,16 +276,16 @@ public class PersonalJobsTests
         string qrcode = Await<string>(a => points.OrderAdd(1, a));
         Assert.Contains("img/pay_", qrcode);
         bool paid = false;
-        Logged(() => points.OrderIsPayOk(() => paid = true), "/GetOrderIsPayOk");
-        Logged(() => { }, "/GetOrderIsPayOk");
+        Output(() => points.OrderIsPayOk(() => paid = true), "/GetOrderIsPayOk");
+        Output(() => { }, "/GetOrderIsPayOk");
         Assert.False(paid);
 
-        Text toast = View.Find("hintCanvas/ToastPanel/Text").GetComponent<Text>();
+        Text toast = Ui<Text>(View + "hintCanvas/ToastPanel/Text");
         points.ClientAuthStart();
         Assert.True(EngineHost.RunUntil(() => toast.text == "订单未支付，无法导出"));
         points.ClientAuthEnd();
         Assert.True(EngineHost.RunUntil(() => toast.text == "授权不存在"));
-        Assert.True(View.Find("hintCanvas/ToastPanel").gameObject.activeSelf);
+        Assert.True(Find(View + "hintCanvas/ToastPanel").activeSelf);
     }
 
     [Fact]
@@ -341,8 +303,8 @@ public class PersonalJobsTests
         points.OrderIsPayOk(() => paid = true);
         Assert.True(EngineHost.RunUntil(() => paid));
 
-        Logged(() => points.ClientAuthStart(), "\n{\"status\":1,\"authSN\"");
-        Logged(() => points.ClientAuthEnd(), "导出完成！");
+        Output(() => points.ClientAuthStart(), "\n{\"status\":1,\"authSN\"");
+        Output(() => points.ClientAuthEnd(), "导出完成！");
         Assert.Contains("AUTH", server.Recorded("GetEndTheendtxport")[0]);
     }
 
@@ -355,14 +317,14 @@ public class PersonalJobsTests
         Assert.Equal(new[] { 8, 5, 3, 1 }, notices.Select(n => n.weight));
         Assert.Equal("新场景上线", notices[0].title);
 
-        List<Button> buttons = Enumerable.Range(0, 4).Select(i => Ui<Button>("Notice" + i)).ToList();
-        buttons.ForEach(b => Ui<Text>("Text", b.transform));
-        Image image = Ui<Image>("Image");
-        List<Image> images = Enumerable.Range(0, 6).Select(i => Ui<Image>("Image" + i)).ToList();
+        List<Button> buttons = Enumerable.Range(0, 4).Select(i => New<Button>("Notice" + i)).ToList();
+        buttons.ForEach(b => New<Text>("Text", b.transform));
+        Image image = New<Image>("Image");
+        List<Image> images = Enumerable.Range(0, 6).Select(i => New<Image>("Image" + i)).ToList();
         images.ForEach(i => i.gameObject.SetActive(false));
-        Text text = Ui<Text>("Content");
-        Text letter = Ui<Text>("Letter");
-        VideoPlayer video = Ui<VideoPlayer>("Video");
+        Text text = New<Text>("Content");
+        Text letter = New<Text>("Letter");
+        VideoPlayer video = New<VideoPlayer>("Video");
         int first = -2;
 
         points.GetApiList(buttons, image, images, text, video, letter, t => first = t);
@@ -460,7 +422,7 @@ public class PersonalJobsTests
         LoggedIn();
         StoresManager stores = Controller.stores;
         Await<string>(a => stores.EditUserInfo("{\"nickName\":\"新昵称\"}", null, a));
-        Logged(() => Controller.personalCenter.GetUserInfo(), "GetUserInfo：：");
+        Output(() => Controller.personalCenter.GetUserInfo(), "GetUserInfo：：");
         Assert.Equal("新昵称", Constant.USER_BEAN.userData.NickName);
 
         JsonData charge = Decode(Await<string>(a => stores.GetVipCharge("{\"code\":\"UNKNOWN\"}", a)));
@@ -499,12 +461,12 @@ public class PersonalJobsTests
         string token = Constant.NETWORK_TOKEN;
         Constant.NETWORK_TOKEN = null;
         EngineHost.LastOpenedUrl = null;
-        Logged(() => Controller.stores.OpenFAQ(), "OpenWebsite token error...");
+        Output(() => Controller.stores.OpenFAQ(), "OpenWebsite token error...");
         Assert.Null(EngineHost.LastOpenedUrl);
         Controller.stores.FeedbackAdd("{}", new List<ImgData>());
         bool edited = false;
         Controller.stores.EditUserInfo("{}", () => edited = true, null);
-        Logged(() => Controller.stores.SendBug("{}"), "参数不能为空");
+        Output(() => Controller.stores.SendBug("{}"), "参数不能为空");
         Constant.NETWORK_TOKEN = token;
         Await<string>(a => Controller.stores.CheckToken(a));
         Assert.False(edited);
@@ -515,11 +477,11 @@ public class PersonalJobsTests
     public void AStatusOtherThan1ChangesNothing()
     {
         SceneAnswering("{\"status\":-1}");
-        Transform plans = View.Find("mainCanvas/userInfoPanel/personal/Plans");
+        Transform plans = Find(View + "mainCanvas/userInfoPanel/personal/Plans").transform;
         PersonalCenter.num = 7;
         bool called = false;
-        Logged(() => Controller.tool.ShowUserInfoPanel(), "GetUserInfo：：");
-        Logged(() =>
+        Output(() => Controller.tool.ShowUserInfoPanel(), "GetUserInfo：：");
+        Output(() =>
         {
             Controller.personalCenter.GetNews(l => called = true);
             Controller.personalCenter.GetGodsList(plans, t => called = true);
@@ -538,9 +500,9 @@ public class PersonalJobsTests
     public void AMissingListCallsNothing()
     {
         SceneAnswering("{\"status\":1}");
-        Transform plans = View.Find("mainCanvas/userInfoPanel/personal/Plans");
+        Transform plans = Find(View + "mainCanvas/userInfoPanel/personal/Plans").transform;
         bool called = false;
-        Logged(() =>
+        Output(() =>
         {
             Controller.personalCenter.GetGodsList(plans, t => called = true);
             Controller.pointsMirror.GetApiList(l => called = true);
@@ -557,7 +519,7 @@ public class PersonalJobsTests
         SceneAnswering("{\"status\":1,\"list\":[{\"price\":\"2.00\",\"id\":4}]}");
         Constant.NETWORK_TOKEN = "changed";
         bool called = false;
-        Logged(() => Controller.pointsMirror.GoodsList(p => called = true), "AesDecryptor_Base64 error");
+        Output(() => Controller.pointsMirror.GoodsList(p => called = true), "AesDecryptor_Base64 error");
 
         Assert.False(called);
         Assert.Empty(EngineHost.Exceptions);
