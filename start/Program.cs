@@ -93,8 +93,9 @@ public static class Program
     /// <summary>Runs one command and tells its result.</summary>
     static string Run(string line)
     {
-        string[] part = line.Split(new[] { ' ' }, 3);
-        string command = part[0];
+        string command = line.Split(' ')[0];
+        // show and click take the rest of the line as the path (scene names have spaces); the others a word.
+        string[] part = line.Split(new[] { ' ' }, command == "show" || command == "click" ? 2 : 3);
         if (command == "quit")
         {
             Application.Quit();

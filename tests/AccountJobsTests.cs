@@ -78,6 +78,7 @@ public class AccountJobsTests
     {
         Start();
         server.Catalogue["accounts"][0]["coupon"] = "VIP5";
+        server.Catalogue["version"]["versionNum"] = VersionMgr.Instance.getVersionCode();
         PublicAttribute.mOperatingType = EnumController.OperatingType.CustomAction;
         Ui<Toggle>(LoginPanel + "ToggleRemember").isOn = true;
         LogIn();
@@ -89,6 +90,8 @@ public class AccountJobsTests
         Assert.Equal(1, Constant.USER_ID);
         Assert.Equal("2020-01-01", Ui<Text>(View + "mainCanvas/userInfoPanel/personal/TxtVipExpire").text);
         Assert.False(Find(Refresh + "refreshPanel").activeSelf);
+        Assert.False(Find(View + "loginCanvas/LoginPanel").activeInHierarchy);
+        Assert.True(Find(View + "mainCanvas/toolBarPanel").activeInHierarchy);
         Assert.True(Find(View + "hintCanvas/NoticePanel").activeSelf);
         Assert.Equal(EnumController.OperatingType.Item, PublicAttribute.mOperatingType);
         Assert.Equal(1, Login.startid);
@@ -117,6 +120,7 @@ public class AccountJobsTests
         Until(() => Find(View + "hintCanvas/ErrorText").activeSelf);
         Assert.Equal("密码错误", Error);
         Assert.Null(Constant.NETWORK_TOKEN);
+        Assert.True(Find(View + "loginCanvas/LoginPanel").activeInHierarchy);
     }
 
     [Fact]
@@ -318,7 +322,6 @@ public class AccountJobsTests
     public void J06_UpdateAtLoginDownloadsThePackage()
     {
         Start();
-        server.Catalogue["version"]["versionNum"] = 200;
         byte[] package = new WebClient().DownloadData(server.BaseUrl + "files/update.zip");
         // A part left by an earlier download: only the rest is asked for.
         Directory.CreateDirectory(Constant.CATCHPATH_VERSIONS);
@@ -344,11 +347,11 @@ public class AccountJobsTests
     public void J06_NoClosesTheUpdateWindowAndShowsTheNotices()
     {
         Start();
-        server.Catalogue["version"]["versionNum"] = 200;
         LogIn();
         Until(() => Find(Refresh + "refreshPanel").activeSelf);
 
         Click(Refresh + "refreshPanel/noButton");
+        Assert.False(Find(View + "loginCanvas").activeSelf);
         Assert.False(Find(Refresh + "refreshPanel").activeSelf);
         Assert.False(Find(Refresh + "Scrollbar").activeSelf);
         Assert.True(Find(View + "hintCanvas/NoticePanel").activeSelf);

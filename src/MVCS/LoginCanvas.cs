@@ -148,9 +148,11 @@ namespace MVCS
             return panel.Find(name).GetComponent<Button>();
         }
 
+        /// <summary>The update window shows or goes; when it goes the login is over, and the login screen goes with it.</summary>
         public void SetSelfRefreshUI(bool value)
         {
             mSelfRefreshUI.SetSelfRefreshUI(value);
+            gameObject.SetActive(value);
         }
 
         public void SetTextHint(string text)
