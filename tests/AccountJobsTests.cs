@@ -45,10 +45,6 @@ public class AccountJobsTests
         get { return Ui<Text>(View + "hintCanvas/ErrorText").text; }
     }
 
-    static void Until(Func<bool> done)
-    {
-        Assert.True(EngineHost.RunUntil(done));
-    }
 
     /// <summary>Runs the 60 s countdown of the code button out, in 0.5 s frames.</summary>
     static void Countdown()

@@ -30,12 +30,12 @@ public class CharacterJobsTests
     {
         TestHost.StartScene();
         Transform cam = Camera.main.transform;
-        Find("UIRoot/EasyTouch").GetComponent<EasyTouchMoveRotation>().et_position.onMove.Invoke(new Vector2(0, 1));
+        Ui<EasyTouchMoveRotation>("UIRoot/EasyTouch").et_position.onMove.Invoke(new Vector2(0, 1));
         AssertNear(new Vector3(0, 0, 0.075f), cam.position);
         Click("UIRoot/EasyTouch/Rotation/Btn_Holder/Btn_Up");
         Assert.Equal(359.5f, cam.eulerAngles.x, 3);
 
-        LongPressButton right = Find("UIRoot/EasyTouch/Position/Btn_Holder/Btn_Right").GetComponent<LongPressButton>();
+        LongPressButton right = Ui<LongPressButton>("UIRoot/EasyTouch/Position/Btn_Holder/Btn_Right");
         right.OnPointerDown(Pointer);
         EngineHost.Run(0.1f);
         right.OnPointerUp(Pointer);
@@ -49,14 +49,14 @@ public class CharacterJobsTests
     {
         TestHost.StartScene();
         Transform cam = Camera.main.transform;
-        EasyTouchMoveRotation sticks = Find("UIRoot/EasyTouch").GetComponent<EasyTouchMoveRotation>();
+        EasyTouchMoveRotation sticks = Ui<EasyTouchMoveRotation>("UIRoot/EasyTouch");
         sticks.et_position.onMove.Invoke(new Vector2(3, 0));
         Click("UIRoot/EasyTouch/Vertical/Btn_Holder/Btn_Down");
         AssertNear(new Vector3(0.075f, -0.075f, 0), cam.position);
         sticks.et_around.onMove.Invoke(new Vector2(-2, 0));
         Assert.Equal(359.5f, cam.eulerAngles.y, 3);
 
-        LongPressButton up = Find("UIRoot/EasyTouch/Vertical/Btn_Holder/Btn_Up").GetComponent<LongPressButton>();
+        LongPressButton up = Ui<LongPressButton>("UIRoot/EasyTouch/Vertical/Btn_Holder/Btn_Up");
         up.OnPointerDown(Pointer);
         EngineHost.Frame();
         up.OnPointerExit(Pointer);
@@ -93,7 +93,7 @@ public class CharacterJobsTests
     public void J25_EyesTurnWithinTwentyDegreesAndTheRightEyeFollows()
     {
         TestHost.StartScene();
-        EasyTouchEyeView view = Find("UIRoot/EyeView").GetComponent<EasyTouchEyeView>();
+        EasyTouchEyeView view = Ui<EasyTouchEyeView>("UIRoot/EyeView");
         view.circlelJoystick.onMove.Invoke(new Vector2(0, 5));
         IKSolverFullBodyControl rig = BuildRig();
         ControllerManager.Instance.iKController.ikSolver = rig;
@@ -415,7 +415,7 @@ public class CharacterJobsTests
             Assert.Equal(names[i], builder.wall.GetComponent<Renderer>().material.name);
         }
 
-        Toggle grid = Find("UIRoot/BuildModuleUI/rightMenu/griddingUI/showHidden").GetComponent<Toggle>();
+        Toggle grid = Ui<Toggle>("UIRoot/BuildModuleUI/rightMenu/griddingUI/showHidden");
         grid.isOn = false;
         Assert.False(plane.activeSelf);
         grid.isOn = true;

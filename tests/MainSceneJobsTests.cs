@@ -117,7 +117,7 @@ public class MainSceneJobsTests
         {
             Assert.False(EngineHost.HasQuit);
             Assert.True(Find("loginMvcs/View/hintCanvas/HintWindow").activeSelf);
-            Assert.Equal("是否保存场景", Find("loginMvcs/View/hintCanvas/HintWindow/Content").GetComponent<Text>().text);
+            Assert.Equal("是否保存场景", Ui<Text>("loginMvcs/View/hintCanvas/HintWindow/Content").text);
             Click("loginMvcs/View/hintCanvas/HintWindow/" + button);
             EngineHost.Frame();
         }
@@ -197,7 +197,7 @@ public class MainSceneJobsTests
 
         GameObject panel = Find(Main + "popupWindow/TransCtrl");
         panel.SetActive(false);
-        Button btn = Find(Main + "toolBarPanel/btn_Open").GetComponent<Button>();
+        Button btn = Ui<Button>(Main + "toolBarPanel/btn_Open");
         ControllerManager.Instance.tool.NavigationBar(panel, btn);
         ControllerManager.Instance.tool.NavigationBar(panel, btn);
         Assert.True(panel.activeSelf);
@@ -312,7 +312,7 @@ public class MainSceneJobsTests
     {
         TestHost.StartScene();
         ControllerManager.Instance.view.twoDUIPanel.SetButtonInteractable(false);
-        Button layerUp = Find(Main + "twoDUIPanel/BtnLayerUp").GetComponent<Button>();
+        Button layerUp = Ui<Button>(Main + "twoDUIPanel/BtnLayerUp");
         PublicAttribute.mDimension = EnumController.Dimension.TWO;
         try
         {

@@ -39,7 +39,7 @@ public class MediaJobsTests
         Singleton<ControllerManager>.Instance.imageLoader.LoadFrom(server.BaseUrl + "img/plan.png", plan, () => called = true);
         AsyncImageLoader.shareInstance().LoadImageCached(server.BaseUrl + "img/none.png", none.gameObject);
 
-        Assert.True(EngineHost.RunUntil(() => avatar.sprite && called));
+        TestHost.Until(() => avatar.sprite && called);
         Assert.Equal(16, avatar.sprite.texture.width);
         Assert.Equal(16, plan.sprite.texture.height);
         EngineHost.Run(0.5f);

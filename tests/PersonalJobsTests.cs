@@ -72,7 +72,7 @@ public class PersonalJobsTests
     {
         T result = null;
         call(r => result = r);
-        Assert.True(EngineHost.RunUntil(() => result != null));
+        Until(() => result != null);
         return result;
     }
 
@@ -102,7 +102,7 @@ public class PersonalJobsTests
         Controller.tool.ShowUserInfoPanel();
 
         Assert.True(Find(View + "mainCanvas/userInfoPanel").activeSelf);
-        Assert.True(EngineHost.RunUntil(() => bar.txt_Name.text == "测试用户" && bar.img_Icon.sprite != null));
+        Until(() => bar.txt_Name.text == "测试用户" && bar.img_Icon.sprite != null);
         Assert.Equal("5", Ui<Text>(View + "mainCanvas/userInfoPanel/personal/ImageAIBalance/TxtAIBalance").text);
     }
 
@@ -131,7 +131,7 @@ public class PersonalJobsTests
 
         Controller.personalCenter.GetGodsList(plans, t => chosen = t);
 
-        Assert.True(EngineHost.RunUntil(() => toggles[2].txtLabel.text == "年度会员"));
+        Until(() => toggles[2].txtLabel.text == "年度会员");
         Assert.Equal(new[] { "月度会员", "季度会员" }, toggles.Take(2).Select(t => t.txtLabel.text));
         Assert.Equal("￥29.90", toggles[0].txtValue.text);
         Assert.Equal("￥39.90", toggles[0].txtOriginal.text);
@@ -176,7 +176,7 @@ public class PersonalJobsTests
             qrcode = q;
             payType = t;
         });
-        Assert.True(EngineHost.RunUntil(() => qrcode != null));
+        Until(() => qrcode != null);
         Assert.EndsWith("img/pay_" + sn + ".png", qrcode);
         Assert.Equal(0, payType);
 
@@ -193,7 +193,7 @@ public class PersonalJobsTests
         Assert.False(PublicAttribute.IsDredgeVip);
 
         server.MarkPaid(sn);
-        Assert.True(EngineHost.RunUntil(() => paid));
+        Until(() => paid);
         Assert.True(PublicAttribute.IsDredgeVip);
         Assert.True(brush.interactable);
         Assert.Equal("2020-01-01", vipDays.text);
@@ -269,7 +269,7 @@ public class PersonalJobsTests
         PointsMirrorOrders points = Controller.pointsMirror;
         float price = -1;
         points.GoodsList(p => price = p);
-        Assert.True(EngineHost.RunUntil(() => price >= 0));
+        Until(() => price >= 0);
         Assert.Equal(2f, price);
         Assert.Equal(2f, PublicAttribute.price);
 
@@ -282,9 +282,9 @@ public class PersonalJobsTests
 
         Text toast = Ui<Text>(View + "hintCanvas/ToastPanel/Text");
         points.ClientAuthStart();
-        Assert.True(EngineHost.RunUntil(() => toast.text == "订单未支付，无法导出"));
+        Until(() => toast.text == "订单未支付，无法导出");
         points.ClientAuthEnd();
-        Assert.True(EngineHost.RunUntil(() => toast.text == "授权不存在"));
+        Until(() => toast.text == "授权不存在");
         Assert.True(Find(View + "hintCanvas/ToastPanel").activeSelf);
     }
 
@@ -295,13 +295,13 @@ public class PersonalJobsTests
         PointsMirrorOrders points = Controller.pointsMirror;
         float price = -1;
         points.GoodsList(p => price = p);
-        Assert.True(EngineHost.RunUntil(() => price >= 0));
+        Until(() => price >= 0);
         string qrcode = Await<string>(a => points.OrderAdd(1, a));
         string sn = qrcode.Substring(qrcode.LastIndexOf("pay_") + 4).Replace(".png", string.Empty);
         server.MarkPaid(sn);
         bool paid = false;
         points.OrderIsPayOk(() => paid = true);
-        Assert.True(EngineHost.RunUntil(() => paid));
+        Until(() => paid);
 
         Output(() => points.ClientAuthStart(), "\n{\"status\":1,\"authSN\"");
         Output(() => points.ClientAuthEnd(), "导出完成！");
@@ -329,7 +329,7 @@ public class PersonalJobsTests
 
         points.GetApiList(buttons, image, images, text, video, letter, t => first = t);
 
-        Assert.True(EngineHost.RunUntil(() => first != -2 && image.sprite != null && images[1].sprite != null));
+        Until(() => first != -2 && image.sprite != null && images[1].sprite != null);
         Assert.Equal(0, first);
         Assert.Equal(new[] { "分镜编辑器上线", "新场景上线", "新功能", "开发者的信" }, buttons.Select(b => b.GetComponentInChildren<Text>().text));
         Assert.Equal("新增室内与街道场景。", text.text);
@@ -365,7 +365,7 @@ public class PersonalJobsTests
         List<AssetBean> assets = new List<AssetBean>();
         Controller.stores.RequestResourceType(l => { categories = l; categoriesDone = true; });
         Controller.stores.RequestResource(1, l => { assets = l; assetsDone = true; });
-        Assert.True(EngineHost.RunUntil(() => categoriesDone && assetsDone));
+        Until(() => categoriesDone && assetsDone);
         Assert.Null(categories);
         Assert.Null(assets);
     }
@@ -406,7 +406,7 @@ public class PersonalJobsTests
         Assert.True((int)statistics["startID"] > 0);
         byte[] picture = { 9, 8, 7 };
         JsonData filtered = JsonMapper.ToObject(Await<string>(a => stores.ImageFilter(ImageFilterType2.Pencil, picture, "信息", a)));
-        Assert.True(EngineHost.RunUntil(() => server.Recorded("GetFeedback").Count + server.Recorded("GetSendBug").Count + server.Recorded("GetUesrBehavior").Count == 3));
+        Until(() => server.Recorded("GetFeedback").Count + server.Recorded("GetSendBug").Count + server.Recorded("GetUesrBehavior").Count == 3);
 
         Assert.Contains("卡顿", server.Recorded("GetFeedback")[0]);
         Assert.Contains(server.Uploads, u => u.Key.EndsWith("/a.png"));
@@ -436,7 +436,7 @@ public class PersonalJobsTests
         stores.IntervalGetToken();
         EngineHost.Run(3.9f);
         Assert.Equal(token, Constant.NETWORK_TOKEN);
-        Assert.True(EngineHost.RunUntil(() => Constant.NETWORK_TOKEN != token));
+        Until(() => Constant.NETWORK_TOKEN != token);
         Assert.Equal(1, (int)Decode(Await<string>(a => stores.CheckToken(a)))["status"]);
     }
 

@@ -75,6 +75,11 @@ public static class TestHost
         field.text = text;
     }
 
+    public static void Until(Func<bool> done)
+    {
+        Assert.True(EngineHost.RunUntil(done));
+    }
+
     /// <summary>Clicks a button the user can reach (shown and interactable).</summary>
     public static void Click(string path)
     {
@@ -113,6 +118,6 @@ public static class TestHost
         Type(panel + "InputUserName", phone);
         Type(panel + "InputPassword", password);
         Click(panel + "BtnLogin");
-        Assert.True(EngineHost.RunUntil(() => Constant.USER_BEAN != null && Constant.USER_BEAN.Status == 1 && ControllerManager.Instance.login.startid > 0));
+        Until(() => Constant.USER_BEAN != null && Constant.USER_BEAN.Status == 1 && ControllerManager.Instance.login.startid > 0);
     }
 }
