@@ -23,10 +23,12 @@ public static class Program
     {
         string assets = args.FirstOrDefault(a => !a.StartsWith("--")) ?? FindAssets();
         EngineHost.Reset(Path.GetFullPath(assets), null);
+        StandInServer server = null;
         if (args.Contains("--server"))
         {
             int port = new Uri(File.ReadAllText(Application.streamingAssetsPath + "/server.txt").Trim()).Port;
-            new StandInServer().Start(port);
+            server = new StandInServer();
+            server.Start(port);
             Console.WriteLine("server stand-in on port " + port);
         }
         SceneBuilder.Build();
@@ -59,6 +61,33 @@ public static class Program
                 }
             }
             Tick();
+        }
+        // Mono aborts the threads still at work when Main returns, and a thread-pool thread aborted in the middle of
+        // a web request's work ends the runtime with an assertion (exit status 134 and a mono_crash file). So the
+        // requests under way finish first, then the server stops and its connections' work ends.
+        WaitQuiet();
+        if (server != null)
+        {
+            server.Stop();
+            WaitQuiet();
+        }
+    }
+
+    /// <summary>Waits until no thread-pool thread has been at work for a quarter second, five seconds at most.</summary>
+    static void WaitQuiet()
+    {
+        int max, maxIo, free, freeIo;
+        ThreadPool.GetMaxThreads(out max, out maxIo);
+        Stopwatch waited = Stopwatch.StartNew();
+        Stopwatch quiet = Stopwatch.StartNew();
+        while (quiet.ElapsedMilliseconds < 250 && waited.ElapsedMilliseconds < 5000)
+        {
+            ThreadPool.GetAvailableThreads(out free, out freeIo);
+            if (free < max || freeIo < maxIo)
+            {
+                quiet.Restart();
+            }
+            Thread.Sleep(10);
         }
     }
 
