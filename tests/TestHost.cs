@@ -111,12 +111,15 @@ public static class TestHost
         return text();
     }
 
-    /// <summary>Logs in on the start's login panel as the user does; runs frames until the user and the start id are back.</summary>
-    public static void LogIn(string phone = "13800000001", string password = "test1234")
+    /// <summary>
+    /// Logs in with the server stand-in's first account on the start's login panel as the user does; runs frames
+    /// until the user and the start id are back.
+    /// </summary>
+    public static void LogIn()
     {
         const string panel = "loginMvcs/View/loginCanvas/LoginPanel/";
-        Type(panel + "InputUserName", phone);
-        Type(panel + "InputPassword", password);
+        Type(panel + "InputUserName", "13800000001");
+        Type(panel + "InputPassword", "test1234");
         Click(panel + "BtnLogin");
         Until(() => Constant.USER_BEAN != null && Constant.USER_BEAN.Status == 1 && ControllerManager.Instance.login.startid > 0);
     }
