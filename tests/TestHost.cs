@@ -16,10 +16,16 @@ public static class TestHost
 {
     public static string DataPath;
     public static string PersistentPath;
+    /// <summary>The last server started, stopped by the next Reset so that the old scene's late requests print nothing.</summary>
+    static StandInServer server;
 
     /// <summary>A new empty scene, its folders, and the program's static state as a newly started program has it.</summary>
     public static void Reset()
     {
+        if (server != null)
+        {
+            server.Stop();
+        }
         string root = Path.Combine(Path.GetTempPath(), "program-tests", Guid.NewGuid().ToString("N"));
         DataPath = Path.Combine(root, "Assets");
         PersistentPath = Path.Combine(root, "persistent");
@@ -42,7 +48,7 @@ public static class TestHost
     public static StandInServer StartScene()
     {
         Reset();
-        StandInServer server = StartServer();
+        StartServer();
         SceneBuilder.Build();
         EngineHost.Frame();
         return server;
@@ -50,7 +56,7 @@ public static class TestHost
 
     public static StandInServer StartServer()
     {
-        StandInServer server = new StandInServer();
+        server = new StandInServer();
         server.Start(0);
         File.WriteAllText(Path.Combine(DataPath, "StreamingAssets", "server.txt"), server.BaseUrl);
         return server;

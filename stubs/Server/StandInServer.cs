@@ -87,9 +87,13 @@ public class StandInServer
         return port;
     }
 
+    /// <summary>Stops listening; a request being answered is finished first, and none is answered after.</summary>
     public void Stop()
     {
-        listener.Close();
+        lock (this)
+        {
+            listener.Close();
+        }
     }
 
     /// <summary>The last verification code sent to phone, or null.</summary>
@@ -173,6 +177,10 @@ public class StandInServer
             }
             lock (this)
             {
+                if (!listener.IsListening)
+                {
+                    return;
+                }
                 Handle(context);
             }
         }
