@@ -72,7 +72,9 @@ namespace UnityEngine
                         stream.Write(postData, 0, postData.Length);
                     }
                 }
-                using (WebResponse response = request.GetResponse())
+                // Begin/End, not GetResponse: Mono's GetResponse hands BeginGetResponse to a pool thread, which then waits
+                // for another pool thread, so requests at once hold every pool thread and wait for each other.
+                using (WebResponse response = request.EndGetResponse(request.BeginGetResponse(null, null)))
                 {
                     bytes = ReadAll(response);
                 }
