@@ -24,7 +24,7 @@ namespace UnityEngine
             if (url.StartsWith("http"))
             {
                 request = (HttpWebRequest)WebRequest.Create(url);
-                // Its own thread, not a pool thread: Mono's GetResponse blocks its thread while the request's own steps
+                // Its own thread, not a pool thread: Fetch blocks its thread while the request's own steps
                 // wait for pool threads, so requests at once on pool threads wait for the pool to grow (0.5 s a thread).
                 new Thread(() => Fetch(postData, headers)) { IsBackground = true }.Start();
                 return;
