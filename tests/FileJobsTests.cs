@@ -201,7 +201,6 @@ public class FileJobsTests
         Assert.Equal(server.Catalogue["files"]["boy.ab"].ToString(), File.ReadAllText(path));
         Assert.Equal(1f, http.progress);
         Assert.True(http.isDone);
-        server.Stop();
     }
 
     [Fact]
@@ -231,7 +230,6 @@ public class FileJobsTests
         Assert.Equal(dir + "/chair.ab", Await(done, () => path));
         Assert.Equal(7, bean);
         Assert.Equal(whole, File.ReadAllText(path));
-        server.Stop();
     }
 
     [Fact]

@@ -45,7 +45,6 @@ public class MediaJobsTests
         EngineHost.Run(0.5f);
         Assert.Null(none.sprite);
         Assert.Empty(EngineHost.Exceptions);
-        server.Stop();
     }
 
     [Fact]
