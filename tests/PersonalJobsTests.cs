@@ -153,6 +153,25 @@ public class PersonalJobsTests
     }
 
     [Fact]
+    public void J09_ARefetchShowsEveryPlanAndCallsBackOncePerTap()
+    {
+        StandInServer server = LoggedIn();
+        Transform plans = Find(View + "mainCanvas/userInfoPanel/personal/Plans").transform;
+        ToggleMoney[] toggles = plans.GetComponentsInChildren<ToggleMoney>(true);
+        int calls = 0;
+        Controller.personalCenter.GetGodsList(plans, t => calls++);
+        Until(() => toggles[2].txtLabel.text == "年度会员");
+        server.Catalogue["goods"].Add(JsonMapper.ToObject("{\"id\":5,\"categoryId\":0,\"name\":\"终身会员\",\"description\":\"\",\"price\":\"999.00\",\"priceOrigin\":\"0\",\"img_active\":\"\"}"));
+
+        Controller.personalCenter.GetGodsList(plans, t => calls++);
+
+        Until(() => toggles[3].txtLabel.text == "终身会员");
+        Assert.True(toggles[3].gameObject.activeSelf);
+        toggles[0].toggle.isOn = true;
+        Assert.Equal(1, calls);
+    }
+
+    [Fact]
     public void J09_TooFewTogglesLeaveThemUnfilled()
     {
         LoggedIn();

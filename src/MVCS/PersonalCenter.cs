@@ -79,6 +79,7 @@ namespace MVCS
                 for (int i = 0; i < list.Count; i++)
                 {
                     toggle = position.GetChild(i).GetComponent<ToggleMoney>();
+                    toggle.gameObject.SetActive(true);
                     Debug.Log(list[i].name + "   " + list[i].price);
                     toggle.txtLabel.text = list[i].name;
                     toggle.txtValue.text = "￥" + list[i].price;
@@ -86,10 +87,14 @@ namespace MVCS
                     toggle.description = list[i].description;
                     toggle.txtOriginal.text = "￥" + list[i].original;
                     // priceOrigin must be numeric text for float.Parse. A value of zero or less
-                    // hides the original price.
+                    // hides the original price, a positive one shows it.
                     if (float.Parse(list[i].original) <= 0)
                     {
                         toggle.txtOriginal.gameObject.SetActive(false);
+                    }
+                    else
+                    {
+                        toggle.txtOriginal.gameObject.SetActive(true);
                     }
                     toggle.txtDescription.text = toggle.description;
                     toggle.imgPaht = list[i].imgPath;
@@ -101,6 +106,8 @@ namespace MVCS
                     // Copy of the index so each listener keeps its own value instead of the loop's
                     // final one.
                     int valueNumber = i;
+                    // The listeners of an earlier fetch into the same toggles go first.
+                    toggles[valueNumber].toggle.onValueChanged.RemoveAllListeners();
                     toggles[valueNumber].toggle.onValueChanged.AddListener((bool isOn) =>
                     {
                         if (isOn)
