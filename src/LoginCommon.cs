@@ -3,6 +3,7 @@ using UnityEngine.UI;
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using LitJson;
 using MVCS;
@@ -687,7 +688,7 @@ public class LoginCommon
             file.CreationTimeUtc = dt2.UtcDateTime;
             Debug.Log("第一次创建" + file.CreationTimeUtc);
 
-            string createTimeStr = file.CreationTime.ToString();
+            string createTimeStr = file.CreationTime.ToString(CultureInfo.InvariantCulture);
             string[] CreateTimeArry = createTimeStr.Split('/');
             Debug.Log(CreateTimeArry[1]);
             PlayerPrefs.SetInt("FileTime", Convert.ToInt32(CreateTimeArry[1]));
@@ -767,7 +768,7 @@ public class LoginCommon
         writer.Close();
 
 
-        string createTimeStr = file.LastAccessTime.ToString();
+        string createTimeStr = file.LastAccessTime.ToString(CultureInfo.InvariantCulture);
         string[] CreateTimeArry = createTimeStr.Split('/');
         Debug.Log(CreateTimeArry[1]);
         PlayerPrefs.SetInt("FileTime", Convert.ToInt32(CreateTimeArry[1]));

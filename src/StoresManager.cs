@@ -2,6 +2,7 @@ using MVCS;
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Security.Cryptography;
 using System.Text;
 using Tools;
 using UnityEngine;
@@ -73,7 +74,8 @@ public class StoresManager : MonoBehaviour
     {
         int remberPassword = isRemberPassword ? 1 : 0;
         PlayerPrefs.SetString("Account", account);
-        PlayerPrefs.SetString("Password", password);
+        // Kept protected for this user of this machine (DPAPI); LoginCanvas reads it back.
+        PlayerPrefs.SetString("Password", Convert.ToBase64String(ProtectedData.Protect(Encoding.UTF8.GetBytes(password), null, DataProtectionScope.CurrentUser)));
         PlayerPrefs.SetInt("RemberPassword", remberPassword);
     }
 

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -92,7 +93,7 @@ public class AccountJobsTests
         Assert.Equal(EnumController.OperatingType.Item, PublicAttribute.mOperatingType);
         Assert.Equal(1, Login.startid);
         Assert.Equal("13800000001", PlayerPrefs.GetString("Account"));
-        Assert.Equal("test1234", PlayerPrefs.GetString("Password"));
+        Assert.DoesNotContain("test1234", PlayerPrefs.GetString("Password"));
         Assert.Equal(1, PlayerPrefs.GetInt("RemberPassword"));
         Assert.Empty(EngineHost.Exceptions);
     }
@@ -148,21 +149,31 @@ public class AccountJobsTests
     [Fact]
     public void J02_ThreeCodesADayWithASixtySecondCountdown()
     {
-        Start();
-        Click(LoginPanel + "BtnRegister");
-        for (int i = 1; i <= 3; i++)
+        // On a machine whose dates read day.month.year, as the limit's own dates must not.
+        CultureInfo culture = CultureInfo.CurrentCulture;
+        CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+        try
         {
-            GetCode(RegisterPanel, "13900000002");
-            Assert.Equal("今天还剩下" + (3 - i) + "次注册机会", Error);
-            Countdown();
-            Assert.Equal("获取验证码", Ui<Text>(RegisterPanel + "BtnMsgCode/Text").text);
+            Start();
+            Click(LoginPanel + "BtnRegister");
+            for (int i = 1; i <= 3; i++)
+            {
+                GetCode(RegisterPanel, "13900000002");
+                Assert.Equal("今天还剩下" + (3 - i) + "次注册机会", Error);
+                Countdown();
+                Assert.Equal("获取验证码", Ui<Text>(RegisterPanel + "BtnMsgCode/Text").text);
+            }
+            string third = server.LastCode("13900000002");
+            Click(RegisterPanel + "BtnMsgCode");
+            Assert.Equal("次数已达上限，请明天再来！", Error);
+            EngineHost.Run(1f);
+            Assert.True(Ui<Button>(RegisterPanel + "BtnMsgCode").interactable);
+            Assert.Equal(third, server.LastCode("13900000002"));
         }
-        string third = server.LastCode("13900000002");
-        Click(RegisterPanel + "BtnMsgCode");
-        Assert.Equal("次数已达上限，请明天再来！", Error);
-        EngineHost.Run(1f);
-        Assert.True(Ui<Button>(RegisterPanel + "BtnMsgCode").interactable);
-        Assert.Equal(third, server.LastCode("13900000002"));
+        finally
+        {
+            CultureInfo.CurrentCulture = culture;
+        }
     }
 
     [Fact]

@@ -1,4 +1,7 @@
+using System;
 using System.Collections.Generic;
+using System.Security.Cryptography;
+using System.Text;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -108,7 +111,16 @@ namespace MVCS
             LoginData data = new LoginData();
             data.isRemberPassword = PlayerPrefs.GetInt("RemberPassword") == 1;
             data.account = PlayerPrefs.GetString("Account");
-            data.password = PlayerPrefs.GetString("Password");
+            // The password is kept protected for this user; one remembered unprotected before reads as it is.
+            string password = PlayerPrefs.GetString("Password");
+            try
+            {
+                data.password = Encoding.UTF8.GetString(ProtectedData.Unprotect(Convert.FromBase64String(password), null, DataProtectionScope.CurrentUser));
+            }
+            catch (Exception)
+            {
+                data.password = password;
+            }
             mLogin.SetLoginData(data, mLoginToggleRemember, mLoginInputUserName, mLoginInputPassword);
         }
 
