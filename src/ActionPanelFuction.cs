@@ -191,11 +191,10 @@ public class ActionPanelFuction : MonoSingleton<ActionPanelFuction>
         {
             for (int i = 0; i < m_CopyGameList.Count; i++)
             {
-                // A "Charactor" entry returns at once. Entries before it stay pasted, and entries
-                // after it are skipped.
+                // A "Charactor" entry is skipped; the entries before and after it are pasted.
                 if (m_CopyGameList[i].tag == "Charactor")
                 {
-                    return;
+                    continue;
                 }
                 GameObject temp_item = Instantiate(m_CopyGameList[i]) as GameObject;
 

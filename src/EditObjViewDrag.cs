@@ -14,7 +14,8 @@ public class EditObjViewDrag : MonoBehaviour, IBeginDragHandler, IEndDragHandler
     }
     public void OnBeginDrag(PointerEventData eventData)
     {
-        // Only a selection tagged "uiselect" is captured for resizing.
+        // Only a selection tagged "uiselect" is captured for resizing; any other drag resizes nothing.
+        mRect = null;
         if (controller.allItemControl.SelectItemGo && controller.allItemControl.SelectItemGo.tag == "uiselect")
         {
             mRect = controller.allItemControl.SelectItemGo.transform as RectTransform;

@@ -294,7 +294,10 @@ public class MainSceneJobsTests
         pool.Recycle(placed);
         transfer.json = JsonMapper.ToObject("{\"childData\":[{\"childPos\":\"(1, 2, 3)\",\"childRot\":\"(0, 90, 0)\",\"childScl\":\"(2, 2, 2)\"},"
             + "{\"childPos\":\"(5, 6, 7)\",\"childRot\":\"(0, 45, 0)\",\"childScl\":\"(3, 3, 3)\"}]}");
-        Assert.Same(placed, pool.AllocateAB(transfer, null, null));
+        calls.Clear();
+        transfer.obj = null;
+        Assert.Same(placed, pool.AllocateAB(transfer, t => calls.Add("action " + t.obj.name), () => calls.Add("tion")));
+        Assert.Equal(new[] { "action lamp", "tion" }, calls);
         Assert.Equal(new Vector3(5, 6, 7), shade.transform.position);
         Assert.Equal(new Vector3(0, 45, 0), shade.transform.eulerAngles);
         Assert.Equal(new Vector3(3, 3, 3), shade.transform.localScale);
@@ -362,6 +365,15 @@ public class MainSceneJobsTests
         RightClickPanel(chair, "Copy");
         RightClickPanel(chair, "Paste");
         Assert.Equal(items + 2, pool.childCount);
+
+        // Several copied: the character is refused and the items after it are still pasted.
+        GameObject lamp = Item("Lamp", new Vector3(3, 0, 10));
+        MouseClick(0, new Vector3(0, 6, 10));
+        CtrlClick(chair, lamp);
+        Click(Main + "toolBarPanel/btn_Copy");
+        Click(Main + "toolBarPanel/btn_Paste");
+        Assert.Equal(items + 4, pool.childCount);
+        Assert.Equal("Lamp", pool.GetChild(items + 3).name);
         Assert.Empty(EngineHost.Exceptions);
     }
 
@@ -476,6 +488,12 @@ public class MainSceneJobsTests
         Assert.Equal(new Vector2(101, 50), picture.sizeDelta);
         drag.OnDrag(new PointerEventData { delta = new Vector2(-5, -100) });
         drag.OnEndDrag(wide);
+        Assert.Equal(new Vector2(101, 48), picture.sizeDelta);
+
+        // With an item not tagged "uiselect" selected, a drag resizes nothing, not the picture dragged before.
+        MouseClick(0, Item("Chair", new Vector3(3, 0, 10)).transform.position);
+        drag.OnBeginDrag(wide);
+        drag.OnDrag(wide);
         Assert.Equal(new Vector2(101, 48), picture.sizeDelta);
     }
 }

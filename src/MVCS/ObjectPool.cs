@@ -302,6 +302,12 @@ namespace MVCS
                 // saved world positions.
                 ChildSetInfo(transfrer.json, itemGo.transform);
 
+                if (action != null)
+                {
+                    transfrer.obj = itemGo;
+                    action(transfrer);
+                }
+                if (tion != null) tion();
                 if (actions != null) actions(go);
             }
             else
@@ -329,17 +335,18 @@ namespace MVCS
                     itemGo.transform.eulerAngles = transfrer.rotation;
                     itemGo.transform.localScale = transfrer.scale;
                     go = itemGo;
+                    itemGo.name = transfrer.abName;
+                    ChildSetInfo(transfrer.json, itemGo.transform);
+                    RecordData(itemGo, true, transfrer.abPath, transfrer.urlPath);
                     // Newly built items with ItemLight end up inactive despite the Show above;
-                    // reused ones stay shown.
+                    // reused ones stay shown. This comes after the children are placed and the
+                    // record made, since both see active children only.
                     if (itemGo.GetComponent<ItemLight>())
                     {
                         itemGo.SetActive(false);
                     }
-                    itemGo.name = transfrer.abName;
-                    ChildSetInfo(transfrer.json, itemGo.transform);
-                    RecordData(itemGo, true, transfrer.abPath, transfrer.urlPath);
 
-                    // The three callbacks run in this order. On reuse, only actions is called.
+                    // The three callbacks run in this order, as on reuse.
                     if (action != null)
                     {
                         transfrer.obj = itemGo;
@@ -368,6 +375,7 @@ namespace MVCS
             {
                 ToolsCommon.Log<string>("AB 包加载错误:" + www.error);
             }
+            www.Dispose();
         }
 
         /// <summary>
