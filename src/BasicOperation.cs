@@ -20,22 +20,22 @@ public class BasicOperation
             || Input.GetKeyDown(KeyCode.W) || Input.GetKeyDown(KeyCode.E) || Input.GetKeyDown(KeyCode.S))
         {  ResetDownTimer();  }
         if (Input.GetKey(KeyCode.A))
-        {  Translate(goods, -Camera.main.transform.right * speed); }
+        {  Translate(goods, -Camera.main.transform.right); }
         if (Input.GetKey(KeyCode.D))
-        {  Translate(goods, Camera.main.transform.right * speed);}
+        {  Translate(goods, Camera.main.transform.right);}
         if (Input.GetKey(KeyCode.S))
         { 
             // Zeroing y keeps W/S level, but the vector is not renormalized. With the camera
             // pitched 60°, the step is half as long.
             Vector3 vector = -Camera.main.transform.forward;
             vector.y = 0;
-            Translate(goods, vector * speed); 
+            Translate(goods, vector); 
         }
         if (Input.GetKey(KeyCode.W))
         { 
             Vector3 vector = Camera.main.transform.forward;
             vector.y = 0;
-            Translate(goods, vector * speed);
+            Translate(goods, vector);
         }
         if (Input.GetKey(KeyCode.Q))
         { Translate(goods, Vector3.up); }
@@ -79,8 +79,7 @@ public class BasicOperation
     protected void Translate(Transform goods, Vector3 direction)
     {
         PlusPlusDownTimer();
-        // Speed is applied here and also in the callers. At speed 5, A moves 5*5*0.45 = 11.25
-        // units/s. Q moves 5*0.45 = 2.25 units/s.
+        // Speed is applied here only. At speed 5, A and Q both move 5*0.45 = 2.25 units/s.
         goods.Translate(direction * Time.deltaTime * 0.45f * speed, Space.World);
     }
 

@@ -38,15 +38,15 @@ public class HelperJobsTests
         Transform item = MoverUnderCamera(Quaternion.identity).transform;
         EngineHost.KeyDown(KeyCode.D);
         EngineHost.Frame();
-        Assert.Equal(1 * 1.02f * 0.02f * 0.45f, item.position.x, 5);
+        Assert.Equal(1.02f * 0.02f * 0.45f, item.position.x, 5);
         EngineHost.Run(5);
 
         float x = item.position.x;
         EngineHost.Frame();
-        Assert.Equal(5 * 5 * 0.02f * 0.45f, item.position.x - x, 4);
+        Assert.Equal(5 * 0.02f * 0.45f, item.position.x - x, 4);
         EngineHost.KeyDown(KeyCode.LeftAlt);
         EngineHost.Run(0.5f);
-        Assert.Equal(x + 0.225f, item.position.x, 4);
+        Assert.Equal(x + 0.045f, item.position.x, 4);
     }
 
     /// <summary>Presses the key for one frame and releases it; gives the move.</summary>
