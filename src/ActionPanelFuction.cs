@@ -207,7 +207,7 @@ public class ActionPanelFuction : MonoSingleton<ActionPanelFuction>
                     temp_item.transform.position = new Vector3(PersonCharacterPanel.Instance.m_MouseSpacePos.x, PersonCharacterPanel.Instance.m_MouseSpacePos.y, PersonCharacterPanel.Instance.m_MouseSpacePos.z);
                 }
 
-                if (temp_item.GetComponent<BoxCollider>() && temp_item.name == "BindPartent")
+                if (temp_item.GetComponent<BoxCollider>() && m_CopyGameList[i].name == "BindPartent")
                 {
                     temp_item.GetComponent<BoxCollider>().enabled = false;
                 }

@@ -213,7 +213,7 @@ namespace MVCS
             Process[] allProcess = Process.GetProcessesByName("分镜大师");
             for (int i = 0; i < allProcess.Length; i++)
             {
-                if (i > 0)
+                if (allProcess[i].Id != Process.GetCurrentProcess().Id)
                 {
                     allProcess[i].Kill();
                 }
@@ -254,6 +254,10 @@ namespace MVCS
             mouseScrollController.Update();
             allItemControl.Update();
             commandManager.Update();
+            if (Input.GetKeyDown(KeyCode.P))//开启切割测试
+            {
+                SetTest(true);
+            }
         }
         /// <summary>
         /// 在固定间隔时间后执行的逻辑（0.02s）
@@ -266,10 +270,6 @@ namespace MVCS
                 action = null;
             }
 
-            if (Input.GetKeyDown(KeyCode.P))//开启切割测试
-            {
-                SetTest(true);
-            }
             if (Input.GetKeyDown(KeyCode.L))
             {
             }
@@ -351,7 +351,7 @@ namespace MVCS
                 });
             };
         }
-        void OnDestory()
+        void OnDestroy()
         {
             exceptionHandling.OnDestory();
         }
@@ -477,7 +477,7 @@ namespace MVCS
             Process[] allProcess = Process.GetProcessesByName("分镜大师");
             if (allProcess.Length >= 1)
             {
-                allProcess[0].Kill();
+                Process.GetCurrentProcess().Kill();
             }
         }
 
