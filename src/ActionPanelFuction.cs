@@ -191,11 +191,10 @@ public class ActionPanelFuction : MonoSingleton<ActionPanelFuction>
         {
             for (int i = 0; i < m_CopyGameList.Count; i++)
             {
-                // A "Charactor" entry returns at once. Entries before it stay pasted, and entries
-                // after it are skipped.
+                // A "Charactor" entry is skipped; the entries before and after it are pasted.
                 if (m_CopyGameList[i].tag == "Charactor")
                 {
-                    return;
+                    continue;
                 }
                 GameObject temp_item = Instantiate(m_CopyGameList[i]) as GameObject;
 
@@ -208,7 +207,7 @@ public class ActionPanelFuction : MonoSingleton<ActionPanelFuction>
                     temp_item.transform.position = new Vector3(PersonCharacterPanel.Instance.m_MouseSpacePos.x, PersonCharacterPanel.Instance.m_MouseSpacePos.y, PersonCharacterPanel.Instance.m_MouseSpacePos.z);
                 }
 
-                if (temp_item.GetComponent<BoxCollider>() && temp_item.name == "BindPartent")
+                if (temp_item.GetComponent<BoxCollider>() && m_CopyGameList[i].name == "BindPartent")
                 {
                     temp_item.GetComponent<BoxCollider>().enabled = false;
                 }
