@@ -110,7 +110,7 @@ public class BuildModuleManager : MonoBehaviour
             if (mCamera.MObject && mCamera.MObject.tag == "wall") {
                 Debug.Log("tag");
                 mCamera.MObject.GetComponent<Renderer>().material = Resources.Load("FinalIK/Materials/StoneWall") as Material;
-            } else {
+            } else if (mCamera.MObject) {
                 Debug.Log("add" + mCamera.MObject.name + "   " + mCamera.MObject.tag);
             }
 

@@ -385,7 +385,8 @@ public class CharacterJobsTests
         CameraControl builder = GameObject.Find("Camera2D").GetComponent<CameraControl>();
         GameObject plane = GameObject.Find("BuildModulePlane");
         string[] materials = { "brick", "stone", "timber" };
-        // A box that is no wall, picked by a left click through the builder's camera.
+        // Nothing picked, then a box that is no wall, picked by a left click through the builder's camera.
+        Array.ForEach(materials, m => Click("UIRoot/BuildModuleUI/leftMenu/chartlet/" + m));
         GameObject box = new GameObject("box", typeof(BoxCollider), typeof(MeshRenderer));
         box.transform.position = new Vector3(0, 0, 5);
         EngineHost.SetMousePosition(new Vector3(960, 540, 0));
