@@ -73,7 +73,7 @@ public class ModelDrage : MonoBehaviour
 
                 // Move tags turn move mode on and rotation tags turn it off. Any other tag keeps
                 // the last mode.
-                if (go.tag == "body" || go.tag == "yidongx" || go.tag == "yidongy" || go.tag == "yidongz")
+                if (go.tag == "body" || go.tag == "yidong" || go.tag == "yidongx" || go.tag == "yidongy" || go.tag == "yidongz")
                 {
                     isMove = true;
                 }

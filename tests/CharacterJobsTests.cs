@@ -182,6 +182,16 @@ public class CharacterJobsTests
         Assert.Equal(EnumController.OperatingType.Item, ControllerManager.Instance.allItemControl.nowOperatingType);
         Assert.Single(rig.potTransforms);
         Assert.Empty(rig.rotTransform);
+
+        // After a ring, a free-move handle follows the cursor at its depth.
+        Transform free = Handle(new Vector3(-3, 0, 5), "yidong");
+        EngineHost.SetMousePosition(Camera.main.WorldToScreenPoint(free.position));
+        EngineHost.Frame();
+        EngineHost.MouseDown(0);
+        EngineHost.Frame();
+        EngineHost.SetMousePosition(Camera.main.WorldToScreenPoint(new Vector3(-3, 1, 5)));
+        EngineHost.Frame();
+        AssertNear(new Vector3(-3, 1, 5), free.position);
         Assert.Empty(EngineHost.Exceptions);
     }
 
