@@ -759,7 +759,7 @@ public class IKSolverFullBodyControl : MonoBehaviour
             location.GetChild(i).localPosition =target.GetChild(i).localPosition;
             if (target.GetChild(i).childCount > 0)
             {
-                IKBodeSynchronization(location.GetChild(i), target.GetChild(i));
+                IKBodeSynchronizationPosition(location.GetChild(i), target.GetChild(i));
             }
         }
     }

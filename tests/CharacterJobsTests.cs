@@ -238,6 +238,13 @@ public class CharacterJobsTests
         Assert.Equal(0f, rig.rotateObject.eulerAngles.y, 2);
         EngineHost.Run(0.2f);
         AssertNear(hand.position, rig.leftHand.position);
+
+        // The position sync copies local positions only, down to the deepest bones.
+        skeleton.Find("hips/spine").localRotation = Quaternion.Euler(0, 0, 30);
+        hand.localPosition = new Vector3(0, 0.1f, 0);
+        rig.IKBOdeSynchronizationPosition();
+        Assert.Equal(0f, rig.rotateObject.Find("hips/spine").localEulerAngles.z, 2);
+        Assert.Equal(hand.localPosition, rig.leftHand.localPosition);
     }
 
     [Fact]
