@@ -589,7 +589,7 @@ public class IKSolverFullBodyControl : MonoBehaviour
         float w = endEffector ? Mathf.Max(e.positionWeight, e.rotationWeight) : e.positionWeight;
         if (e.bone != null && w > 0)
         {
-            e.position = new Vector3(position.localPosition.x, position.localPosition.y, position.localPosition.z);
+            e.position = position.position;
 
         }
 

@@ -285,13 +285,15 @@ public class CharacterJobsTests
         IKSolverFullBodyBiped solver = rig.script.solver;
         IKEffector[] ends = { solver.leftHandEffector, solver.rightHandEffector, solver.leftFootEffector, solver.rightFootEffector };
         Transform target = new GameObject("target").transform;
+        target.SetParent(new GameObject("stage").transform);
+        target.parent.position = new Vector3(4, 0, 0);
         target.localPosition = new Vector3(1, 2, 3);
 
         rig.MoveRotation(true);
         Assert.All(ends, e => Assert.Equal(new[] { 1f, 1f }, new[] { e.positionWeight, e.rotationWeight }));
         Assert.Equal(rig.rightFoot.position, solver.rightFootEffector.position);
         rig.AddScenes(solver, 5, target);
-        Assert.Equal(target.localPosition, solver.leftHandEffector.position);
+        Assert.Equal(target.position, solver.leftHandEffector.position);
 
         rig.MoveRotation(false);
         Assert.All(ends, e => Assert.Equal(new[] { 0f, 0f }, new[] { e.positionWeight, e.rotationWeight }));
@@ -301,8 +303,8 @@ public class CharacterJobsTests
         solver.rightHandEffector.rotationWeight = solver.effectors[1].rotationWeight = 1;
         rig.AddScenes(solver, 6, target);
         rig.AddScenes(solver, 1, target);
-        Assert.Equal(target.localPosition, solver.rightHandEffector.position);
-        Assert.NotEqual(target.localPosition, solver.effectors[1].position);
+        Assert.Equal(target.position, solver.rightHandEffector.position);
+        Assert.NotEqual(target.position, solver.effectors[1].position);
     }
 
     /// <summary>
