@@ -23,11 +23,6 @@ public class CharacterRotation : MonoBehaviour, IDragHandler, IPointerEnterHandl
     }
     void Update()
     {
-
-    }
-
-    private void FixedUpdate()
-    {
         if (isIdlerWheel)
         {
             float _Scroll = controller.inputControl.MouseScrollWheel * mousespeed;//控制速度
