@@ -193,7 +193,7 @@ public class IKSolverFullBodyControl : MonoBehaviour
             if (i < 5)
             {
                 fingerL.Add(leftHand.GetChild(i).GetChild(0));
-                if (i == fingerL.Count - 1)
+                if (i == 4)
                 {
                     hideL.Add(fingerL[i].localEulerAngles.y);
                 }
@@ -209,7 +209,7 @@ public class IKSolverFullBodyControl : MonoBehaviour
             if (i < 5)
             {
                 fingerR.Add(rightHand.GetChild(i).GetChild(0));
-                if (i == fingerR.Count - 1)
+                if (i == 4)
                 {
                     hideR.Add(fingerR[i].localEulerAngles.y);
                 }
