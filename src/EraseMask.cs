@@ -70,6 +70,7 @@ public class EraseMask : MonoBehaviour, IPointerDownHandler, IDragHandler, IPoin
 	public void StartWork()
 	{
 		tex = (Texture2D)uiTex.mainTexture;
+		Destroy(MyTex);
 		// Painting goes into a new ARGB32 copy, so the source texture is left unchanged. The
 		// source must be readable for GetPixels.
 		MyTex = new Texture2D(tex.width, tex.height, TextureFormat.ARGB32, false);
@@ -96,6 +97,7 @@ public class EraseMask : MonoBehaviour, IPointerDownHandler, IDragHandler, IPoin
 	public void StartWorkForBrush()
 	{
 		tex = (Texture2D)uiTex.mainTexture;
+		Destroy(MyTex);
 		MyTex = new Texture2D(tex.width, tex.height, TextureFormat.ARGB32, false);
         Debug.Log("图片宽：" + tex.width + "图片高:" + tex.height);
 		mWidth = MyTex.width;
@@ -233,9 +235,9 @@ public class EraseMask : MonoBehaviour, IPointerDownHandler, IDragHandler, IPoin
                 {
                     if (Mathf.Pow(i - clicked.x, 2) + Mathf.Pow(j - clicked.y, 2) > Mathf.Pow(brushSize, 2)) continue;
                     if (i < 0 && i < -mWidth / 2) continue;
-                    if (i > 0 && i > mWidth / 2) continue;
+                    if (i > 0 && i + mWidth / 2 >= mWidth) continue;
                     if (j < 0 && j < -mHeight / 2) continue;
-                    if (j > 0 && j > mHeight / 2) continue;
+                    if (j > 0 && j + mHeight / 2 >= mHeight) continue;
 
                     Color c = MyTex.GetPixel(i + mWidth / 2, j + mHeight / 2);
 					// 这里是根据鼠标的选择来修改画笔的 擦除
