@@ -193,7 +193,7 @@ public class IKSolverFullBodyControl : MonoBehaviour
             if (i < 5)
             {
                 fingerL.Add(leftHand.GetChild(i).GetChild(0));
-                if (i == fingerL.Count - 1)
+                if (i == 4)
                 {
                     hideL.Add(fingerL[i].localEulerAngles.y);
                 }
@@ -209,7 +209,7 @@ public class IKSolverFullBodyControl : MonoBehaviour
             if (i < 5)
             {
                 fingerR.Add(rightHand.GetChild(i).GetChild(0));
-                if (i == fingerR.Count - 1)
+                if (i == 4)
                 {
                     hideR.Add(fingerR[i].localEulerAngles.y);
                 }
@@ -589,7 +589,7 @@ public class IKSolverFullBodyControl : MonoBehaviour
         float w = endEffector ? Mathf.Max(e.positionWeight, e.rotationWeight) : e.positionWeight;
         if (e.bone != null && w > 0)
         {
-            e.position = new Vector3(position.localPosition.x, position.localPosition.y, position.localPosition.z);
+            e.position = position.position;
 
         }
 
@@ -759,7 +759,7 @@ public class IKSolverFullBodyControl : MonoBehaviour
             location.GetChild(i).localPosition =target.GetChild(i).localPosition;
             if (target.GetChild(i).childCount > 0)
             {
-                IKBodeSynchronization(location.GetChild(i), target.GetChild(i));
+                IKBodeSynchronizationPosition(location.GetChild(i), target.GetChild(i));
             }
         }
     }

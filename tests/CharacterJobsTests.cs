@@ -182,6 +182,16 @@ public class CharacterJobsTests
         Assert.Equal(EnumController.OperatingType.Item, ControllerManager.Instance.allItemControl.nowOperatingType);
         Assert.Single(rig.potTransforms);
         Assert.Empty(rig.rotTransform);
+
+        // After a ring, a free-move handle follows the cursor at its depth.
+        Transform free = Handle(new Vector3(-3, 0, 5), "yidong");
+        EngineHost.SetMousePosition(Camera.main.WorldToScreenPoint(free.position));
+        EngineHost.Frame();
+        EngineHost.MouseDown(0);
+        EngineHost.Frame();
+        EngineHost.SetMousePosition(Camera.main.WorldToScreenPoint(new Vector3(-3, 1, 5)));
+        EngineHost.Frame();
+        AssertNear(new Vector3(-3, 1, 5), free.position);
         Assert.Empty(EngineHost.Exceptions);
     }
 
@@ -228,6 +238,13 @@ public class CharacterJobsTests
         Assert.Equal(0f, rig.rotateObject.eulerAngles.y, 2);
         EngineHost.Run(0.2f);
         AssertNear(hand.position, rig.leftHand.position);
+
+        // The position sync copies local positions only, down to the deepest bones.
+        skeleton.Find("hips/spine").localRotation = Quaternion.Euler(0, 0, 30);
+        hand.localPosition = new Vector3(0, 0.1f, 0);
+        rig.IKBOdeSynchronizationPosition();
+        Assert.Equal(0f, rig.rotateObject.Find("hips/spine").localEulerAngles.z, 2);
+        Assert.Equal(hand.localPosition, rig.leftHand.localPosition);
     }
 
     [Fact]
@@ -268,13 +285,15 @@ public class CharacterJobsTests
         IKSolverFullBodyBiped solver = rig.script.solver;
         IKEffector[] ends = { solver.leftHandEffector, solver.rightHandEffector, solver.leftFootEffector, solver.rightFootEffector };
         Transform target = new GameObject("target").transform;
+        target.SetParent(new GameObject("stage").transform);
+        target.parent.position = new Vector3(4, 0, 0);
         target.localPosition = new Vector3(1, 2, 3);
 
         rig.MoveRotation(true);
         Assert.All(ends, e => Assert.Equal(new[] { 1f, 1f }, new[] { e.positionWeight, e.rotationWeight }));
         Assert.Equal(rig.rightFoot.position, solver.rightFootEffector.position);
         rig.AddScenes(solver, 5, target);
-        Assert.Equal(target.localPosition, solver.leftHandEffector.position);
+        Assert.Equal(target.position, solver.leftHandEffector.position);
 
         rig.MoveRotation(false);
         Assert.All(ends, e => Assert.Equal(new[] { 0f, 0f }, new[] { e.positionWeight, e.rotationWeight }));
@@ -284,8 +303,8 @@ public class CharacterJobsTests
         solver.rightHandEffector.rotationWeight = solver.effectors[1].rotationWeight = 1;
         rig.AddScenes(solver, 6, target);
         rig.AddScenes(solver, 1, target);
-        Assert.Equal(target.localPosition, solver.rightHandEffector.position);
-        Assert.NotEqual(target.localPosition, solver.effectors[1].position);
+        Assert.Equal(target.position, solver.rightHandEffector.position);
+        Assert.NotEqual(target.position, solver.effectors[1].position);
     }
 
     /// <summary>
@@ -385,7 +404,8 @@ public class CharacterJobsTests
         CameraControl builder = GameObject.Find("Camera2D").GetComponent<CameraControl>();
         GameObject plane = GameObject.Find("BuildModulePlane");
         string[] materials = { "brick", "stone", "timber" };
-        // A box that is no wall, picked by a left click through the builder's camera.
+        // Nothing picked, then a box that is no wall, picked by a left click through the builder's camera.
+        Array.ForEach(materials, m => Click("UIRoot/BuildModuleUI/leftMenu/chartlet/" + m));
         GameObject box = new GameObject("box", typeof(BoxCollider), typeof(MeshRenderer));
         box.transform.position = new Vector3(0, 0, 5);
         EngineHost.SetMousePosition(new Vector3(960, 540, 0));
