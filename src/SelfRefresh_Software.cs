@@ -31,7 +31,7 @@ public class SelfRefresh_Software : MonoBehaviour {
         network = GameObject.Find("loginMvcs/Stores").GetComponent<StoresManager>();
         Process[] processlist = Process.GetProcessesByName("分镜大师");
         for (int j = 0; j < processlist.Length; j++) {
-            if (j > 0) {
+            if (processlist[j].Id != Process.GetCurrentProcess().Id) {
                 processlist[j].Kill();
             }
         }
