@@ -50,6 +50,8 @@ public class HttpDownLoad
     {
         // isStop is shared by every download started on this instance, so Close stops all of them.
         isStop = false;
+        progress = 0f;
+        isDone = false;
         // Runs on a background thread. The callback also runs on this thread, so it must not touch
         // Unity objects that require the main thread.
         thread = new Thread(() =>
@@ -64,55 +66,73 @@ public class HttpDownLoad
             string fileName = saveName == null ? url.Split('/')[url.Split('/').Length - 1] : saveName;
             //获取文件保存路劲
             string filePath = savePath + "/" + fileName;
-            //创建本地文件写入流  
-            Stream fs = new FileStream(filePath, FileMode.OpenOrCreate, FileAccess.Write);
-            long length = fs.Length;
-
-            // A HEAD request gives the full size, which is compared with the local length.
-            long totalLength = GetLength(url);
-
-            //若未下载完成
-            if (length < totalLength)
+            Stream fs = null;
+            Stream responseStream = null;
+            try
             {
-                //将下载指针移动到本地文件尾
-                fs.Seek(length, SeekOrigin.Begin);
+                //创建本地文件写入流  
+                fs = new FileStream(filePath, FileMode.OpenOrCreate, FileAccess.Write);
+                long length = fs.Length;
 
-                //打开网络连接   
-                HttpWebRequest req = WebRequest.Create(url) as HttpWebRequest;
+                // A HEAD request gives the full size, which is compared with the local length.
+                long totalLength = GetLength(url);
 
-                // Requests only the bytes after the local length. For example, a local length of
-                // 4096 asks for byte 4096 onward.
-                req.AddRange((int)length);
-
-                //获得响应流  
-                Stream responseStream = req.GetResponse().GetResponseStream();
-                byte[] bArr = new byte[1024];
-                int size = responseStream.Read(bArr, 0, bArr.Length);
-
-                while (size > 0)
+                //若未下载完成
+                if (length < totalLength)
                 {
-                    if (isStop)
-                    {
-                        break;
-                    }
+                    //将下载指针移动到本地文件尾
+                    fs.Seek(length, SeekOrigin.Begin);
 
-                    fs.Write(bArr, 0, size);//写入文件
-                    length += size;//补充length
-                    // Fraction of the whole file. For example, 512000 of 1024000 bytes gives 0.5.
-                    progress = (float)length / totalLength;
-                    size = responseStream.Read(bArr, 0, bArr.Length);
+                    //打开网络连接   
+                    HttpWebRequest req = WebRequest.Create(url) as HttpWebRequest;
+
+                    // Requests only the bytes after the local length. For example, a local length of
+                    // 4096 asks for byte 4096 onward.
+                    req.AddRange((int)length);
+
+                    //获得响应流  
+                    responseStream = req.GetResponse().GetResponseStream();
+                    byte[] bArr = new byte[1024];
+                    int size = responseStream.Read(bArr, 0, bArr.Length);
+
+                    while (size > 0)
+                    {
+                        if (isStop)
+                        {
+                            break;
+                        }
+
+                        fs.Write(bArr, 0, size);//写入文件
+                        length += size;//补充length
+                        // Fraction of the whole file. For example, 512000 of 1024000 bytes gives 0.5.
+                        progress = (float)length / totalLength;
+                        size = responseStream.Read(bArr, 0, bArr.Length);
+                    }
                 }
-                responseStream.Close();
-                responseStream.Dispose();
+                else
+                {
+                    // A local file at least as long as the server's size counts as complete without
+                    // reading from the network.
+                    progress = 1f;
+                }
             }
-            else
+            catch (Exception e)
             {
-                // A local file at least as long as the server's size counts as complete without
-                // reading from the network.
-                progress = 1f;
+                Debug.Log("下载失败:" + e);
             }
-            fs.Close();
-            fs.Dispose();
+            finally
+            {
+                if (responseStream != null)
+                {
+                    responseStream.Close();
+                    responseStream.Dispose();
+                }
+                if (fs != null)
+                {
+                    fs.Close();
+                    fs.Dispose();
+                }
+            }
 
             // isDone and the callback fire only when progress is exactly 1. After Close breaks the
             // loop nothing is reported, and the partial file stays on disk to resume from later.
@@ -141,6 +161,8 @@ public class HttpDownLoad
     {
         // Same flow as the other overload, except the name always comes from the URL and bean is
         // passed back to the callback.
+        progress = 0f;
+        isDone = false;
         isStop = false; thread = new Thread(() =>
         {
             //目标文件夹是否存在
@@ -153,49 +175,67 @@ public class HttpDownLoad
             string fileName = url.Split('/')[url.Split('/').Length - 1];
             //获取文件保存路劲
             string filePath = savePath + "/" + fileName;
-            //创建本地文件写入流  
-            Stream fs = new FileStream(filePath, FileMode.OpenOrCreate, FileAccess.Write);
-            long length = fs.Length;
-
-            long totalLength = GetLength(url);
-
-            //若未下载完成
-            if (length < totalLength)
+            Stream fs = null;
+            Stream responseStream = null;
+            try
             {
-                //将下载指针移动到本地文件尾
-                fs.Seek(length, SeekOrigin.Begin);
+                //创建本地文件写入流  
+                fs = new FileStream(filePath, FileMode.OpenOrCreate, FileAccess.Write);
+                long length = fs.Length;
 
-                //打开网络连接   
-                HttpWebRequest req = WebRequest.Create(url) as HttpWebRequest;
+                long totalLength = GetLength(url);
 
-                req.AddRange((int)length);
-
-                //获得响应流  
-                Stream responseStream = req.GetResponse().GetResponseStream();
-                byte[] bArr = new byte[1024];
-                int size = responseStream.Read(bArr, 0, bArr.Length);
-
-                while (size > 0)
+                //若未下载完成
+                if (length < totalLength)
                 {
-                    if (isStop)
-                    {
-                        break;
-                    }
+                    //将下载指针移动到本地文件尾
+                    fs.Seek(length, SeekOrigin.Begin);
 
-                    fs.Write(bArr, 0, size);//写入文件
-                    length += size;//补充length
-                    progress = (float)length / totalLength;
-                    size = responseStream.Read(bArr, 0, bArr.Length);
+                    //打开网络连接   
+                    HttpWebRequest req = WebRequest.Create(url) as HttpWebRequest;
+
+                    req.AddRange((int)length);
+
+                    //获得响应流  
+                    responseStream = req.GetResponse().GetResponseStream();
+                    byte[] bArr = new byte[1024];
+                    int size = responseStream.Read(bArr, 0, bArr.Length);
+
+                    while (size > 0)
+                    {
+                        if (isStop)
+                        {
+                            break;
+                        }
+
+                        fs.Write(bArr, 0, size);//写入文件
+                        length += size;//补充length
+                        progress = (float)length / totalLength;
+                        size = responseStream.Read(bArr, 0, bArr.Length);
+                    }
                 }
-                responseStream.Close();
-                responseStream.Dispose();
+                else
+                {
+                    progress = 1f;
+                }
             }
-            else
+            catch (Exception e)
             {
-                progress = 1f;
+                Debug.Log("下载失败:" + e);
             }
-            fs.Close();
-            fs.Dispose();
+            finally
+            {
+                if (responseStream != null)
+                {
+                    responseStream.Close();
+                    responseStream.Dispose();
+                }
+                if (fs != null)
+                {
+                    fs.Close();
+                    fs.Dispose();
+                }
+            }
 
             if (progress == 1f)
             {
@@ -221,8 +261,10 @@ public class HttpDownLoad
         HttpWebRequest req = WebRequest.Create(url) as HttpWebRequest;
         //获取服务器端的响应内容
         req.Method = "HEAD";
-        HttpWebResponse res = req.GetResponse() as HttpWebResponse;
-        return res.ContentLength;
+        using (HttpWebResponse res = req.GetResponse() as HttpWebResponse)
+        {
+            return res.ContentLength;
+        }
     }
 
     /// <summary>
