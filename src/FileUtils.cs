@@ -131,6 +131,7 @@ public class FileUtils
 
         // JPG encoding drops any alpha channel.
         byte[] bytes = t.EncodeToJPG();
+        UnityEngine.Object.Destroy(t);
         SaveCaptureImage(bytes, saveName, width, height, isShotAES);
     }
 
@@ -247,6 +248,7 @@ public class FileUtils
         }
         else
         {
+            fileStream.Close();
             // Returns the bytes that were Base64-encoded before encryption in SaveCaptureImage or
             // SaveImage.
             byte[] bytes = QuickPictureAes.ShotPictureAESDncrypt(filePath);

@@ -41,8 +41,9 @@ public class QuickPictureAes
         }
         catch (Exception e)
         {
-            // A failed write is only logged. The callback still runs afterwards.
+            // A failed write is logged, and the callback does not run.
             Debug.LogFormat("打开文件被占用{0}", e);
+            return;
         }
         if (null != call)
             call();
@@ -80,6 +81,7 @@ public class QuickPictureAes
         catch (Exception e)
         {
             Debug.LogFormat("打开文件被占用{0}", e);
+            return;
         }
         if (null != call)
             call();
@@ -134,12 +136,12 @@ public class QuickPictureAes
             return null;
         }
         string s = mStream.ReadToEnd();
+        mStream.Close();
+        mStream.Dispose();
         string stringDecrypted = StringUtils.AESDncrypt(s);
         // The file holds encrypted Base64 text. Decrypting and then Base64-decoding gives back the
         // original image bytes. Text that is not Base64 throws here.
         byte[] bytes = Convert.FromBase64String(stringDecrypted);
-        mStream.Close();
-        mStream.Dispose();
 
         return bytes;
     }

@@ -39,6 +39,9 @@ public class FileJobsTests
         Assert.False(saved.StartsWith("/9j/"));
         Assert.StartsWith("/9j/", StringUtils.AESDncrypt(saved));
         AssertRed(FileUtils.LoadQuickFileImageByIO("shot.tds", 8, 6), 8, 6);
+
+        FileUtils.SaveCaptureImage(RedSprite(4, 4), "shot", 4, 4, true);
+        AssertRed(FileUtils.LoadQuickFileImageByIO("shot.tds", 4, 4), 4, 4);
     }
 
     [Fact]
