@@ -113,7 +113,7 @@ public class AsyncImageLoader
         {
             imageLoader = new RecursionImageLoader();
         }
-        imageLoader.LoadFrom(imgUrl, image, null);
+        imageLoader.LoadFrom(imgUrl, image, callback, errCallback);
     }
 
     protected void loop()
@@ -254,6 +254,7 @@ public class AsyncImageLoader
             {
                 Debug.Log(www.url);
                 Debug.Log(www.error);
+                www.Dispose();
                 if (errCallback != null)
                 {
                     errCallback();
@@ -281,10 +282,10 @@ public class AsyncImageLoader
 
                     });
                 }
-                deleteTask(task);
             }
 
         }
+        deleteTask(task);
     }
 
     protected IEnumerator LoadFromSD(ImageDownloadTask task, Action callback, Action errCallback)

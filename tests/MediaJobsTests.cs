@@ -33,13 +33,13 @@ public class MediaJobsTests
         Image avatar = new GameObject("avatar").AddComponent<Image>();
         Image plan = new GameObject("plan").AddComponent<Image>();
         Image none = new GameObject("none").AddComponent<Image>();
-        bool called = false;
+        bool called = false, loaded = false, failed = false;
 
-        AsyncImageLoader.shareInstance().LoadImageCached(server.BaseUrl + "img/avatar.png", avatar.gameObject);
+        AsyncImageLoader.shareInstance().LoadImageCached(server.BaseUrl + "img/avatar.png", avatar.gameObject, () => loaded = true);
         Singleton<ControllerManager>.Instance.imageLoader.LoadFrom(server.BaseUrl + "img/plan.png", plan, () => called = true);
-        AsyncImageLoader.shareInstance().LoadImageCached(server.BaseUrl + "img/none.png", none.gameObject);
+        AsyncImageLoader.shareInstance().LoadImageCached(server.BaseUrl + "img/none.png", none.gameObject, null, () => failed = true);
 
-        TestHost.Until(() => avatar.sprite && called);
+        TestHost.Until(() => avatar.sprite && called && loaded && failed);
         Assert.Equal(16, avatar.sprite.texture.width);
         Assert.Equal(16, plan.sprite.texture.height);
         EngineHost.Run(0.5f);

@@ -9,12 +9,12 @@ namespace MVCS
     public class RecursionImageLoader : AsyncImageLoader
     {
         /// <summary>
-        /// Downloads url, puts the sprite on image, then calls callback.
+        /// Downloads url, puts the sprite on image, then calls callback; calls errCallback when the download fails.
         /// </summary>
-        public void LoadFrom(string url, Image image, Action callback = null)
+        public void LoadFrom(string url, Image image, Action callback = null, Action errCallback = null)
         {
             ControllerManager mono = Singleton<ControllerManager>.Instance;
-            mono.StartCoroutine(loadFromWWW(new ImageDownloadTask(mono, url, image, callback, null), callback, null));
+            mono.StartCoroutine(loadFromWWW(new ImageDownloadTask(mono, url, image, callback, errCallback), callback, errCallback));
         }
     }
 }
