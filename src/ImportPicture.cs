@@ -55,9 +55,10 @@ public class ImportPicture {
 
 			try {
 				strFileName=Constant.CATCHPATH_BACKGROUND+fileName;
-				File.Copy(ofn.file,strFileName);
+				File.Copy(ofn.file,strFileName,true);
 			} catch (System.Exception ex) {
 				Debug.LogError (ex.ToString ());
+				strFileName = null;
 			}
 		} 
 		return strFileName;
@@ -68,7 +69,8 @@ public class ImportPicture {
 		WWW www = new WWW ("file:///" + url);
 		yield return www;
 		if (www != null && string.IsNullOrEmpty (www.error)) {
-			button.image.sprite = Sprite.Create (www.texture, new Rect (0f, 0f, www.texture.width, www.texture.height), new Vector2 (.5f, .5f));
+			Texture2D texture = www.texture;
+			button.image.sprite = Sprite.Create (texture, new Rect (0f, 0f, texture.width, texture.height), new Vector2 (.5f, .5f));
 			button.GetComponentInChildren<Text>().text = url.Split ('/') [url.Split ('/').Length - 1].Split ('.') [0];
 		}
 
