@@ -66,6 +66,7 @@ public class MangeZip : MonoBehaviour
         if(www.error !=null)
         {
             Debug.Log("loading is faile");
+            yield break;
         }
 
         if(www.isDone)
@@ -94,25 +95,27 @@ public class MangeZip : MonoBehaviour
         //读取文件
         ZipInputStream zipInStream = null;
 
-        zipInStream = new ZipInputStream(File.OpenRead(path));
-        //读取压缩文件
-        while((zip=zipInStream.GetNextEntry())!=null)
+        using (zipInStream = new ZipInputStream(File.OpenRead(path)))
         {
-            Debug.Log("name is:"+zip.Name +" zipStream "+zipInStream);
-            UnzipFile(zip, zipInStream, dirPath);
-            doneCount++;
-            if (doneCount % indicatorStep == 0)
+            //读取压缩文件
+            while((zip=zipInStream.GetNextEntry())!=null)
             {
-                yield return new WaitForEndOfFrame();
+                Debug.Log("name is:"+zip.Name +" zipStream "+zipInStream);
+                UnzipFile(zip, zipInStream, dirPath);
+                doneCount++;
+                if (doneCount % indicatorStep == 0)
+                {
+                    yield return new WaitForEndOfFrame();
+                }
             }
-        }
-        try
-        {
-            zipInStream.Close();//关闭解压流      
-        }catch(System.Exception e)
-        {
-            Debug.Log("UnZip Error");
-            throw e;
+            try
+            {
+                zipInStream.Close();//关闭解压流      
+            }catch(System.Exception e)
+            {
+                Debug.Log("UnZip Error");
+                throw e;
+            }
         }
         Debug.Log("解压完成：" + path);
     }
@@ -153,21 +156,22 @@ public class MangeZip : MonoBehaviour
                         File.Delete(fileName);
                     }
                     Directory.CreateDirectory(Path.GetDirectoryName(fileName));
-                    fileStream = File.Create(fileName);
-
-                    int size = 2048;
-                    byte[] data = new byte[size];
-                    while (true)
+                    using (fileStream = File.Create(fileName))
                     {
-                        // Copies in 2048-byte chunks until Read returns 0, which marks the end of
-                        // the current entry.
-                        size = zipInStream.Read(data, 0, data.Length);
-                        if (size > 0)
-                            fileStream.Write(data, 0, size);
-                        else
-                            break;
+                        int size = 2048;
+                        byte[] data = new byte[size];
+                        while (true)
+                        {
+                            // Copies in 2048-byte chunks until Read returns 0, which marks the end of
+                            // the current entry.
+                            size = zipInStream.Read(data, 0, data.Length);
+                            if (size > 0)
+                                fileStream.Write(data, 0, size);
+                            else
+                                break;
+                        }
+                        fileStream.Close();
                     }
-                    fileStream.Close();
                 }
             }
         }
