@@ -204,22 +204,23 @@ public class FileJobsTests
         Assert.Equal(server.Catalogue["files"]["boy.ab"].ToString(), File.ReadAllText(path));
         Assert.Equal(1f, http.progress);
         Assert.True(http.isDone);
-
-        http.DownLoad(server.BaseUrl + "files/chair.ab", dir, p => { });
-        http.Close();
-        Assert.False(http.isDone);
-        Assert.Equal(0f, http.progress);
     }
 
     [Fact]
-    public void DownloadOfMissingFileReportsNothingAndFreesTheFile()
+    public void DownloadOfMissingFileAfterADoneOneReportsNothingAndFreesTheFile()
     {
         TestHost.Reset();
         StandInServer server = TestHost.StartServer();
         string dir = TestHost.PersistentPath + "/dl";
         HttpDownLoad http = new HttpDownLoad();
         ManualResetEvent done = new ManualResetEvent(false);
+        http.DownLoad(server.BaseUrl + "files/boy.ab", dir, p => done.Set());
+        Assert.True(done.WaitOne(10000));
+        done.Reset();
+
         http.DownLoad(server.BaseUrl + "files/none.ab", dir, p => done.Set());
+        Assert.False(http.isDone);
+        Assert.Equal(0f, http.progress);
         http.DownLoad(server.BaseUrl + "files/none2.ab", dir, 7, (p, b) => done.Set());
 
         Assert.False(done.WaitOne(1000));
