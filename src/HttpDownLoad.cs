@@ -135,7 +135,8 @@ public class HttpDownLoad
             }
 
             // isDone and the callback fire only when progress is exactly 1. After Close breaks the
-            // loop nothing is reported, and the partial file stays on disk to resume from later.
+            // loop, or a request or read fails, nothing is reported, and the partial file stays on
+            // disk to resume from later.
             if (progress == 1f)
             {
                 Debug.Log("下载完毕");
