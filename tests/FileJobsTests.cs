@@ -39,6 +39,9 @@ public class FileJobsTests
         Assert.False(saved.StartsWith("/9j/"));
         Assert.StartsWith("/9j/", StringUtils.AESDncrypt(saved));
         AssertRed(FileUtils.LoadQuickFileImageByIO("shot.tds", 8, 6), 8, 6);
+
+        FileUtils.SaveCaptureImage(RedSprite(4, 4), "shot", 4, 4, true);
+        AssertRed(FileUtils.LoadQuickFileImageByIO("shot.tds", 4, 4), 4, 4);
     }
 
     [Fact]
@@ -201,6 +204,29 @@ public class FileJobsTests
         Assert.Equal(server.Catalogue["files"]["boy.ab"].ToString(), File.ReadAllText(path));
         Assert.Equal(1f, http.progress);
         Assert.True(http.isDone);
+    }
+
+    [Fact]
+    public void DownloadOfMissingFileAfterADoneOneReportsNothingAndFreesTheFile()
+    {
+        TestHost.Reset();
+        StandInServer server = TestHost.StartServer();
+        string dir = TestHost.PersistentPath + "/dl";
+        HttpDownLoad http = new HttpDownLoad();
+        ManualResetEvent done = new ManualResetEvent(false);
+        http.DownLoad(server.BaseUrl + "files/boy.ab", dir, p => done.Set());
+        Assert.True(done.WaitOne(10000));
+        done.Reset();
+
+        http.DownLoad(server.BaseUrl + "files/none.ab", dir, p => done.Set());
+        Assert.False(http.isDone);
+        Assert.Equal(0f, http.progress);
+        http.DownLoad(server.BaseUrl + "files/none2.ab", dir, 7, (p, b) => done.Set());
+
+        Assert.False(done.WaitOne(1000));
+        Assert.False(http.isDone);
+        File.Open(dir + "/none.ab", FileMode.Open, FileAccess.ReadWrite, FileShare.None).Dispose();
+        File.Open(dir + "/none2.ab", FileMode.Open, FileAccess.ReadWrite, FileShare.None).Dispose();
     }
 
     [Fact]
