@@ -601,6 +601,10 @@ public class LoginCommon
 
             string json = ToolsCommon.DecodeData(recv["data"].ToString(), recv["seqId"].ToString(), true);
             Debug.Log(json);
+            if (string.IsNullOrEmpty(json))
+            {
+                return;
+            }
 
             JsonData dataObj = JsonMapper.ToObject(json);
             int status = JsonUtils.GetInt(dataObj["status"]);
@@ -852,6 +856,10 @@ public class LoginCommon
 
             string json = ToolsCommon.DecodeData(recv["data"].ToString(), recv["seqId"].ToString(), true);
             Debug.Log(json);
+            if (string.IsNullOrEmpty(json))
+            {
+                return;
+            }
             JsonData dataObj = JsonMapper.ToObject(json);
             int status = JsonUtils.GetInt(dataObj["status"]);
 
@@ -943,6 +951,10 @@ public class LoginCommon
             JsonData recv = JsonMapper.ToObject(data);
 
             string json = ToolsCommon.DecodeData(recv["data"].ToString(), recv["seqId"].ToString(), true);
+            if (string.IsNullOrEmpty(json))
+            {
+                return;
+            }
             JsonData dataObj = JsonMapper.ToObject(json);
             int status = JsonUtils.GetInt(dataObj["status"]);
 
@@ -1130,6 +1142,10 @@ public class LoginCommon
             JsonData recv = JsonMapper.ToObject(data);
 
             string json = ToolsCommon.DecodeData(recv["data"].ToString(), recv["seqId"].ToString(), true);
+            if (string.IsNullOrEmpty(json))
+            {
+                return;
+            }
             JsonData dataObj = JsonMapper.ToObject(json);
             int status = JsonUtils.GetInt(dataObj["status"]);
 

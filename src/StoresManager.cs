@@ -593,6 +593,10 @@ public class StoresManager : MonoBehaviour
         else
         {
             Debug.Log("网络请求报错：" + www.error);
+            if (callback != null)
+            {
+                callback(null);
+            }
         }
     }
 
@@ -768,6 +772,10 @@ public class StoresManager : MonoBehaviour
                 {
                     callback(decodeData);
                 }
+            }
+            else if (callback != null)
+            {
+                callback(null);
             }
         });
     }
