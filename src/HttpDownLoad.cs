@@ -109,7 +109,7 @@ public class HttpDownLoad
                         size = responseStream.Read(bArr, 0, bArr.Length);
                     }
                 }
-                else
+                else if (totalLength >= 0)
                 {
                     // A local file at least as long as the server's size counts as complete without
                     // reading from the network.
@@ -135,8 +135,8 @@ public class HttpDownLoad
             }
 
             // isDone and the callback fire only when progress is exactly 1. After Close breaks the
-            // loop, or a request or read fails, nothing is reported, and the partial file stays on
-            // disk to resume from later.
+            // loop, a request or read fails, or the HEAD response gives no size (-1), nothing is
+            // reported, and the partial file stays on disk to resume from later.
             if (progress == 1f)
             {
                 Debug.Log("下载完毕");
@@ -215,7 +215,7 @@ public class HttpDownLoad
                         size = responseStream.Read(bArr, 0, bArr.Length);
                     }
                 }
-                else
+                else if (totalLength >= 0)
                 {
                     progress = 1f;
                 }

@@ -50,13 +50,14 @@ public class MangeZip : MonoBehaviour
         sourcesPath = soures;
         targetPath = target;
         filename = fileName;
-        // StartUnZip reads targetPath and filename again after its yield, so a second call before
-        // the first finishes changes where the first one writes.
         StartCoroutine(StartUnZip());
     }
 
     IEnumerator StartUnZip()
     {
+        // Kept before the yield, so a second call before this one finishes does not change where it writes.
+        string targetPath = this.targetPath;
+        string filename = this.filename;
         string uri = "file:///" + sourcesPath + "/" + filename;
         WWW www = new WWW(uri);
         Debug.Log("uri is:"+uri);

@@ -66,8 +66,9 @@ namespace Tools
                 }
 
             }
-            catch
+            catch (Exception ex)
             {
+                Debug.Log("AESEncrypts error:" + ex);
                 Cryptograph = null;
             }
 
@@ -128,8 +129,9 @@ namespace Tools
                 }
 
             }
-            catch
+            catch (Exception ex)
             {
+                Debug.Log("AESDecrypts error:" + ex);
                 original = null;
             }
 
