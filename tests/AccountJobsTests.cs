@@ -10,7 +10,7 @@ using Xunit;
 using static TestHost;
 
 /// <summary>
-/// The account and update jobs (J01–J07) on the start's login screen, against the in-process server stand-in.
+/// The account screens and the update on the start's login screen, against the in-process server stand-in.
 /// </summary>
 public class AccountJobsTests
 {
@@ -71,7 +71,7 @@ public class AccountJobsTests
     }
 
     [Fact]
-    public void J01_LogInShowsTheUserAndRemembersTheAccount()
+    public void LogInShowsTheUserAndRemembersTheAccount()
     {
         Start();
         server.Catalogue["accounts"][0]["coupon"] = "VIP5";
@@ -99,7 +99,7 @@ public class AccountJobsTests
     }
 
     [Fact]
-    public void J01_EmptyPhoneSendsNothingAndAWrongPasswordShowsTheServersInfo()
+    public void EmptyPhoneSendsNothingAndAWrongPasswordShowsTheServersInfo()
     {
         Start();
         string log = Output(() =>
@@ -121,7 +121,7 @@ public class AccountJobsTests
     }
 
     [Fact]
-    public void J02_RegisterFillsTheLoginPanelAndTheNewAccountLogsIn()
+    public void RegisterFillsTheLoginPanelAndTheNewAccountLogsIn()
     {
         Start();
         Click(LoginPanel + "BtnRegister");
@@ -147,7 +147,7 @@ public class AccountJobsTests
     }
 
     [Fact]
-    public void J02_ThreeCodesADayWithASixtySecondCountdown()
+    public void ThreeCodesADayWithASixtySecondCountdown()
     {
         // On a machine whose dates read day.month.year, as the limit's own dates must not.
         CultureInfo culture = CultureInfo.CurrentCulture;
@@ -177,7 +177,7 @@ public class AccountJobsTests
     }
 
     [Fact]
-    public void J02_RegisterRefusesBadInput()
+    public void RegisterRefusesBadInput()
     {
         Start();
         Click(LoginPanel + "BtnRegister");
@@ -216,7 +216,7 @@ public class AccountJobsTests
     }
 
     [Fact]
-    public void J03_ResetPasswordThenLogInWithTheNewOne()
+    public void ResetPasswordThenLogInWithTheNewOne()
     {
         Start();
         Click(LoginPanel + "BtnForget");
@@ -237,7 +237,7 @@ public class AccountJobsTests
     }
 
     [Fact]
-    public void J04_WechatQRCodeWaitsUntilScannedThenLogsIn()
+    public void WechatQRCodeWaitsUntilScannedThenLogsIn()
     {
         Start();
         Click(LoginPanel + "BtnWechat");
@@ -254,7 +254,7 @@ public class AccountJobsTests
     }
 
     [Fact]
-    public void J04_NoQRObjectQuitsTheWechatPolling()
+    public void NoQRObjectQuitsTheWechatPolling()
     {
         Start();
         Click(LoginPanel + "BtnWechat");
@@ -268,7 +268,7 @@ public class AccountJobsTests
     }
 
     [Fact]
-    public void J05_PanelsSwitchClearTheirFieldsAndTheRememberedAccountIsFilledIn()
+    public void PanelsSwitchClearTheirFieldsAndTheRememberedAccountIsFilledIn()
     {
         Start(true);
         Assert.True(Ui<Toggle>(LoginPanel + "ToggleRemember").isOn);
@@ -294,7 +294,7 @@ public class AccountJobsTests
     }
 
     [Fact]
-    public void J05_TabMovesTheFocusOnThePanelShown()
+    public void TabMovesTheFocusOnThePanelShown()
     {
         Start();
         Action tab = () =>
@@ -326,7 +326,7 @@ public class AccountJobsTests
     }
 
     [Fact]
-    public void J06_UpdateAtLoginDownloadsThePackage()
+    public void UpdateAtLoginDownloadsThePackage()
     {
         Start();
         byte[] package = new WebClient().DownloadData(server.BaseUrl + "files/update.zip");
@@ -351,7 +351,7 @@ public class AccountJobsTests
     }
 
     [Fact]
-    public void J06_NoClosesTheUpdateWindowAndShowsTheNotices()
+    public void NoClosesTheUpdateWindowAndShowsTheNotices()
     {
         Start();
         LogIn();
@@ -366,7 +366,7 @@ public class AccountJobsTests
     }
 
     [Fact]
-    public void J07_UpdateComponentStartsHiddenAndPostsStatisticsWhenLoggedIn()
+    public void UpdateComponentStartsHiddenAndPostsStatisticsWhenLoggedIn()
     {
         Start();
         SelfRefresh_Software software = UnityEngine.Object.FindObjectOfType<SelfRefresh_Software>();

@@ -13,7 +13,7 @@ using Xunit;
 using static TestHost;
 
 /// <summary>
-/// Camera joysticks, character view, IK posing, wall builder and 2D eraser (J24–J28) in the start's scene; the
+/// Camera joysticks, character view, IK posing, wall builder and 2D eraser in the start's scene; the
 /// character rig and the posing handles, which a character prefab would bring, are built here.
 /// </summary>
 public class CharacterJobsTests
@@ -26,7 +26,7 @@ public class CharacterJobsTests
     }
 
     [Fact]
-    public void J24_SticksAndStepButtonsMoveAndTurnTheMainCamera()
+    public void SticksAndStepButtonsMoveAndTurnTheMainCamera()
     {
         TestHost.StartScene();
         Transform cam = Camera.main.transform;
@@ -45,7 +45,7 @@ public class CharacterJobsTests
     }
 
     [Fact]
-    public void J24_SticksClampEachAxisAndAHeldButtonStopsWhenThePointerLeaves()
+    public void SticksClampEachAxisAndAHeldButtonStopsWhenThePointerLeaves()
     {
         TestHost.StartScene();
         Transform cam = Camera.main.transform;
@@ -65,7 +65,7 @@ public class CharacterJobsTests
     }
 
     [Fact]
-    public void J25_DragSpinsThePlayerAndTheWheelZoomsTheUICameraWithinFive()
+    public void DragSpinsThePlayerAndTheWheelZoomsTheUICameraWithinFive()
     {
         TestHost.StartScene();
         PublicAttribute.uiCameraFieldofViewValueFirstValue = 60;
@@ -90,7 +90,7 @@ public class CharacterJobsTests
     }
 
     [Fact]
-    public void J25_EyesTurnWithinTwentyDegreesAndTheRightEyeFollows()
+    public void EyesTurnWithinTwentyDegreesAndTheRightEyeFollows()
     {
         TestHost.StartScene();
         EasyTouchEyeView view = Ui<EasyTouchEyeView>("UIRoot/EyeView");
@@ -108,7 +108,7 @@ public class CharacterJobsTests
     }
 
     [Fact]
-    public void J25_CharacterPanelSwitchesActionAndClothesAndEveryCloseHidesIt()
+    public void CharacterPanelSwitchesActionAndClothesAndEveryCloseHidesIt()
     {
         TestHost.StartScene();
         GameObject panel = PreView.Instance.m_doubleClickPanel;
@@ -152,7 +152,7 @@ public class CharacterJobsTests
     }
 
     [Fact]
-    public void J26_DraggingAMoveHandleAndARingMovesAndTurnsItsParentAndPushesTheUndoEntry()
+    public void DraggingAMoveHandleAndARingMovesAndTurnsItsParentAndPushesTheUndoEntry()
     {
         TestHost.StartScene();
         IKSolverFullBodyControl rig = BuildRig();
@@ -196,7 +196,7 @@ public class CharacterJobsTests
     }
 
     [Fact]
-    public void J26_RigMapsBonesEyesFingersAndSliders()
+    public void RigMapsBonesEyesFingersAndSliders()
     {
         TestHost.StartScene();
         IKSolverFullBodyControl rig = BuildRig();
@@ -216,7 +216,7 @@ public class CharacterJobsTests
     }
 
     [Fact]
-    public void J26_RigFollowsTheSkeletonPastATenthAndAfterItIsTurnedOff()
+    public void RigFollowsTheSkeletonPastATenthAndAfterItIsTurnedOff()
     {
         TestHost.StartScene();
         IKSolverFullBodyControl rig = BuildRig();
@@ -248,7 +248,7 @@ public class CharacterJobsTests
     }
 
     [Fact]
-    public void J26_UndoStacksRestoreLastFirstAndClear()
+    public void UndoStacksRestoreLastFirstAndClear()
     {
         TestHost.StartScene();
         IKSolverFullBodyControl rig = BuildRig();
@@ -278,7 +278,7 @@ public class CharacterJobsTests
     }
 
     [Fact]
-    public void J26_MoveRotationSetsTheWeightsThatAddScenesNeeds()
+    public void MoveRotationSetsTheWeightsThatAddScenesNeeds()
     {
         TestHost.StartScene();
         IKSolverFullBodyControl rig = BuildRig();
@@ -398,7 +398,7 @@ public class CharacterJobsTests
     }
 
     [Fact]
-    public void J27_WallTypesTakeADoorAWindowAndAMaterialWhatIsNoWallTakesNoneAndTheGridHides()
+    public void WallTypesTakeADoorAWindowAndAMaterialWhatIsNoWallTakesNoneAndTheGridHides()
     {
         TestHost.StartScene();
         CameraControl builder = GameObject.Find("Camera2D").GetComponent<CameraControl>();
@@ -444,7 +444,7 @@ public class CharacterJobsTests
     }
 
     [Fact]
-    public void J28_RightDragErasesAndLeftDragRestoresAlongTheCurveAndAltZUndoes()
+    public void RightDragErasesAndLeftDragRestoresAlongTheCurveAndAltZUndoes()
     {
         TestHost.StartScene();
         EraseMask erase = Eraser();
@@ -468,7 +468,7 @@ public class CharacterJobsTests
     }
 
     [Fact]
-    public void J28_StartWorkMasksAllAndTheEndEventFiresAtTheRate()
+    public void StartWorkMasksAllAndTheEndEventFiresAtTheRate()
     {
         TestHost.StartScene();
         EraseMask erase = Eraser();
@@ -492,7 +492,7 @@ public class CharacterJobsTests
     }
 
     [Fact]
-    public void J28_CursorFollowsAndTheWheelSizesTheBrushWhileBothFlagsAreOn()
+    public void CursorFollowsAndTheWheelSizesTheBrushWhileBothFlagsAreOn()
     {
         TestHost.StartScene();
         EraseMask erase = Eraser();

@@ -9,7 +9,7 @@ using Xunit;
 using static TestHost;
 
 /// <summary>
-/// J30 captures, J31 file helpers, J32 unzip, J33 download, J38 log file, J39 file dialogs.
+/// Captures, file helpers, unzip, download, log file, file dialogs.
 /// </summary>
 public class FileJobsTests
 {

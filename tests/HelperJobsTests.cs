@@ -7,7 +7,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// J22 keyboard move, J35 encryption, J36 JSON, J42 key check.
+/// Keyboard move, encryption, JSON, key check.
 /// </summary>
 public class HelperJobsTests
 {

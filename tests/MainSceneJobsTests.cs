@@ -15,8 +15,8 @@ using Xunit;
 using static TestHost;
 
 /// <summary>
-/// The main scene: the controller's life cycle (J17), the toolbar (J18), the object pool (J19), item actions (J20),
-/// selection (J21) and resizing by drag (J23), in the start's scene.
+/// The main scene: the controller's life cycle, the toolbar, the object pool, item actions,
+/// selection and resizing by drag, in the start's scene.
 /// </summary>
 public class MainSceneJobsTests
 {
@@ -68,7 +68,7 @@ public class MainSceneJobsTests
     }
 
     [Fact]
-    public void J17_WithAProjectOpenTheSaveReminderShowsAfterTenMinutesAndFades()
+    public void WithAProjectOpenTheSaveReminderShowsAfterTenMinutesAndFades()
     {
         TestHost.StartScene();
         Constant.CURRENT_PROJECTID = -1;
@@ -103,7 +103,7 @@ public class MainSceneJobsTests
     [InlineData(5, "BtnConfirm", true)]
     [InlineData(5, "BtnCancel", true)]
     [InlineData(5, "BtnClose", false)]
-    public void J17_QuittingWithAProjectOpenAsksWhetherToSaveTheScene(long project, string button, bool quits)
+    public void QuittingWithAProjectOpenAsksWhetherToSaveTheScene(long project, string button, bool quits)
     {
         TestHost.StartScene();
         Constant.CURRENT_PROJECTID = project;
@@ -144,7 +144,7 @@ public class MainSceneJobsTests
     }
 
     [Fact]
-    public void J17_UpdatePumpsTheSubsystemsPRunsTheLightingTestAndFunctionTextsAreNamed()
+    public void UpdatePumpsTheSubsystemsPRunsTheLightingTestAndFunctionTextsAreNamed()
     {
         TestHost.StartScene();
         ControllerManager controller = ControllerManager.Instance;
@@ -161,7 +161,7 @@ public class MainSceneJobsTests
     }
 
     [Fact]
-    public void J18_FileButtonShowsTheReadyPanelsThreeDViewAndSavesTheOpenStoryboard()
+    public void FileButtonShowsTheReadyPanelsThreeDViewAndSavesTheOpenStoryboard()
     {
         TestHost.StartScene();
         Constant.CURRENT_PROJECTID = 7;
@@ -181,7 +181,7 @@ public class MainSceneJobsTests
     }
 
     [Fact]
-    public void J18_ExportAndOpenSwitchToTheReadyPanelAndANavigatedPanelIsListedOnce()
+    public void ExportAndOpenSwitchToTheReadyPanelAndANavigatedPanelIsListedOnce()
     {
         TestHost.StartScene();
         Find(Main + "rightPanel").SetActive(true);
@@ -207,7 +207,7 @@ public class MainSceneJobsTests
     }
 
     [Fact]
-    public void J19_AllocateBuildsARecordedItemAndRecycleHidesItForReuse()
+    public void AllocateBuildsARecordedItemAndRecycleHidesItForReuse()
     {
         TestHost.StartScene();
         ObjectPool pool = ControllerManager.Instance.objectPool;
@@ -233,7 +233,7 @@ public class MainSceneJobsTests
     }
 
     [Fact]
-    public void J19_RecycleResetsCharactersAndPicturesByTag()
+    public void RecycleResetsCharactersAndPicturesByTag()
     {
         TestHost.StartScene();
         ObjectPool pool = ControllerManager.Instance.objectPool;
@@ -258,7 +258,7 @@ public class MainSceneJobsTests
     }
 
     [Fact]
-    public void J19_AllocateABBuildsTheBundlesItemAndPlacesATransferredOne()
+    public void AllocateABBuildsTheBundlesItemAndPlacesATransferredOne()
     {
         TestHost.StartScene();
         ObjectPool pool = ControllerManager.Instance.objectPool;
@@ -311,7 +311,7 @@ public class MainSceneJobsTests
     }
 
     [Fact]
-    public void J19_InTwoDModeAnItemButNotTheBackgroundEnablesTheTwoDButtons()
+    public void InTwoDModeAnItemButNotTheBackgroundEnablesTheTwoDButtons()
     {
         TestHost.StartScene();
         ControllerManager.Instance.view.twoDUIPanel.SetButtonInteractable(false);
@@ -331,7 +331,7 @@ public class MainSceneJobsTests
     }
 
     [Fact]
-    public void J20_RightClickPanelCopiesPastesLocksAndUnlocksAnItem()
+    public void RightClickPanelCopiesPastesLocksAndUnlocksAnItem()
     {
         TestHost.StartScene();
         Transform pool = GameObject.Find("ObjectPool").transform;
@@ -378,7 +378,7 @@ public class MainSceneJobsTests
     }
 
     [Fact]
-    public void J20_ToolbarCopiesTheClickedItemGroupsCtrlClickedOnesAtTheMeanAndUngroups()
+    public void ToolbarCopiesTheClickedItemGroupsCtrlClickedOnesAtTheMeanAndUngroups()
     {
         TestHost.StartScene();
         Transform pool = GameObject.Find("ObjectPool").transform;
@@ -430,7 +430,7 @@ public class MainSceneJobsTests
     }
 
     [Fact]
-    public void J21_AClickSelectsAnItemAndDraggingTurnsMultiSelectOff()
+    public void AClickSelectsAnItemAndDraggingTurnsMultiSelectOff()
     {
         TestHost.StartScene();
         GameObject chair = Item("Chair", new Vector3(0, 0, 10));
@@ -469,7 +469,7 @@ public class MainSceneJobsTests
     }
 
     [Fact]
-    public void J23_DraggingResizesTheSelectedPictureAlongTheStrongerAxisOnly()
+    public void DraggingResizesTheSelectedPictureAlongTheStrongerAxisOnly()
     {
         TestHost.StartScene();
         RectTransform picture = new GameObject("Picture").AddComponent<RectTransform>();

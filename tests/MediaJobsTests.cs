@@ -7,7 +7,7 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// J29 distance, J34 remote image, J37 images, J40 tree animation, J41 line wrap.
+/// Distance, remote image, images, tree animation, line wrap.
 /// </summary>
 public class MediaJobsTests
 {

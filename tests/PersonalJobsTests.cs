@@ -16,7 +16,7 @@ using Xunit;
 using static TestHost;
 
 /// <summary>
-/// The personal centre, the store, messages, announcements and the server calls (J08–J16), started by their
+/// The personal centre, the store, messages, announcements and the server calls, started by their
 /// public calls in the start's scene against the server stand-in, logged in as the first account.
 /// </summary>
 public class PersonalJobsTests
@@ -93,7 +93,7 @@ public class PersonalJobsTests
     }
 
     [Fact]
-    public void J08_ShowUserInfoPanelShowsThePanelAndRefreshesTheToolbar()
+    public void ShowUserInfoPanelShowsThePanelAndRefreshesTheToolbar()
     {
         LoggedIn();
         ToolBarPanel bar = Ui<ToolBarPanel>(View + "mainCanvas/toolBarPanel");
@@ -107,7 +107,7 @@ public class PersonalJobsTests
     }
 
     [Fact]
-    public void J08_UserInfoNeedsALoggedInUser()
+    public void UserInfoNeedsALoggedInUser()
     {
         LoggedIn();
         Text name = Ui<Text>(View + "mainCanvas/toolBarPanel/txt_Name");
@@ -122,7 +122,7 @@ public class PersonalJobsTests
     }
 
     [Fact]
-    public void J09_PlansFillTheTogglesAndOneAtATimeIsChosen()
+    public void PlansFillTheTogglesAndOneAtATimeIsChosen()
     {
         LoggedIn();
         Transform plans = Find(View + "mainCanvas/userInfoPanel/personal/Plans").transform;
@@ -153,7 +153,7 @@ public class PersonalJobsTests
     }
 
     [Fact]
-    public void J09_ARefetchShowsEveryPlanAndCallsBackOncePerTap()
+    public void ARefetchShowsEveryPlanAndCallsBackOncePerTap()
     {
         StandInServer server = LoggedIn();
         Transform plans = Find(View + "mainCanvas/userInfoPanel/personal/Plans").transform;
@@ -172,7 +172,7 @@ public class PersonalJobsTests
     }
 
     [Fact]
-    public void J09_TooFewTogglesLeaveThemUnfilled()
+    public void TooFewTogglesLeaveThemUnfilled()
     {
         LoggedIn();
         Transform few = new GameObject("few").transform;
@@ -183,7 +183,7 @@ public class PersonalJobsTests
     }
 
     [Fact]
-    public void J09_AnOrderIsPolledWhileThePayPanelShowsUntilItIsPaid()
+    public void AnOrderIsPolledWhileThePayPanelShowsUntilItIsPaid()
     {
         StandInServer server = LoggedIn();
         PersonalCenter centre = Controller.personalCenter;
@@ -220,7 +220,7 @@ public class PersonalJobsTests
     }
 
     [Fact]
-    public void J09_PollingStopsWhenThePayPanelHides()
+    public void PollingStopsWhenThePayPanelHides()
     {
         LoggedIn();
         PersonalCenter centre = Controller.personalCenter;
@@ -233,7 +233,7 @@ public class PersonalJobsTests
     }
 
     [Fact]
-    public void J09_AnUpgradePromptOpensTheUserPanelOnConfirm()
+    public void AnUpgradePromptOpensTheUserPanelOnConfirm()
     {
         LoggedIn();
         Transform hint = Find(View + "hintCanvas/HintWindow").transform;
@@ -256,7 +256,7 @@ public class PersonalJobsTests
     }
 
     [Fact]
-    public void J10_MessagesAreListedAndOneIsMarkedRead()
+    public void MessagesAreListedAndOneIsMarkedRead()
     {
         LoggedIn();
         PersonalCenter centre = Controller.personalCenter;
@@ -282,7 +282,7 @@ public class PersonalJobsTests
     }
 
     [Fact]
-    public void J11_ExportPointsAreOrderedAndExportIsRefusedUnpaid()
+    public void ExportPointsAreOrderedAndExportIsRefusedUnpaid()
     {
         LoggedIn();
         PointsMirrorOrders points = Controller.pointsMirror;
@@ -308,7 +308,7 @@ public class PersonalJobsTests
     }
 
     [Fact]
-    public void J11_APaidOrderOpensAndClosesAnExportSession()
+    public void APaidOrderOpensAndClosesAnExportSession()
     {
         StandInServer server = LoggedIn();
         PointsMirrorOrders points = Controller.pointsMirror;
@@ -328,7 +328,7 @@ public class PersonalJobsTests
     }
 
     [Fact]
-    public void J12_AnnouncementsAreSortedAndFillTheirPanels()
+    public void AnnouncementsAreSortedAndFillTheirPanels()
     {
         LoggedIn();
         PointsMirrorOrders points = Controller.pointsMirror;
@@ -359,7 +359,7 @@ public class PersonalJobsTests
     }
 
     [Fact]
-    public void J13_ResourceCategoriesAndTheirAssetsAreListed()
+    public void ResourceCategoriesAndTheirAssetsAreListed()
     {
         LoggedIn();
         StoresManager stores = Controller.stores;
@@ -375,7 +375,7 @@ public class PersonalJobsTests
     }
 
     [Fact]
-    public void J13_ARefusedResourceRequestGivesNoList()
+    public void ARefusedResourceRequestGivesNoList()
     {
         LoggedIn();
         Constant.NETWORK_TOKEN = "stale";
@@ -390,7 +390,7 @@ public class PersonalJobsTests
     }
 
     [Fact]
-    public void J14_ARecordIsAddedListedRenamedAndDeleted()
+    public void ARecordIsAddedListedRenamedAndDeleted()
     {
         StandInServer server = LoggedIn();
         StoresManager stores = Controller.stores;
@@ -414,7 +414,7 @@ public class PersonalJobsTests
     }
 
     [Fact]
-    public void J15_UploadsReachTheServer()
+    public void UploadsReachTheServer()
     {
         StandInServer server = LoggedIn();
         StoresManager stores = Controller.stores;
@@ -436,7 +436,7 @@ public class PersonalJobsTests
     }
 
     [Fact]
-    public void J15_AccountChecksAnswerForTheUser()
+    public void AccountChecksAnswerForTheUser()
     {
         LoggedIn();
         StoresManager stores = Controller.stores;
@@ -460,7 +460,7 @@ public class PersonalJobsTests
     }
 
     [Fact]
-    public void J16_TutorialsAndFaqOpenWithTheEncryptedQuery()
+    public void TutorialsAndFaqOpenWithTheEncryptedQuery()
     {
         LoggedIn();
         Controller.stores.OpenTutarials();
@@ -533,7 +533,7 @@ public class PersonalJobsTests
     }
 
     [Fact]
-    public void J11_AReplyThatDoesNotDecodeIsIgnored()
+    public void AReplyThatDoesNotDecodeIsIgnored()
     {
         SceneAnswering("{\"status\":1,\"list\":[{\"price\":\"2.00\",\"id\":4}]}");
         Constant.NETWORK_TOKEN = "changed";

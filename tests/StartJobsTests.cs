@@ -5,12 +5,12 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The start's scene: the views bind their children (J44) and the controller's life cycle begins (J17).
+/// The start's scene: the views bind their children and the controller's life cycle begins.
 /// </summary>
 public class StartJobsTests
 {
     [Fact]
-    public void J44_ViewsFindTheirNamedChildren()
+    public void ViewsFindTheirNamedChildren()
     {
         TestHost.StartScene();
         EngineHost.Run(1f);
@@ -31,7 +31,7 @@ public class StartJobsTests
     }
 
     [Fact]
-    public void J17_ControllerStartsItsSubsystemsAndRunsAQueuedActionOnce()
+    public void ControllerStartsItsSubsystemsAndRunsAQueuedActionOnce()
     {
         TestHost.StartScene();
         ControllerManager controller = ControllerManager.Instance;
