@@ -7,7 +7,7 @@ using Xunit;
 /// <summary>
 /// The start's scene: the views bind their children and the controller's life cycle begins.
 /// </summary>
-public class StartJobsTests
+public class StartTests
 {
     [Fact]
     public void ViewsFindTheirNamedChildren()

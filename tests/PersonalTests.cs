@@ -19,7 +19,7 @@ using static TestHost;
 /// The personal centre, the store, messages, announcements and the server calls, started by their
 /// public calls in the start's scene against the server stand-in, logged in as the first account.
 /// </summary>
-public class PersonalJobsTests
+public class PersonalTests
 {
     const string View = "loginMvcs/View/";
 

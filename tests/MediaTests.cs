@@ -9,7 +9,7 @@ using Xunit;
 /// <summary>
 /// Distance, remote image, images, tree animation, line wrap.
 /// </summary>
-public class MediaJobsTests
+public class MediaTests
 {
     [Fact]
     public void DistanceDrawsLineAndLabel()
@@ -51,7 +51,7 @@ public class MediaJobsTests
     public void ImagesConvertToPngAndBack()
     {
         TestHost.Reset();
-        Sprite red = FileJobsTests.RedSprite(6, 4);
+        Sprite red = FileTests.RedSprite(6, 4);
         byte[] png = ImageUtils.GetByte(red);
         Assert.Equal(png, ImageUtils.GetByte(red.texture));
 

@@ -16,7 +16,7 @@ using static TestHost;
 /// Camera joysticks, character view, IK posing, wall builder and 2D eraser in the start's scene; the
 /// character rig and the posing handles, which a character prefab would bring, are built here.
 /// </summary>
-public class CharacterJobsTests
+public class CharacterTests
 {
     static readonly PointerEventData Pointer = new PointerEventData();
 

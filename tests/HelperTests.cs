@@ -9,7 +9,7 @@ using Xunit;
 /// <summary>
 /// Keyboard move, encryption, JSON, key check.
 /// </summary>
-public class HelperJobsTests
+public class HelperTests
 {
     /// <summary>Stands for the program's part that moves the selected item with the keys each frame.</summary>
     class Mover : MonoBehaviour

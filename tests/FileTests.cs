@@ -11,7 +11,7 @@ using static TestHost;
 /// <summary>
 /// Captures, file helpers, unzip, download, log file, file dialogs.
 /// </summary>
-public class FileJobsTests
+public class FileTests
 {
     /// <summary>A solid red sprite of w x h.</summary>
     internal static Sprite RedSprite(int w, int h)

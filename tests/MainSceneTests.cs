@@ -18,7 +18,7 @@ using static TestHost;
 /// The main scene: the controller's life cycle, the toolbar, the object pool, item actions,
 /// selection and resizing by drag, in the start's scene.
 /// </summary>
-public class MainSceneJobsTests
+public class MainSceneTests
 {
     const string Main = "loginMvcs/View/mainCanvas/";
 

@@ -12,7 +12,7 @@ using static TestHost;
 /// <summary>
 /// The account screens and the update on the start's login screen, against the in-process server stand-in.
 /// </summary>
-public class AccountJobsTests
+public class AccountTests
 {
     const string View = "loginMvcs/View/";
     const string LoginPanel = View + "loginCanvas/LoginPanel/";
