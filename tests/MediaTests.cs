@@ -62,7 +62,7 @@ public class MediaTests
         Assert.Equal(new Rect(0, 0, 6, 4), sprite.rect);
 
         red.texture.SetPixel(1, 2, Color.blue);
-        Texture2D copy = ImageUtils.GetTexture2D((Texture)red.texture);
+        Texture2D copy = ImageUtils.GetTexture2D(red.texture);
         Assert.Equal(Color.blue, copy.GetPixel(1, 2));
         Assert.Equal(Color.red, copy.GetPixel(2, 1));
     }
