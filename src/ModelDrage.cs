@@ -21,7 +21,7 @@ public class ModelDrage : MonoBehaviour
     public GameObject sphere;
     float mouseX;
     float mouseY;
-    Transform v3;
+    Transform handleParent;
     [HideInInspector]
     public bool isMove;
     float moveSpeed = 0.05f;
@@ -85,9 +85,9 @@ public class ModelDrage : MonoBehaviour
                     // The SpinBall is fetched only for the first ring ever hovered, because isGet
                     // never becomes true again. Later rings use that same SpinBall.
                     if (isGet){
-                        v3 = go.transform.parent;
+                        handleParent = go.transform.parent;
                         isGet = false;
-                        mSpinBall = v3.GetComponent<SpinBall>();
+                        mSpinBall = handleParent.GetComponent<SpinBall>();
                     }
 
                     if(go.transform.tag == "xz_x"){
@@ -160,10 +160,10 @@ public class ModelDrage : MonoBehaviour
             // wins if both flags are set.
             if (isRot) {
                 isRot = false;
-                ikNode.ikSolver.AddrotDictionary(v3.rotation);
+                ikNode.ikSolver.AddrotDictionary(handleParent.rotation);
             } else if (isPot) {
                 isPot = false;
-                ikNode.ikSolver.AddrotPosition(v3.position);
+                ikNode.ikSolver.AddrotPosition(handleParent.position);
             }
             
         }
@@ -184,7 +184,7 @@ public class ModelDrage : MonoBehaviour
 
     void DragTheRotation()
     {
-        v3 = go.transform.parent;
+        handleParent = go.transform.parent;
         if (go.transform.tag == "xz_x")
         {
             mHighlight = go;
@@ -202,7 +202,7 @@ public class ModelDrage : MonoBehaviour
             }
             // Rotate normalizes the axis, so Time.deltaTime only sets its direction. The angle is
             // sum × 10 × -1, so -0.5 turns the parent 5 degrees.
-            v3.Rotate(new Vector3(1 * Time.deltaTime, 0, 0), (mouseY + mouseX) * rotateSpeed * -1,Space.Self);
+            handleParent.Rotate(new Vector3(1 * Time.deltaTime, 0, 0), (mouseY + mouseX) * rotateSpeed * -1,Space.Self);
             isHit = true;
         }
         else if (go.transform.tag == "xz_y")
@@ -221,7 +221,7 @@ public class ModelDrage : MonoBehaviour
             {
                 mouseX *= -1;
             }
-            v3.Rotate(new Vector3(0, 1 * Time.deltaTime, 0), (mouseY + mouseX) * rotateSpeed * -1, Space.Self);
+            handleParent.Rotate(new Vector3(0, 1 * Time.deltaTime, 0), (mouseY + mouseX) * rotateSpeed * -1, Space.Self);
         }
         else if (go.transform.tag == "xz_z")
         {
@@ -239,7 +239,7 @@ public class ModelDrage : MonoBehaviour
             {
                 mouseX *= -1;
             }
-           v3.Rotate(new Vector3(0, 0, 1 * Time.deltaTime), (mouseY + mouseX) * rotateSpeed * -1, Space.Self);
+           handleParent.Rotate(new Vector3(0, 0, 1 * Time.deltaTime), (mouseY + mouseX) * rotateSpeed * -1, Space.Self);
         }
     }
 
@@ -254,12 +254,12 @@ public class ModelDrage : MonoBehaviour
         // The cursor is placed at the handle's stored depth and the grab offset is added, giving
         // the new world position for free movement.
         Vector3 currenPosition = cam.ScreenToWorldPoint(currentScrrenSpase) + offset;
-        v3 = go.transform.parent;
+        handleParent = go.transform.parent;
         if (go.transform.tag == "yidong")
         {
             mHighlight = go;
             isPot = true;
-            v3.position = currenPosition;
+            handleParent.position = currenPosition;
             isHit = true;
         }
         if (go.transform.tag == "yidongx")
@@ -270,7 +270,7 @@ public class ModelDrage : MonoBehaviour
             mouseY = Input.GetAxis("Mouse Y");         
             // Axis handles ignore where the cursor is and shift one world axis by (mouseX +
             // mouseY) × 0.05 per frame. For example, 0.4 + 0.2 moves it 0.03.
-            v3.position = new Vector3(v3.position.x + (mouseY + mouseX) * moveSpeed, v3.position.y, v3.position.z);
+            handleParent.position = new Vector3(handleParent.position.x + (mouseY + mouseX) * moveSpeed, handleParent.position.y, handleParent.position.z);
             isHit = true;
         }
         else if (go.transform.tag == "yidongy")
@@ -279,7 +279,7 @@ public class ModelDrage : MonoBehaviour
             isPot = true;
             mouseX = Input.GetAxis("Mouse X");
             mouseY = Input.GetAxis("Mouse Y");
-            v3.position = new Vector3(v3.position.x, v3.position.y + (mouseY + mouseX) * moveSpeed, v3.position.z);
+            handleParent.position = new Vector3(handleParent.position.x, handleParent.position.y + (mouseY + mouseX) * moveSpeed, handleParent.position.z);
             isHit = true;
         }
         else if (go.transform.tag == "yidongz")
@@ -288,7 +288,7 @@ public class ModelDrage : MonoBehaviour
             isPot = true;
             mouseX = Input.GetAxis("Mouse X");
             mouseY = Input.GetAxis("Mouse Y");
-            v3.position = new Vector3(v3.position.x, v3.position.y, v3.position.z + (mouseY + mouseX) * moveSpeed);
+            handleParent.position = new Vector3(handleParent.position.x, handleParent.position.y, handleParent.position.z + (mouseY + mouseX) * moveSpeed);
             isHit = true;
         }   
     }
