@@ -293,9 +293,8 @@ public class EraseMask : MonoBehaviour, IPointerDownHandler, IDragHandler, IPoin
     /// </summary>
     public void WriteIn()
     {
-        Color[] color = MyTex.GetPixels();
         // Each snapshot holds a full copy of the pixels, taken at start and at every pointer-up.
-        colorList.Add(color);
+        colorList.Add(MyTex.GetPixels());
     }
     private void Awake()
     {

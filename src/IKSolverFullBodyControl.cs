@@ -606,11 +606,9 @@ public class IKSolverFullBodyControl : MonoBehaviour
             {
                 objName = rotate.name;
             }
-            var name = rotate.parent.name;
-
             if (rotateObject.name != rotate.parent.name)
             {
-                objName = name + "/" + objName;
+                objName = rotate.parent.name + "/" + objName;
             }
 
             GetName(rotate.parent,action);
