@@ -278,9 +278,9 @@ public class MainSceneJobsTests
             new Vector3(1, 2, 3), new Vector3(0, 90, 0), new Vector3(2, 2, 2), lamp.GetComponent<ItemData>().record);
         List<string> calls = new List<string>();
         GameObject placed = null;
-        pool.AllocateAB(transfer, t => calls.Add("action " + t.obj.name), () => calls.Add("tion"), go => placed = go);
+        pool.AllocateAB(transfer, t => calls.Add("action " + t.obj.name), () => calls.Add("callback"), go => placed = go);
         EngineHost.Frame();
-        Assert.Equal(new[] { "action lamp", "tion" }, calls);
+        Assert.Equal(new[] { "action lamp", "callback" }, calls);
         Assert.NotSame(lamp, placed);
         Assert.Equal(new Vector3(1, 2, 3), placed.transform.position);
         Assert.Equal(new Vector3(0, 90, 0), placed.transform.eulerAngles);
@@ -296,8 +296,8 @@ public class MainSceneJobsTests
             + "{\"childPos\":\"(5, 6, 7)\",\"childRot\":\"(0, 45, 0)\",\"childScl\":\"(3, 3, 3)\"}]}");
         calls.Clear();
         transfer.obj = null;
-        Assert.Same(placed, pool.AllocateAB(transfer, t => calls.Add("action " + t.obj.name), () => calls.Add("tion")));
-        Assert.Equal(new[] { "action lamp", "tion" }, calls);
+        Assert.Same(placed, pool.AllocateAB(transfer, t => calls.Add("action " + t.obj.name), () => calls.Add("callback")));
+        Assert.Equal(new[] { "action lamp", "callback" }, calls);
         Assert.Equal(new Vector3(5, 6, 7), shade.transform.position);
         Assert.Equal(new Vector3(0, 45, 0), shade.transform.eulerAngles);
         Assert.Equal(new Vector3(3, 3, 3), shade.transform.localScale);

@@ -270,10 +270,10 @@ namespace MVCS
         /// </summary>
         /// <param name="transfrer"></param>
         /// <param name="action"></param>
-        /// <param name="tion"></param>
+        /// <param name="callback"></param>
         /// <param name="actions"></param>
         /// <returns></returns>
-        public GameObject AllocateAB(ObjectInformationTransfer transfrer, Action<ObjectInformationTransfer> action, Action tion, Action<GameObject> actions = null)
+        public GameObject AllocateAB(ObjectInformationTransfer transfrer, Action<ObjectInformationTransfer> action, Action callback, Action<GameObject> actions = null)
         {
             //物品实例
             GameObject itemGo = null;
@@ -282,7 +282,7 @@ namespace MVCS
             if (!mPoolCatchDict.ContainsKey(transfrer.abName))
             {
                 AddItemPoolDict(transfrer.abName);
-                return AllocateAB(transfrer, action, tion, actions);
+                return AllocateAB(transfrer, action, callback, actions);
             }
 
             //物品为空闲状态
@@ -307,7 +307,7 @@ namespace MVCS
                     transfrer.obj = itemGo;
                     action(transfrer);
                 }
-                if (tion != null) tion();
+                if (callback != null) callback();
                 if (actions != null) actions(go);
             }
             else
@@ -352,7 +352,7 @@ namespace MVCS
                         transfrer.obj = itemGo;
                         action(transfrer);
                     }
-                    if (tion != null) tion();
+                    if (callback != null) callback();
 
                     if (actions != null) actions(go);
 
