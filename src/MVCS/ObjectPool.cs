@@ -277,7 +277,6 @@ namespace MVCS
         {
             //物品实例
             GameObject itemGo = null;
-            GameObject go = null;
             //物品未创建
             if (!mPoolCatchDict.ContainsKey(transfrer.abName))
             {
@@ -297,7 +296,6 @@ namespace MVCS
                 itemGo.transform.eulerAngles = transfrer.rotation;
                 itemGo.transform.localScale = transfrer.scale;
                 GameObjectExpansion.Show(itemGo);
-                go = itemGo;
                 // Children are placed after the root, so moving the root does not shift their
                 // saved world positions.
                 ChildSetInfo(transfrer.json, itemGo.transform);
@@ -308,7 +306,7 @@ namespace MVCS
                     action(transfrer);
                 }
                 if (callback != null) callback();
-                if (actions != null) actions(go);
+                if (actions != null) actions(itemGo);
             }
             else
             {
@@ -334,7 +332,6 @@ namespace MVCS
                     itemGo.transform.position = transfrer.position;
                     itemGo.transform.eulerAngles = transfrer.rotation;
                     itemGo.transform.localScale = transfrer.scale;
-                    go = itemGo;
                     itemGo.name = transfrer.abName;
                     ChildSetInfo(transfrer.json, itemGo.transform);
                     RecordData(itemGo, true, transfrer.abPath, transfrer.urlPath);
@@ -354,7 +351,7 @@ namespace MVCS
                     }
                     if (callback != null) callback();
 
-                    if (actions != null) actions(go);
+                    if (actions != null) actions(itemGo);
 
                     ab.Unload(false);
                 }));
