@@ -196,7 +196,7 @@ public class ActionPanelFuction : MonoSingleton<ActionPanelFuction>
                 {
                     continue;
                 }
-                GameObject temp_item = Instantiate(m_CopyGameList[i]) as GameObject;
+                GameObject temp_item = Instantiate(m_CopyGameList[i]);
 
                 // Clones move to the mouse's scene position only when something is currently
                 // selected. In a multi-paste every clone lands on that same point. With nothing
@@ -229,7 +229,7 @@ public class ActionPanelFuction : MonoSingleton<ActionPanelFuction>
             {
                 return;
             }
-            GameObject temp_item = Instantiate(m_CopyGameObj) as GameObject;
+            GameObject temp_item = Instantiate(m_CopyGameObj);
 
             if (GameManager.Instance.m_NowSelectItem)
             {

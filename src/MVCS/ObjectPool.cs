@@ -112,7 +112,7 @@ namespace MVCS
             GameObject itemPrefab = Resources.Load<GameObject>(itemPath);
             if (!itemPrefab) return null;
             //根據Prefab實例化 對象
-            GameObject newItem = UnityEngine.Object.Instantiate(itemPrefab) as GameObject;
+            GameObject newItem = UnityEngine.Object.Instantiate(itemPrefab);
             // Instantiate adds "(Clone)" to the name, and the key must be restored so Recycle
             // finds this item's list.
             newItem.name = itemName;
