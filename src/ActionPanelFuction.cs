@@ -433,11 +433,11 @@ public class ActionPanelFuction : MonoSingleton<ActionPanelFuction>
     {
         // True means at least one selected item is ungrouped, so the selection gets grouped.
         // Otherwise every selected item is already grouped, so it gets ungrouped.
-        if (ToolbarUnBindingSelectItem())
+        if (HasUngroupedSelectItem())
         {
             BindingSelectItem();
         }
-        else if (!ToolbarUnBindingSelectItem())
+        else if (!HasUngroupedSelectItem())
         {
             UnBindingSelectItem();
         }
@@ -447,7 +447,7 @@ public class ActionPanelFuction : MonoSingleton<ActionPanelFuction>
     /// 绑定按钮和解除绑定按钮切换方法
     /// </summary>
     /// <returns></returns>
-    public bool ToolbarUnBindingSelectItem()
+    public bool HasUngroupedSelectItem()
     {
         // Returns false for an empty selection. The toggle then calls ungroup, which does nothing
         // with fewer than two items.
