@@ -112,7 +112,7 @@ namespace MVCS
             GameObject itemPrefab = Resources.Load<GameObject>(itemPath);
             if (!itemPrefab) return null;
             //根據Prefab實例化 對象
-            GameObject newItem = UnityEngine.Object.Instantiate(itemPrefab) as GameObject;
+            GameObject newItem = UnityEngine.Object.Instantiate(itemPrefab);
             // Instantiate adds "(Clone)" to the name, and the key must be restored so Recycle
             // finds this item's list.
             newItem.name = itemName;
@@ -270,19 +270,18 @@ namespace MVCS
         /// </summary>
         /// <param name="transfrer"></param>
         /// <param name="action"></param>
-        /// <param name="tion"></param>
+        /// <param name="callback"></param>
         /// <param name="actions"></param>
         /// <returns></returns>
-        public GameObject AllocateAB(ObjectInformationTransfer transfrer, Action<ObjectInformationTransfer> action, Action tion, Action<GameObject> actions = null)
+        public GameObject AllocateAB(ObjectInformationTransfer transfrer, Action<ObjectInformationTransfer> action, Action callback, Action<GameObject> actions = null)
         {
             //物品实例
             GameObject itemGo = null;
-            GameObject go = null;
             //物品未创建
             if (!mPoolCatchDict.ContainsKey(transfrer.abName))
             {
                 AddItemPoolDict(transfrer.abName);
-                return AllocateAB(transfrer, action, tion, actions);
+                return AllocateAB(transfrer, action, callback, actions);
             }
 
             //物品为空闲状态
@@ -297,7 +296,6 @@ namespace MVCS
                 itemGo.transform.eulerAngles = transfrer.rotation;
                 itemGo.transform.localScale = transfrer.scale;
                 GameObjectExpansion.Show(itemGo);
-                go = itemGo;
                 // Children are placed after the root, so moving the root does not shift their
                 // saved world positions.
                 ChildSetInfo(transfrer.json, itemGo.transform);
@@ -307,8 +305,8 @@ namespace MVCS
                     transfrer.obj = itemGo;
                     action(transfrer);
                 }
-                if (tion != null) tion();
-                if (actions != null) actions(go);
+                if (callback != null) callback();
+                if (actions != null) actions(itemGo);
             }
             else
             {
@@ -334,7 +332,6 @@ namespace MVCS
                     itemGo.transform.position = transfrer.position;
                     itemGo.transform.eulerAngles = transfrer.rotation;
                     itemGo.transform.localScale = transfrer.scale;
-                    go = itemGo;
                     itemGo.name = transfrer.abName;
                     ChildSetInfo(transfrer.json, itemGo.transform);
                     RecordData(itemGo, true, transfrer.abPath, transfrer.urlPath);
@@ -352,9 +349,9 @@ namespace MVCS
                         transfrer.obj = itemGo;
                         action(transfrer);
                     }
-                    if (tion != null) tion();
+                    if (callback != null) callback();
 
-                    if (actions != null) actions(go);
+                    if (actions != null) actions(itemGo);
 
                     ab.Unload(false);
                 }));
