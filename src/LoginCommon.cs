@@ -21,7 +21,7 @@ public class LoginCommon
     private string version;
     private bool isProgress;
     private string mZipPath;
-    private bool mIsTest;
+    private bool mIsInstalling;
     private bool isQuit;
     private string mUrl;
 
@@ -404,7 +404,7 @@ public class LoginCommon
             mUpdateSchedule.GetComponent<Text>().text = "解压中，请稍后！";
         }
 
-        if (mIsTest)
+        if (mIsInstalling)
         {
             mUpdateScrollbar.GetComponent<Scrollbar>().size = controller.mHttp.progress;
             mUpdateSchedule.GetComponent<Text>().text = "安装中，请稍后！";
@@ -525,7 +525,7 @@ public class LoginCommon
 
     private void Uncompress()
     {
-        mIsTest = true;
+        mIsInstalling = true;
         if (File.Exists(Constant.CATCHPATH_SECRETKEY))
         {
             File.Delete(Constant.CATCHPATH_SECRETKEY);

@@ -14,7 +14,7 @@ public class SelfRefresh_Software : MonoBehaviour {
     private string exeName;
     SelfRefresh_UI mSelfRefreshUI;
     bool isProgress;
-    bool mIsTest;
+    bool mIsInstalling;
     string mZipPath;
     string mIP;
     HttpDownLoad mHttp;
@@ -58,7 +58,7 @@ public class SelfRefresh_Software : MonoBehaviour {
             mSelfRefreshUI.scrollbar.size = mHttp.progress;
             mSelfRefreshUI.schedule.text = "解压中，请稍后！";
         }
-        if (mIsTest) {
+        if (mIsInstalling) {
 
             mSelfRefreshUI.scrollbar.size = mHttp.progress;
             mSelfRefreshUI.schedule.text = "安装中，请稍后！";
@@ -173,7 +173,7 @@ public class SelfRefresh_Software : MonoBehaviour {
     }
 
     void Uncompress() {
-        mIsTest = true;//异步加载值
+        mIsInstalling = true;//异步加载值
         if (File.Exists(Constant.CATCHPATH_SECRETKEY)) {
             File.Delete(Constant.CATCHPATH_SECRETKEY);
         }
