@@ -379,7 +379,7 @@ public class LoginCommon
         loginCanvas.SetUpdateScrollbar(true);
         isProgress = true;
         Debug.Log("mUrl" + mUrl + "         Constant.CATCHPATH_VERSIONS" + Constant.CATCHPATH_VERSIONS + "            ");
-        controller.mHttp.DownLoad(mUrl, Constant.CATCHPATH_VERSIONS, TheDownload);
+        controller.mHttp.DownLoad(mUrl, Constant.CATCHPATH_VERSIONS, OnDownloaded);
 
     }
 
@@ -416,7 +416,7 @@ public class LoginCommon
         }
     }
 
-    private void TheDownload(string exePath)
+    private void OnDownloaded(string exePath)
     {
         Debug.Log(exePath);
         isProgress = false;
@@ -427,7 +427,7 @@ public class LoginCommon
         }
         else
         {
-            DownloaderZip(exePath, Uncompress);
+            ExtractZip(exePath, Uncompress);
         }
     }
 
@@ -442,7 +442,7 @@ public class LoginCommon
         }
     }
 
-    private void DownloaderZip(string zipPath, Action action)
+    private void ExtractZip(string zipPath, Action action)
     {
         FileInfo oldZipInfo = new FileInfo(zipPath);
         FileInfo uncompressPath = new FileInfo(zipPath);

@@ -145,7 +145,7 @@ public class SelfRefresh_Software : MonoBehaviour {
             isProgress = true;
             mSelfRefreshUI.refreshPanel.gameObject.SetActive(false);
             mSelfRefreshUI.SetSchedule(true);
-            mHttp.DownLoad(url, Constant.CATCHPATH_VERSIONS, TheDownload);
+            mHttp.DownLoad(url, Constant.CATCHPATH_VERSIONS, OnDownloaded);
             Debug.Log(url);
         });
         mSelfRefreshUI.noButton.onClick.AddListener(delegate () {
@@ -165,11 +165,11 @@ public class SelfRefresh_Software : MonoBehaviour {
         }
     }
 
-    void TheDownload(string exePath) {
+    void OnDownloaded(string exePath) {
         Debug.Log(exePath);
         isProgress = false;
         mZipPath = Constant.CATCHPATH_VERSIONS;
-        DownloaderZip(exePath, Uncompress);
+        ExtractZip(exePath, Uncompress);
     }
 
     void Uncompress() {
@@ -200,7 +200,7 @@ public class SelfRefresh_Software : MonoBehaviour {
             action();
     }
 
-    void DownloaderZip(string zipPath, System.Action action) {
+    void ExtractZip(string zipPath, System.Action action) {
         Debug.Log("开始解压");
         FileInfo zipFile = new FileInfo(zipPath);
         if (!zipFile.Exists) {
