@@ -318,7 +318,7 @@ public class LoginCommon
         }
         catch (Exception)
         {
-            UnityEngine.Debug.LogError(("parse json error..."));
+            UnityEngine.Debug.LogError("parse json error...");
         }
 
         return string.Empty;
@@ -639,7 +639,7 @@ public class LoginCommon
             controller.view.hintCanvas.ErrorTextShow("请输入账号");
             return;
         }
-        set_phonenum = input_Account.text.ToString();
+        set_phonenum = input_Account.text;
         if (Limit(set_phonenum, useNum, Allmytxt, writer, reader))
         {
             Debug.Log("返回true");
@@ -709,7 +709,7 @@ public class LoginCommon
         }
 
         //如果现在的时间不是注册的时间--》注册时间改为当前时间   把文件清除掉
-        if (Convert.ToInt32(set_time) != Convert.ToInt32(PlayerPrefs.GetInt("FileTime")))
+        if (Convert.ToInt32(set_time) != PlayerPrefs.GetInt("FileTime"))
         {
             Debug.Log("刷新");
             FileStream fx = File.Open(path, FileMode.Open, FileAccess.Write);
@@ -722,7 +722,7 @@ public class LoginCommon
         }
         //一天只能够发三次     //私有数据
 
-        if (Convert.ToInt32(PlayerPrefs.GetInt("FileTime")) == Convert.ToInt32(set_time))
+        if (PlayerPrefs.GetInt("FileTime") == Convert.ToInt32(set_time))
         {
             Debug.Log("执行");
 
