@@ -444,7 +444,6 @@ public class LoginCommon
 
     private void ExtractZip(string zipPath, Action action)
     {
-        FileInfo oldZipInfo = new FileInfo(zipPath);
         FileInfo uncompressPath = new FileInfo(zipPath);
         if (!uncompressPath.Exists)
         {
@@ -456,19 +455,16 @@ public class LoginCommon
         pro.StartInfo.WindowStyle = ProcessWindowStyle.Hidden;
         string workDir = uncompressPath.DirectoryName;
 
-        string args;
-
         string comStr = "x -y -aoa \"" + zipPath + "\"";
 
         //添加参数
         pro.StartInfo.Arguments = comStr;
-        args = comStr;
 
         string exefil = Constant.CATCHPATH_VERSIONS + @"/7-Zip/7z.exe";
         if (File.Exists(exefil))
         {
             bool succeedCamp;
-            succeedCamp = ExecuteProgram(Path.GetFullPath(exefil), workDir, args, action);
+            succeedCamp = ExecuteProgram(Path.GetFullPath(exefil), workDir, comStr, action);
             Debug.Log(succeedCamp);
         }
     }
@@ -848,9 +844,7 @@ public class LoginCommon
         JsonData data = new JsonData();
         data["phone"] = phone;
         data["type"] = type;
-        string session = data.ToJson();
-
-        controller.stores.GetMsgCode(session, (response) =>
+        controller.stores.GetMsgCode(data.ToJson(), (response) =>
         {
             JsonData recv = JsonMapper.ToObject(response);
 
@@ -1155,8 +1149,7 @@ public class LoginCommon
                 string qrcodeUrl = dataObj["qrcodeUrl"].ToString();
 
                 AsyncImageLoader.shareInstance().LoadImageCached(qrcodeUrl, wechat, null, null);
-                string qrcodeuurl = "{\"qrcode\":" + qrcode + "}";
-                GetWechatLogin(qrcodeuurl);
+                GetWechatLogin("{\"qrcode\":" + qrcode + "}");
             }
             else
             {
