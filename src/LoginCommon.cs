@@ -192,10 +192,10 @@ public class LoginCommon
             string data = ToolsCommon.DecodeData(recv["data"].ToString(), recv["seqId"].ToString(), true);
             if (!string.IsNullOrEmpty(data))
             {
-                JsonData OBJ = JsonMapper.ToObject(data);
-                if (OBJ["coupon"].ToString() != null)
+                JsonData dataObj = JsonMapper.ToObject(data);
+                if (dataObj["coupon"].ToString() != null)
                 {
-                    Constant.Coupons = OBJ["coupon"].ToString();
+                    Constant.Coupons = dataObj["coupon"].ToString();
                 }
             }
         });
@@ -1194,10 +1194,10 @@ public class LoginCommon
                 }
                 JsonData recv = JsonMapper.ToObject(dataJson);
 
-                string json1 = ToolsCommon.DecodeData(recv["data"].ToString(), recv["seqId"].ToString(), true);
-                if (json1 != null)
+                string json = ToolsCommon.DecodeData(recv["data"].ToString(), recv["seqId"].ToString(), true);
+                if (json != null)
                 {
-                    JsonData data = JsonMapper.ToObject(json1);
+                    JsonData data = JsonMapper.ToObject(json);
                     string m = data["msg"].ToString();
                     int status = int.Parse(data["status"].ToString());
                     if (status == 200)
