@@ -29,7 +29,7 @@ public class LoginCommon
     public Dictionary<EnumController.LoginPanel, GameObject> loginPanel = new Dictionary<EnumController.LoginPanel, GameObject>();
     private LoginCanvas loginCanvas;
     private bool isLogin;
-    private int number;
+    private int statisticsRetries;
 
     public LoginCommon()
     {
@@ -222,7 +222,7 @@ public class LoginCommon
             controller.StartCoroutine(GetIP(() =>
             {
                 RequestStatistics();
-                number = 0;
+                statisticsRetries = 0;
             }));
         }
     }
@@ -236,9 +236,9 @@ public class LoginCommon
             string session = ToolsCommon.DecodeData(recv["data"].ToString(), recv["seqId"].ToString(), true);
             if (session == null)
             {
-                if (number < 10)
+                if (statisticsRetries < 10)
                 {
-                    number++;
+                    statisticsRetries++;
                     RequestStatistics();
                 }
             }
