@@ -21,7 +21,7 @@ public class LoginCommon
     private string version;
     private bool isProgress;
     private string mZipPath;
-    private bool mIsTest;
+    private bool mIsInstalling;
     private bool isQuit;
     private string mUrl;
 
@@ -29,7 +29,7 @@ public class LoginCommon
     public Dictionary<EnumController.LoginPanel, GameObject> loginPanel = new Dictionary<EnumController.LoginPanel, GameObject>();
     private LoginCanvas loginCanvas;
     private bool isLogin;
-    private int number;
+    private int statisticsRetries;
 
     public LoginCommon()
     {
@@ -192,10 +192,10 @@ public class LoginCommon
             string data = ToolsCommon.DecodeData(recv["data"].ToString(), recv["seqId"].ToString(), true);
             if (!string.IsNullOrEmpty(data))
             {
-                JsonData OBJ = JsonMapper.ToObject(data);
-                if (OBJ["coupon"].ToString() != null)
+                JsonData dataObj = JsonMapper.ToObject(data);
+                if (dataObj["coupon"].ToString() != null)
                 {
-                    Constant.Coupons = OBJ["coupon"].ToString();
+                    Constant.Coupons = dataObj["coupon"].ToString();
                 }
             }
         });
@@ -222,7 +222,7 @@ public class LoginCommon
             controller.StartCoroutine(GetIP(() =>
             {
                 RequestStatistics();
-                number = 0;
+                statisticsRetries = 0;
             }));
         }
     }
@@ -236,9 +236,9 @@ public class LoginCommon
             string session = ToolsCommon.DecodeData(recv["data"].ToString(), recv["seqId"].ToString(), true);
             if (session == null)
             {
-                if (number < 10)
+                if (statisticsRetries < 10)
                 {
-                    number++;
+                    statisticsRetries++;
                     RequestStatistics();
                 }
             }
@@ -318,7 +318,7 @@ public class LoginCommon
         }
         catch (Exception)
         {
-            UnityEngine.Debug.LogError(("parse json error..."));
+            UnityEngine.Debug.LogError("parse json error...");
         }
 
         return string.Empty;
@@ -379,7 +379,7 @@ public class LoginCommon
         loginCanvas.SetUpdateScrollbar(true);
         isProgress = true;
         Debug.Log("mUrl" + mUrl + "         Constant.CATCHPATH_VERSIONS" + Constant.CATCHPATH_VERSIONS + "            ");
-        controller.mHttp.DownLoad(mUrl, Constant.CATCHPATH_VERSIONS, TheDownload);
+        controller.mHttp.DownLoad(mUrl, Constant.CATCHPATH_VERSIONS, OnDownloaded);
 
     }
 
@@ -404,7 +404,7 @@ public class LoginCommon
             mUpdateSchedule.GetComponent<Text>().text = "解压中，请稍后！";
         }
 
-        if (mIsTest)
+        if (mIsInstalling)
         {
             mUpdateScrollbar.GetComponent<Scrollbar>().size = controller.mHttp.progress;
             mUpdateSchedule.GetComponent<Text>().text = "安装中，请稍后！";
@@ -416,7 +416,7 @@ public class LoginCommon
         }
     }
 
-    private void TheDownload(string exePath)
+    private void OnDownloaded(string exePath)
     {
         Debug.Log(exePath);
         isProgress = false;
@@ -427,7 +427,7 @@ public class LoginCommon
         }
         else
         {
-            DownloaderZip(exePath, Uncompress);
+            ExtractZip(exePath, Uncompress);
         }
     }
 
@@ -442,9 +442,8 @@ public class LoginCommon
         }
     }
 
-    private void DownloaderZip(string zipPath, Action action)
+    private void ExtractZip(string zipPath, Action action)
     {
-        FileInfo oldZipInfo = new FileInfo(zipPath);
         FileInfo uncompressPath = new FileInfo(zipPath);
         if (!uncompressPath.Exists)
         {
@@ -456,19 +455,16 @@ public class LoginCommon
         pro.StartInfo.WindowStyle = ProcessWindowStyle.Hidden;
         string workDir = uncompressPath.DirectoryName;
 
-        string args;
-
         string comStr = "x -y -aoa \"" + zipPath + "\"";
 
         //添加参数
         pro.StartInfo.Arguments = comStr;
-        args = comStr;
 
         string exefil = Constant.CATCHPATH_VERSIONS + @"/7-Zip/7z.exe";
         if (File.Exists(exefil))
         {
             bool succeedCamp;
-            succeedCamp = ExecuteProgram(Path.GetFullPath(exefil), workDir, args, action);
+            succeedCamp = ExecuteProgram(Path.GetFullPath(exefil), workDir, comStr, action);
             Debug.Log(succeedCamp);
         }
     }
@@ -525,7 +521,7 @@ public class LoginCommon
 
     private void Uncompress()
     {
-        mIsTest = true;
+        mIsInstalling = true;
         if (File.Exists(Constant.CATCHPATH_SECRETKEY))
         {
             File.Delete(Constant.CATCHPATH_SECRETKEY);
@@ -639,7 +635,7 @@ public class LoginCommon
             controller.view.hintCanvas.ErrorTextShow("请输入账号");
             return;
         }
-        set_phonenum = input_Account.text.ToString();
+        set_phonenum = input_Account.text;
         if (Limit(set_phonenum, useNum, Allmytxt, writer, reader))
         {
             Debug.Log("返回true");
@@ -709,7 +705,7 @@ public class LoginCommon
         }
 
         //如果现在的时间不是注册的时间--》注册时间改为当前时间   把文件清除掉
-        if (Convert.ToInt32(set_time) != Convert.ToInt32(PlayerPrefs.GetInt("FileTime")))
+        if (Convert.ToInt32(set_time) != PlayerPrefs.GetInt("FileTime"))
         {
             Debug.Log("刷新");
             FileStream fx = File.Open(path, FileMode.Open, FileAccess.Write);
@@ -722,7 +718,7 @@ public class LoginCommon
         }
         //一天只能够发三次     //私有数据
 
-        if (Convert.ToInt32(PlayerPrefs.GetInt("FileTime")) == Convert.ToInt32(set_time))
+        if (PlayerPrefs.GetInt("FileTime") == Convert.ToInt32(set_time))
         {
             Debug.Log("执行");
 
@@ -848,9 +844,7 @@ public class LoginCommon
         JsonData data = new JsonData();
         data["phone"] = phone;
         data["type"] = type;
-        string session = data.ToJson();
-
-        controller.stores.GetMsgCode(session, (response) =>
+        controller.stores.GetMsgCode(data.ToJson(), (response) =>
         {
             JsonData recv = JsonMapper.ToObject(response);
 
@@ -1155,8 +1149,7 @@ public class LoginCommon
                 string qrcodeUrl = dataObj["qrcodeUrl"].ToString();
 
                 AsyncImageLoader.shareInstance().LoadImageCached(qrcodeUrl, wechat, null, null);
-                string qrcodeuurl = "{\"qrcode\":" + qrcode + "}";
-                GetWechatLogin(qrcodeuurl);
+                GetWechatLogin("{\"qrcode\":" + qrcode + "}");
             }
             else
             {
@@ -1201,10 +1194,10 @@ public class LoginCommon
                 }
                 JsonData recv = JsonMapper.ToObject(dataJson);
 
-                string json1 = ToolsCommon.DecodeData(recv["data"].ToString(), recv["seqId"].ToString(), true);
-                if (json1 != null)
+                string json = ToolsCommon.DecodeData(recv["data"].ToString(), recv["seqId"].ToString(), true);
+                if (json != null)
                 {
-                    JsonData data = JsonMapper.ToObject(json1);
+                    JsonData data = JsonMapper.ToObject(json);
                     string m = data["msg"].ToString();
                     int status = int.Parse(data["status"].ToString());
                     if (status == 200)

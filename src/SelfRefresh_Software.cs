@@ -14,7 +14,7 @@ public class SelfRefresh_Software : MonoBehaviour {
     private string exeName;
     SelfRefresh_UI mSelfRefreshUI;
     bool isProgress;
-    bool mIsTest;
+    bool mIsInstalling;
     string mZipPath;
     string mIP;
     HttpDownLoad mHttp;
@@ -58,7 +58,7 @@ public class SelfRefresh_Software : MonoBehaviour {
             mSelfRefreshUI.scrollbar.size = mHttp.progress;
             mSelfRefreshUI.schedule.text = "解压中，请稍后！";
         }
-        if (mIsTest) {
+        if (mIsInstalling) {
 
             mSelfRefreshUI.scrollbar.size = mHttp.progress;
             mSelfRefreshUI.schedule.text = "安装中，请稍后！";
@@ -145,7 +145,7 @@ public class SelfRefresh_Software : MonoBehaviour {
             isProgress = true;
             mSelfRefreshUI.refreshPanel.gameObject.SetActive(false);
             mSelfRefreshUI.SetSchedule(true);
-            mHttp.DownLoad(url, Constant.CATCHPATH_VERSIONS, TheDownload);
+            mHttp.DownLoad(url, Constant.CATCHPATH_VERSIONS, OnDownloaded);
             Debug.Log(url);
         });
         mSelfRefreshUI.noButton.onClick.AddListener(delegate () {
@@ -165,15 +165,15 @@ public class SelfRefresh_Software : MonoBehaviour {
         }
     }
 
-    void TheDownload(string exePath) {
+    void OnDownloaded(string exePath) {
         Debug.Log(exePath);
         isProgress = false;
         mZipPath = Constant.CATCHPATH_VERSIONS;
-        DownloaderZip(exePath, Uncompress);
+        ExtractZip(exePath, Uncompress);
     }
 
     void Uncompress() {
-        mIsTest = true;//异步加载值
+        mIsInstalling = true;//异步加载值
         if (File.Exists(Constant.CATCHPATH_SECRETKEY)) {
             File.Delete(Constant.CATCHPATH_SECRETKEY);
         }
@@ -200,7 +200,7 @@ public class SelfRefresh_Software : MonoBehaviour {
             action();
     }
 
-    void DownloaderZip(string zipPath, System.Action action) {
+    void ExtractZip(string zipPath, System.Action action) {
         Debug.Log("开始解压");
         FileInfo zipFile = new FileInfo(zipPath);
         if (!zipFile.Exists) {
