@@ -630,9 +630,9 @@ public class StoresManager : MonoBehaviour
         try
         {
             LitJson.JsonData jsonData = new LitJson.JsonData();
-            jsonData["type"] = (LitJson.JsonData)type;
-            jsonData["name"] = (LitJson.JsonData)name;
-            jsonData["data"] = (LitJson.JsonData)data;
+            jsonData["type"] = type;
+            jsonData["name"] = name;
+            jsonData["data"] = data;
             BuildJsonCommon(jsonData);
             content = jsonData.ToJson();
         }
@@ -674,7 +674,7 @@ public class StoresManager : MonoBehaviour
         try
         {
             LitJson.JsonData jsonData = new LitJson.JsonData();
-            jsonData["type"] = (LitJson.JsonData)type;
+            jsonData["type"] = type;
             BuildJsonCommon(jsonData);
             content = jsonData.ToJson();
         }
@@ -703,7 +703,7 @@ public class StoresManager : MonoBehaviour
         try
         {
             LitJson.JsonData jsonData = new LitJson.JsonData();
-            jsonData["id"] = (LitJson.JsonData)id;
+            jsonData["id"] = id;
             BuildJsonCommon(jsonData);
             content = jsonData.ToJson();
         }
@@ -733,8 +733,8 @@ public class StoresManager : MonoBehaviour
         try
         {
             LitJson.JsonData jsonData = new LitJson.JsonData();
-            jsonData["id"] = (LitJson.JsonData)id;
-            jsonData["name"] = (LitJson.JsonData)name;
+            jsonData["id"] = id;
+            jsonData["name"] = name;
             BuildJsonCommon(jsonData);
             content = jsonData.ToJson();
         }
@@ -803,13 +803,13 @@ public class StoresManager : MonoBehaviour
         string tokenStr = string.Empty;
 
         value = 1;
-        jsonData["a0"] = (LitJson.JsonData)value;
-        jsonData["a1"] = (LitJson.JsonData)vcTitle;
+        jsonData["a0"] = value;
+        jsonData["a1"] = vcTitle;
         if (!string.IsNullOrEmpty(Constant.NETWORK_TOKEN))
         {
             tokenStr = Constant.NETWORK_TOKEN;
         }
-        jsonData["a2"] = (LitJson.JsonData)tokenStr;
+        jsonData["a2"] = tokenStr;
     }
     #endregion
     
@@ -826,14 +826,14 @@ public class StoresManager : MonoBehaviour
         try
         {
             LitJson.JsonData jsonData = new LitJson.JsonData();
-            jsonData["type"] = (LitJson.JsonData)type;
+            jsonData["type"] = type;
             if (!string.IsNullOrEmpty(name))
             {
-                jsonData["name"] = (LitJson.JsonData)name;
+                jsonData["name"] = name;
             }
             if (!string.IsNullOrEmpty(tag))
             {
-                jsonData["tag"] = (LitJson.JsonData)tag;
+                jsonData["tag"] = tag;
             }
             BuildJsonCommon(jsonData);
             content = jsonData.ToJson();
@@ -872,18 +872,18 @@ public class StoresManager : MonoBehaviour
         try
         {
             LitJson.JsonData jsonData = new LitJson.JsonData();
-            jsonData["id"] = (LitJson.JsonData)id;
+            jsonData["id"] = id;
             if (!string.IsNullOrEmpty(name))
             {
-                jsonData["name"] = (LitJson.JsonData)name;
+                jsonData["name"] = name;
             }
             if (!string.IsNullOrEmpty(data))
             {
-                jsonData["data"] = (LitJson.JsonData)data;
+                jsonData["data"] = data;
             }
             if (!string.IsNullOrEmpty(tag))
             {
-                jsonData["tag"] = (LitJson.JsonData)tag;
+                jsonData["tag"] = tag;
             }
             BuildJsonCommon(jsonData);
             content = jsonData.ToJson();
@@ -920,7 +920,7 @@ public class StoresManager : MonoBehaviour
         try
         {
             LitJson.JsonData jsonData = new LitJson.JsonData();
-            jsonData["id"] = (LitJson.JsonData)id;
+            jsonData["id"] = id;
             BuildJsonCommon(jsonData);
             content = jsonData.ToJson();
         }
@@ -955,12 +955,12 @@ public class StoresManager : MonoBehaviour
         try
         {
             LitJson.JsonData jsonData = new LitJson.JsonData();
-            jsonData["type"] = (LitJson.JsonData)type;
-            jsonData["name"] = (LitJson.JsonData)name;
-            jsonData["data"] = (LitJson.JsonData)data;
+            jsonData["type"] = type;
+            jsonData["name"] = name;
+            jsonData["data"] = data;
             if (!string.IsNullOrEmpty(tag))
             {
-                jsonData["tag"] = (LitJson.JsonData)tag;
+                jsonData["tag"] = tag;
             }
             BuildJsonCommon(jsonData);
             content = jsonData.ToJson();
@@ -1016,10 +1016,10 @@ public class StoresManager : MonoBehaviour
                 default:
                     break;
             }
-            jsonData["style"] = (LitJson.JsonData)style;
-            jsonData["info"] = (LitJson.JsonData)info;
+            jsonData["style"] = style;
+            jsonData["info"] = info;
             string md5 = StringUtils.EncryptionByMD5(buffer);
-            jsonData["md5"] = (LitJson.JsonData)md5;
+            jsonData["md5"] = md5;
             Debug.Log("md5::" + md5);
             BuildJsonCommon(jsonData);
             content = jsonData.ToJson();
