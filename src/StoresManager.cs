@@ -798,12 +798,10 @@ public class StoresManager : MonoBehaviour
 
     private void BuildJsonCommon(LitJson.JsonData jsonData)
     {
-        int value = -1;
         string vcTitle = string.Format("{0}@{1}", MonoSingleton<VersionMgr>.Instance.getVersionCode(), MonoSingleton<VersionMgr>.Instance.getVersionName());
         string tokenStr = string.Empty;
 
-        value = 1;
-        jsonData["a0"] = value;
+        jsonData["a0"] = 1;
         jsonData["a1"] = vcTitle;
         if (!string.IsNullOrEmpty(Constant.NETWORK_TOKEN))
         {
