@@ -126,8 +126,7 @@ public class JsonUtils
             return string.Empty;
         }
         string id = jd["id"].ToString();
-        string token = jd["token"].ToString();
-        return token;
+        return jd["token"].ToString();
     }
     //解析资源分类
     public static List<AssCategoryBean> GetAssetCategoryList(string jsonStr)
@@ -212,8 +211,7 @@ public class JsonUtils
         // Always asks for page 1. type defaults to -1.
         jsonDate["page"] = 1;
         jsonDate["type"] = type;
-        string parameter = jsonDate.ToJson();
-        return parameter;
+        return jsonDate.ToJson();
 
     }
 
