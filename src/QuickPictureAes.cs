@@ -141,9 +141,7 @@ public class QuickPictureAes
         string stringDecrypted = StringUtils.AESDncrypt(s);
         // The file holds encrypted Base64 text. Decrypting and then Base64-decoding gives back the
         // original image bytes. Text that is not Base64 throws here.
-        byte[] bytes = Convert.FromBase64String(stringDecrypted);
-
-        return bytes;
+        return Convert.FromBase64String(stringDecrypted);
     }
     /// <summary>
     ///解密之前得到本地原图信息saveBytes信息解密生成图片临时存入
