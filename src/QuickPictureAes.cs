@@ -146,18 +146,18 @@ public class QuickPictureAes
     /// <summary>
     ///解密之前得到本地原图信息saveBytes信息解密生成图片临时存入
     /// </summary>
-    /// <param name="Copybytes">图像文件Aes加密后的路径，包括名字和focus以.tds结尾</param>
+    /// <param name="encryptedPath">图像文件Aes加密后的路径，包括名字和focus以.tds结尾</param>
     /// <param name="Copyname">复制图像文件解密后的路径，包括名字和focus以.jpg结尾</param>
-    public static void PictureCache(string Copybytes, string Copyname)
+    public static void PictureCache(string encryptedPath, string Copyname)
     {
         // A missing source returns silently with nothing written.
-        if (!File.Exists(Copybytes))
+        if (!File.Exists(encryptedPath))
         {
             return;
         }
         try
         {
-            byte[] sourcebt = ShotPictureAESDncrypt(Copybytes);
+            byte[] sourcebt = ShotPictureAESDncrypt(encryptedPath);
             // If decryption returned null, WriteAllBytes throws. That is caught and logged below.
             File.WriteAllBytes(Copyname, sourcebt);
         }
