@@ -15,21 +15,19 @@ public class CalculationDistance
 
         GameObject go = GameObject.CreatePrimitive(PrimitiveType.Plane);
         go.GetComponent<MeshRenderer>().enabled = false;
-        Vector3 a2 = getMid(vertices[0], vertices[1]);
-        go.transform.position = a2;
+        go.transform.position = getMid(vertices[0], vertices[1]);
 
         go.transform.localScale = new Vector3(0.4f, 0.2f, 0.4f);
 
 
-        double di = Vector3.Distance(vertices[0], vertices[1]);
-        Vector3 a3 = getDistance(vertices[0], vertices[1]);
-        rendererText(a3, di.ToString("0.00") + "米", (vertices[0] - vertices[1]).normalized);
+        double distance = Vector3.Distance(vertices[0], vertices[1]);
+        rendererText(getTextPosition(vertices[0], vertices[1]), distance.ToString("0.00") + "米", (vertices[0] - vertices[1]).normalized);
         lineRenderer.transform.parent = go.transform;
 
-        GameObject g2 = new GameObject();
-        go.transform.parent = g2.transform;
+        GameObject parent = new GameObject();
+        go.transform.parent = parent.transform;
 
-        return di;
+        return distance;
     }
 
     static LineRenderer createNewLineRenderer()
@@ -47,13 +45,13 @@ public class CalculationDistance
         return lineRenderer;
     }
 
-    private static Vector3 getMid(Vector3 b3, Vector3 t0)
+    private static Vector3 getMid(Vector3 start, Vector3 end)
     {
-        return new Vector3((b3.x + t0.x) / 2, (b3.y + t0.y) / 2, (b3.z + t0.z) / 2);
+        return new Vector3((start.x + end.x) / 2, (start.y + end.y) / 2, (start.z + end.z) / 2);
     }
-    private static Vector3 getDistance(Vector3 b1, Vector3 t1)
+    private static Vector3 getTextPosition(Vector3 start, Vector3 end)
     {
-        return new Vector3((b1.x + t1.x) / 2, (b1.y + t1.y) / 2, (b1.z + t1.z) / 2);
+        return new Vector3((start.x + end.x) / 2, (start.y + end.y) / 2, (start.z + end.z) / 2);
     }
 
     private static void rendererText(Vector3 pos, string msg, Vector3 eular)
@@ -72,8 +70,8 @@ public class CalculationDistance
         obj.transform.eulerAngles = new Vector3(0, -180, 0);
 
 
-        GameObject g = new GameObject();
-        g.transform.position = pos;
-        obj.transform.parent = g.transform;
+        GameObject parent = new GameObject();
+        parent.transform.position = pos;
+        obj.transform.parent = parent.transform;
     }
 }
