@@ -17,8 +17,7 @@ public class ImageUtils
     {
         // PNG is lossless and keeps alpha. The texture must be readable; pass unreadable ones
         // through GetTexture2D(Texture) first.
-        byte[] bytes = temp.EncodeToPNG();
-        return bytes;
+        return temp.EncodeToPNG();
     }
 
     /// <summary>
@@ -29,8 +28,7 @@ public class ImageUtils
     public static byte[] GetByte(Sprite sp)
     {
         // Encodes the whole texture, so an atlas sprite yields the full atlas, not just its rect.
-        var texture = sp.texture;
-        return GetByte(texture);
+        return GetByte(sp.texture);
     }
 
     /// <summary>
@@ -55,8 +53,7 @@ public class ImageUtils
     {
         Texture2D texture = GetTexture2D(bytes);
         // Pivot Vector2.zero is the bottom-left corner.
-        Sprite sprite = Sprite.Create(texture, new Rect(0, 0, texture.width, texture.height), Vector2.zero);
-        return sprite;
+        return Sprite.Create(texture, new Rect(0, 0, texture.width, texture.height), Vector2.zero);
     }
 
     /// <summary>
