@@ -153,8 +153,7 @@ public class FileUtils
         {
             //对二进制数据进行编码FromBase64CharArray
             string s = Convert.ToBase64String(bytes);//等价QuickPicture AES加密算法 StringUtils.AESEncrypt(s);
-            string fileAES = fileName;
-            filePath = Constant.CATCHPATH_CAPTURE + fileAES + ".tds";
+            filePath = Constant.CATCHPATH_CAPTURE + fileName + ".tds";
             //检查该文件夹是否存在
             if (!IsFolderExist(Constant.CATCHPATH_CAPTURE))
             {
@@ -165,8 +164,7 @@ public class FileUtils
         }
         else
         {
-            string file = fileName;
-            filePath = Constant.CATCHPATH_CAPTURE + file + ".jpg";
+            filePath = Constant.CATCHPATH_CAPTURE + fileName + ".jpg";
             Directory.CreateDirectory(Constant.CATCHPATH_CAPTURE);
             // WriteAllBytes replaces any existing file with the same name.
             File.WriteAllBytes(filePath, bytes);
@@ -209,8 +207,7 @@ public class FileUtils
     {
         FileUtils.CreateFile(filePath);
         FileStream fs = File.Create(filePath);
-        int fileSize = buffer.Length;
-        fs.Write(buffer, 0, fileSize);
+        fs.Write(buffer, 0, buffer.Length);
         fs.Dispose();
         fs.Close();
         // Always returns 1.
