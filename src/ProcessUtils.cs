@@ -7,7 +7,7 @@ using UnityEngine;
 /// </summary>
 public class ProcessUtils : MonoBehaviour
 {
-    public static void NewThread(string arguments)
+    public static void RunScript(string arguments)
     {
         Process pro = new Process();
         pro.StartInfo.FileName = @"C:\WINDOWS\system32\wscript.exe";
