@@ -21,11 +21,11 @@ public class OpenFileMono
     /// <summary>
     /// 打开文件
     /// </summary>
-    public string[] OpenFiles(string trg, string extension, string extension1, string name = "打开文件", bool isChoice = true)
+    public string[] OpenFiles(string filterName, string extension, string extension1, string name = "打开文件", bool isChoice = true)
     {
-        // A single filter named by trg that accepts both extensions.
+        // A single filter named by filterName that accepts both extensions.
         ExtensionFilter[] extensions = new[] {
-            new ExtensionFilter(trg, extension, extension1)
+            new ExtensionFilter(filterName, extension, extension1)
         };
         return StandaloneFileBrowser.OpenFilePanel(name, string.Empty, extensions, isChoice);
     }
