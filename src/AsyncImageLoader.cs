@@ -309,9 +309,9 @@ public class AsyncImageLoader
         {
             if (task.image != null)
             {
-                Texture2D tex2 = www.texture;
-                Sprite sp = Sprite.Create(tex2, new UnityEngine.Rect(0, 0, tex2.width, tex2.height), new UnityEngine.Vector2(0.5f, 0.5f));
-                Log("AsyncImageLoader height2 =  ---" + tex2.height);
+                Texture2D texture = www.texture;
+                Sprite sp = Sprite.Create(texture, new UnityEngine.Rect(0, 0, texture.width, texture.height), new UnityEngine.Vector2(0.5f, 0.5f));
+                Log("AsyncImageLoader height2 =  ---" + texture.height);
                 task.image.sprite = sp;
                 www.Dispose();
 
