@@ -377,29 +377,29 @@ public class PointsMirrorOrders
             JsonData j = JsonMapper.ToObject(ret);
             if (ToolsCommon.GetJsonInt(j, "status").Equals(1))
             {
-                List<NoticeData> noticeData = new List<NoticeData>();
+                List<NoticeData> notices = new List<NoticeData>();
                 if (StringUtils.CheckContains(j, "list"))
                 {
                     for (int i = 0; i < j["list"].Count; i++)
                     {
-                        NoticeData noticeDatas = new NoticeData();
-                        noticeDatas.id = ToolsCommon.GetJsonInt(j["list"][i], "id");
-                        noticeDatas.weight = ToolsCommon.GetJsonInt(j["list"][i], "weight");
-                        noticeDatas.title = ToolsCommon.GetJsonString(j["list"][i], "title");
-                        noticeDatas.type = ToolsCommon.GetJsonInt(j["list"][i], "type");
-                        noticeDatas.img0 = ToolsCommon.GetJsonString(j["list"][i], "img0");
-                        noticeDatas.img1 = ToolsCommon.GetJsonString(j["list"][i], "img1");
-                        noticeDatas.img2 = ToolsCommon.GetJsonString(j["list"][i], "img2");
-                        noticeDatas.img3 = ToolsCommon.GetJsonString(j["list"][i], "img3");
-                        noticeDatas.img4 = ToolsCommon.GetJsonString(j["list"][i], "img4");
-                        noticeDatas.img5 = ToolsCommon.GetJsonString(j["list"][i], "img5");
-                        noticeDatas.video = ToolsCommon.GetJsonString(j["list"][i], "video");
-                        noticeDatas.content = ToolsCommon.GetJsonString(j["list"][i], "content");
-                        noticeData.Add(noticeDatas);
+                        NoticeData notice = new NoticeData();
+                        notice.id = ToolsCommon.GetJsonInt(j["list"][i], "id");
+                        notice.weight = ToolsCommon.GetJsonInt(j["list"][i], "weight");
+                        notice.title = ToolsCommon.GetJsonString(j["list"][i], "title");
+                        notice.type = ToolsCommon.GetJsonInt(j["list"][i], "type");
+                        notice.img0 = ToolsCommon.GetJsonString(j["list"][i], "img0");
+                        notice.img1 = ToolsCommon.GetJsonString(j["list"][i], "img1");
+                        notice.img2 = ToolsCommon.GetJsonString(j["list"][i], "img2");
+                        notice.img3 = ToolsCommon.GetJsonString(j["list"][i], "img3");
+                        notice.img4 = ToolsCommon.GetJsonString(j["list"][i], "img4");
+                        notice.img5 = ToolsCommon.GetJsonString(j["list"][i], "img5");
+                        notice.video = ToolsCommon.GetJsonString(j["list"][i], "video");
+                        notice.content = ToolsCommon.GetJsonString(j["list"][i], "content");
+                        notices.Add(notice);
                     }
                     if (action != null)
                     {
-                        action(SelectSort(noticeData));
+                        action(SelectSort(notices));
                     }
                 }
             }
