@@ -623,13 +623,13 @@ public class IKSolverFullBodyControl : MonoBehaviour
     /// <summary>
     /// 添加旋转数据
     /// </summary>
-    /// <param name="v3"></param>
-    public void AddrotDictionary(Quaternion v3)
+    /// <param name="rotation"></param>
+    public void AddrotDictionary(Quaternion rotation)
     {
         // rotTransform and rotVector3 form a last-in-first-out undo stack. Entries are pushed in
         // pairs, so the two lists stay the same length.
         rotTransform.Add(selectObj);
-        rotVector3.Add(v3);
+        rotVector3.Add(rotation);
     }
     /// <summary>
     /// 添加位置数据

@@ -29,7 +29,7 @@ namespace UnityEngine
 
         static readonly Dictionary<KeyValuePair<Type, string>, MethodInfo> messages = new Dictionary<KeyValuePair<Type, string>, MethodInfo>();
 
-        /// <summary>Destroys every object, clears input, time, PlayerPrefs cache and quit state, and sets the paths.</summary>
+        /// <summary>Destroys every object, clears input, time and quit state, and sets the paths.</summary>
         public static void Reset(string dataPath, string persistentDataPath)
         {
             foreach (Component c in Components)
